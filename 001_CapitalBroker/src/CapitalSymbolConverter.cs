@@ -1,0 +1,231 @@
+using Core.BaseBroker;
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace CapitalBroker
+{
+    public class CapitalSymbolConverter : ASymbolConverter
+    {
+        public Dictionary<string, CaptialSymbolConvertInfo> FenviviaToCaptial = new Dictionary<string, CaptialSymbolConvertInfo>();
+        public Dictionary<string, CaptialSymbolConvertInfo> CaptialToFenvivia = new Dictionary<string, CaptialSymbolConvertInfo>();
+
+        public CapitalSymbolConverter(string xmlPath):base(xmlPath)
+        {
+
+        }
+
+        public string GetSymbolString_FenviviaToCaptial(string symbolRoot, string yymm1, string yymm2 = "")
+        {
+            bool isSP = string.IsNullOrEmpty(yymm2) == false;
+
+            string ret = string.Empty;
+
+            if (FenviviaToCaptial.ContainsKey(symbolRoot))
+            {
+                CaptialSymbolConvertInfo capSyb = FenviviaToCaptial[symbolRoot];
+
+                // Mapped roots keep four or two trailing month digits, e.g. "202409" becomes
+                // "2409" with YYMM or "09" with MM.
+                int yymmLen = capSyb.MonthFormat == CaptialSymbolMonthFormat.YYMM ? 4 : 2;
+                symbolRoot = capSyb.CapitalID;
+
+                ret = symbolRoot + yymm1.Substring(yymm1.Length - yymmLen, yymmLen);
+
+                if (isSP)
+                {
+                    ret += "/" + yymm2.Substring(yymm2.Length - yymmLen, yymmLen);
+                }
+            }
+            else
+            {
+                // Unmapped roots keep their own ID and the month strings exactly as given.
+                ret = symbolRoot + yymm1;
+
+                if (isSP)
+                {
+                    ret += "/" + yymm2;
+                }
+            }
+
+            return ret;
+        }
+
+        public string[] SplitCapitalSymbol(string capitalSymbol)
+        {
+            string[] splitedAry = new string[] { "", "", "" }; //第0段為商品代號，1為第一個月份，2為第二個月份
+
+            string roodID = string.Empty;
+            string yymm1 = string.Empty;
+            string yymm2 = string.Empty;
+
+            // Only the text after the first '/' is taken as the second leg, and it must be 2 or 4
+            // digits; otherwise an exception is thrown.
+            for (int i = capitalSymbol.Length - 1; i >= 0; --i)
+            {
+                if (capitalSymbol[i] == '/') //月份分隔符號
+                {
+                    splitedAry[2] = capitalSymbol.Split('/')[1];
+                    capitalSymbol = capitalSymbol.Split('/')[0];
+
+                    int yymmTemp = -1;
+                    if (int.TryParse(splitedAry[2], out yymmTemp))
+                    {
+                        if (splitedAry[2].Length == 2 || splitedAry[2].Length == 4)
+                        {
+                            yymm2 = splitedAry[2];
+                            continue;
+                        }
+                    }
+
+                    throw new ArgumentException("無法解析商品第二隻腳錯誤:" + splitedAry[2], "");
+                }
+            }
+
+            //因為小於十月份的第一隻腳會變兩碼，所以設定不固定長度
+            try
+            {
+                string mmYY = capitalSymbol.Substring(capitalSymbol.Length - 4, 4);
+                int yymmTemp = -1;
+                if (int.TryParse(mmYY, out yymmTemp) == false) //且解析出來的月份一定要是數字才是我想要的。
+                {
+                    throw new Exception();
+                }
+                roodID = capitalSymbol.Substring(0, capitalSymbol.Length - 4);
+                yymm1 = mmYY;
+            }
+            catch
+            {
+                // Throws if the symbol is shorter than two characters or its last two characters
+                // are not numeric.
+                string mm = capitalSymbol.Substring(capitalSymbol.Length - 2, 2); //如果支援的是mm格式的話
+                int yymmTemp = -1;
+                if (int.TryParse(mm, out yymmTemp) == false) //月份有錯誤，無法轉換
+                {
+                    throw new ArgumentException("無法解析商品，找不到正確月份格式" + capitalSymbol, "");
+                }
+                roodID = capitalSymbol.Substring(0, capitalSymbol.Length - 2);
+                yymm1 = mm;
+            }
+            splitedAry[0] = roodID;
+            splitedAry[1] = yymm1;
+            splitedAry[2] = yymm2;
+
+            return splitedAry;
+        }
+
+        public string CapitalMMToFenviviaYYMM(string mm)
+        {
+            if (string.IsNullOrEmpty(mm))
+            {
+                return mm;
+            }
+            // A two-digit month earlier than the current month rolls to next year. In November,
+            // "03" becomes next year's two-digit year followed by "03".
+            System.DateTime now = System.DateTime.Now;
+
+            if (int.Parse(now.Month.ToString()) > int.Parse(mm))
+            {
+                now = System.DateTime.Now.AddYears(1);
+            }
+
+            string yystr = now.Year.ToString();
+
+            return yystr.Substring(yystr.Length - 2, 2) + mm;
+        }
+
+        public string GetSymbolString_CaptialToFenvivia(string capitalSymbol)
+        {
+            try
+            {
+                string[] ss = SplitCapitalSymbol(capitalSymbol);
+                string symbol = string.Empty;
+
+                // A symbol with no root before the month is returned unchanged.
+                if (string.IsNullOrEmpty(ss[0])) //root is empty
+                {
+                    return capitalSymbol;
+                }
+
+                CaptialSymbolConvertInfo capSybInfo = null;
+                if (CaptialToFenvivia.ContainsKey(ss[0]))
+                {
+                    capSybInfo = CaptialToFenvivia[ss[0]];
+                }
+
+                if (capSybInfo != null)
+                {
+                    ss[0] = capSybInfo.FenviviaID;
+                }
+
+                if (ss[1].Length == 2)
+                {
+                    ss[1] = CapitalMMToFenviviaYYMM(ss[1]);
+                }
+                if (ss[2].Length == 2)
+                {
+                    ss[2] = CapitalMMToFenviviaYYMM(ss[2]);
+                }
+
+                // The resulting format is root + "." + month, with "/" + second month appended for
+                // spreads.
+                symbol = ss[0] + "." + ss[1];
+
+                if (!string.IsNullOrEmpty(ss[2]))
+                {
+                    symbol += "/" + ss[2];
+                }
+
+                return symbol;
+            }
+            catch
+            {
+                throw new ArgumentException("無法解析商品" + capitalSymbol, "");
+            }
+        }
+
+        protected override void InitializeOrderSymbolConverter(XmlDocument data)
+        {
+            foreach (XmlNode node in data.DocumentElement.ChildNodes)
+            {
+                CaptialSymbolConvertInfo info = new CaptialSymbolConvertInfo();
+
+                foreach (XmlNode subnode in node.ChildNodes)
+                {
+                    switch (subnode.Name)
+                    {
+                        case "FenviviaID":
+                            // An element with no text makes FirstChild null and throws.
+                            info.FenviviaID = subnode.FirstChild.Value;
+                            break;
+                        case "CapitalID":
+                            info.CapitalID = subnode.FirstChild.Value;
+                            break;
+                        case "ContractType":
+                            info.ContractType = subnode.FirstChild.Value;
+                            break;
+                    }
+                }
+
+                // Duplicate FenviviaID or CapitalID values make Add throw, so IDs must be unique
+                // in both directions.
+                FenviviaToCaptial.Add(info.FenviviaID, info);
+                CaptialToFenvivia.Add(info.CapitalID, info);
+            }
+        }
+
+
+        [Obsolete("請使用GetSymbolString_FenviviaToCaptial")]
+        public override string GetConvertedSymbolID_KWToBK(string original)
+        {
+            throw new NotSupportedException();
+        }
+
+
+        [Obsolete("請使用GetSymbolString_CaptialToFenvivia")]
+        public override string GetConvertedSymbolID_BKToKW(string original)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

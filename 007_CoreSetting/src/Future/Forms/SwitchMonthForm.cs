@@ -1,0 +1,1195 @@
+using Core.BaseBroker;
+using Core.Setting.Future.SwitchInventory;
+using Core.Setting.Future.SwitchMonth;
+using Core.Setting.Inventory;
+using FenviviaCryptography;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace Core.Setting.Future.Forms
+{
+    public partial class SwitchMonthForm : Form
+    {
+        #region 變數與類別宣告
+        /// <summary>
+        /// This time is the default for new modules and inventory rows. It is also the fallback
+        /// when a module time fails validation on write.
+        /// </summary>
+        private static string _DEFAULT_SWITCH_TIME = "13:26"; // 國內期貨夜盤 - 下午13:26
+
+        /// <summary> UI - 換月Model </summary>
+        private class SwitchMonthViewModel : AViewModelBase
+        {
+            public string NewStartDate
+            {
+                get { return _newStartDate; }
+                set
+                {
+                    Regex regex = new Regex("[0-9]{4}/[0-9]{2}/[0-9]{2}");
+
+                    // An empty or non-matching start date becomes SwitchMonth.NULLVIEW, so after
+                    // any assignment this field is never empty. A NULLVIEW value passes through
+                    // unchanged.
+                    if (string.IsNullOrEmpty(value) || (!regex.IsMatch(value) && value != SwitchMonth.SwitchMonth.NULLVIEW))
+                    {
+                        _newStartDate = SwitchMonth.SwitchMonth.NULLVIEW;
+                    }
+                    else
+                    {
+                        _newStartDate = value;
+                    }
+
+                    OnPropertyChanged("NewStartDate");
+                }
+            }
+            private string _newStartDate = "";
+            public string RollOverDate
+            {
+                get { return _rollOverDate; }
+                set
+                {
+                    Regex regex = new Regex("[0-9]{4}/[0-9]{2}/[0-9]{2}");
+
+                    // Unlike the start date, an empty roll-over date is kept, and only a
+                    // non-matching value is cleared to an empty string.
+                    if (!string.IsNullOrEmpty(value) && !regex.IsMatch(value))
+                    {
+                        _rollOverDate = "";
+                    }
+                    else
+                    {
+                        _rollOverDate = value;
+                    }
+
+                    OnPropertyChanged("RollOverDate");
+                }
+            }
+            private string _rollOverDate = "";
+            public string NewMonth
+            {
+                get { return _newMonth; }
+                set
+                {
+                    Regex regex = new Regex("[0-9]{4}/[0-9]{2}");
+                    // The new month follows the same rule as the roll-over date, with a yyyy/MM
+                    // pattern.
+                    if (!string.IsNullOrEmpty(value) && !regex.IsMatch(value))
+                    {
+                        _newMonth = "";
+                    }
+                    else
+                    {
+                        _newMonth = value;
+                    }
+
+                    OnPropertyChanged("NewMonth");
+                }
+            }
+            private string _newMonth = "";
+        }
+
+        /// <summary> UI - 換月群組Model </summary>
+        private class SwitchMonthGroupViewModel : AViewModelBase
+        {
+            public string Name { get; set; }
+            public string SwitchTime
+            {
+                get { return _switchTime; }
+                set
+                {
+                    _switchTime = value;
+                    OnPropertyChanged("SwitchTime");
+                }
+            }
+            private string _switchTime = _DEFAULT_SWITCH_TIME;
+            public List<SwitchMonthViewModel> Settings { get; set; } = new List<SwitchMonthViewModel>();
+        }
+
+        /// <summary> UI - 轉倉設定 </summary>
+        private class SwitchInventoryViewModel : AViewModelBase
+        {
+            private string _account;
+            private string _symbol;
+            private string _switchMonthName;
+            private SiSwitchMode _siSwitchMode;
+            private SiMarket _siMarket;
+            private string _switchTime = _DEFAULT_SWITCH_TIME;
+
+            public string Account
+            {
+                get { return _account; }
+                set
+                {
+                    _account = value;
+                    OnPropertyChanged("Account");
+                }
+            }
+
+            public string Symbol
+            {
+                get { return _symbol; }
+                set
+                {
+                    _symbol = value;
+                    OnPropertyChanged("Symbol");
+                }
+            }
+            /// <summary> 轉換月份模組名稱 </summary>
+            public string SwitchMonthName
+            {
+                get { return _switchMonthName; }
+                set
+                {
+                    _switchMonthName = value;
+                    OnPropertyChanged("SwitchMonthName");
+                }
+            }
+
+            public SiSwitchMode SwitchMode
+            {
+                get { return _siSwitchMode; }
+                set
+                {
+                    _siSwitchMode = value;
+                    OnPropertyChanged("SwitchMode");
+                }
+            }
+
+            public SiMarket SiMarket
+            {
+                get { return _siMarket; }
+                set
+                {
+                    _siMarket = value;
+                    OnPropertyChanged("SiMarket");
+                }
+            }
+
+            public string SwitchTime
+            {
+                get { return _switchTime; }
+                set
+                {
+                    TimeSpan hm;
+
+                    // TimeSpan.TryParse is more lenient than HH:mm. For example, "9:5" becomes
+                    // "09:05", and a day part is dropped, so "1.02:30" becomes "02:30". Text that
+                    // does not parse becomes an empty string.
+                    if (TimeSpan.TryParse(value, out hm))
+                    {
+                        _switchTime = string.Format("{0:00}:{1:00}", hm.Hours, hm.Minutes);
+                    }
+                    else
+                    {
+                        _switchTime = "";
+                    }
+
+                    OnPropertyChanged("SwitchTime");
+                }
+            }
+
+        }
+
+        /// <summary> UI - 庫存共同設定 </summary>
+        private class InventoryCommonViewModel : AViewModelBase
+        {
+            private InventoryUpdate _updateMode;
+
+            /// <summary> 庫存更新方式 </summary>
+            public InventoryUpdate UpdateMode
+            {
+                get { return _updateMode; }
+                set
+                {
+                    _updateMode = value;
+                    OnPropertyChanged("UpdateMode");
+                }
+            }
+        }
+
+        /// <summary> 轉倉設定 Option </summary>
+        private List<ComboBoxModelExt<SiSwitchMode>> _siSwitchModes = new List<ComboBoxModelExt<SiSwitchMode>>();
+        /// <summary> 換倉市場設定 Option </summary>
+        private List<ComboBoxModelExt<SiMarket>> _siMarkets = new List<ComboBoxModelExt<SiMarket>>();
+        /// <summary> 帳號列表 </summary>
+        private BindingList<string> _accountList = new BindingList<string>();
+        /// <summary> 換月模組Model </summary>
+        private BindingList<SwitchMonthGroupViewModel> _switchMonthGroupModels = new BindingList<SwitchMonthGroupViewModel>();
+        /// <summary> 轉倉設定Model </summary>
+        private BindingList<SwitchInventoryViewModel> _switchInventoryModels = new BindingList<SwitchInventoryViewModel>();
+        /// <summary> 庫存更新設定 </summary>
+        private InventoryCommonViewModel _inventoryModel = new InventoryCommonViewModel();
+
+        /// <summary> 換月 - DataGridView BindingSource </summary>
+        private BindingSource _dgvSwitchMonthGroupSource = new BindingSource();
+        /// <summary> 轉倉 - DataGridView BindingSource </summary>
+        private BindingSource _dgvSwitchInventorySource = new BindingSource();
+
+        /// <summary> 換月頁面設定 </summary>
+        private FutureSetting _setting;
+        /// <summary> 換月轉倉設定 </summary>
+        private SwitchMonthGroupList _switchMonthList;
+        /// <summary> 轉倉庫存設定 </summary>
+        private SwitchInventoryGroup _inventoryGroup;
+        /// <summary> 庫存更新設定 </summary>
+        private InventoryCommonSetting _commonSetting;
+        /// <summary> 換月表格右鍵選單 </summary>
+        private ContextMenuStrip _cellMenu = new ContextMenuStrip();
+
+        /// <summary> 換月頁面設定是否有異動 </summary>
+        private bool _isSwitchMonthChanged = false;
+        /// <summary> 轉倉說明是否有異動 </summary>
+        private bool _isSwitchInventoryChanged = false;
+        /// <summary> 庫存更新設定是否有異動 </summary>
+        private bool _isInventoryCommonChanged = false;
+
+        /// <summary> 復原時，紀錄復原前的Seletect Index </summary>
+        private int _restoreIndex = -1;
+        #endregion
+
+        #region 封裝
+        /// <summary> 換月頁面異動 </summary>
+        private bool _IsSwitchMonthChanged
+        {
+            // The page's save and restore buttons are enabled only while its flag is set.
+            get { return _isSwitchMonthChanged; }
+            set
+            {
+                _isSwitchMonthChanged = value;
+                btnSmSave.Enabled = value;
+                btnSmCancel.Enabled = value;
+            }
+        }
+
+        /// <summary> 轉倉頁面異動 </summary>
+        private bool _IsSwitchInventoryChanged
+        {
+            get { return _isSwitchInventoryChanged; }
+            set
+            {
+                _isSwitchInventoryChanged = value;
+                btnSiSave.Enabled = value;
+                btnSiCancel.Enabled = value;
+            }
+        }
+
+        /// <summary> 庫存更新設定異動 </summary>
+        private bool _IsInventoryCommonChanged
+        {
+            get { return _isInventoryCommonChanged; }
+            set
+            {
+                _isInventoryCommonChanged = value;
+                btnCsSave.Enabled = value;
+                btnCsCancel.Enabled = value;
+            }
+        }
+        #endregion
+
+        #region 實作
+
+        #region Common
+        public SwitchMonthForm(FutureSetting setting)
+        {
+            _setting = setting;
+
+            _switchMonthList = _setting.SwitchMonthGroupList;
+            _inventoryGroup = _setting.SwitchInventoryGroup;
+            _commonSetting = _setting.InventoryCommonSetting;
+
+
+            InitializeComponent();
+
+            // The option lists are filled before the grid columns are bound to them.
+            InitializeComboBoxContent();
+
+            InitializeSwitchForm();
+            InitializeSwitchInventoryForm();
+            InitializeInventoryCommonSettingForm();
+        }
+
+        /// <summary> 初始化 ComboBoxModelExt Item </summary>
+        private void InitializeComboBoxContent()
+        {
+            // Each enum value becomes one combo option, in the order Enum.GetValues returns them.
+            _siSwitchModes.Clear();
+            var siSwitchModes = Enum.GetValues(typeof(SiSwitchMode)).Cast<SiSwitchMode>().Select(e =>
+            {
+                return new ComboBoxModelExt<SiSwitchMode>(e);
+            });
+            _siSwitchModes.AddRange(siSwitchModes);
+
+            _siMarkets.Clear();
+            var siMarkets = Enum.GetValues(typeof(SiMarket)).Cast<SiMarket>().Select(e =>
+            {
+                return new ComboBoxModelExt<SiMarket>(e);
+            });
+            _siMarkets.AddRange(siMarkets);
+        }
+
+        private void SwitchMonthForm_Load(object sender, EventArgs e)
+        {
+            // Data is loaded in Load rather than in the constructor, after all bindings have been
+            // set up.
+            LoadSwitchMonthSetting();
+            LoadSwitchInventorySetting();
+            LoadInventoryCommonSetting();
+        }
+
+        #endregion
+
+        #region Switch Month
+        /// <summary> 初始化 换月表格 </summary>
+        private void InitializeSwitchForm()
+        {
+            cbSwitchMonthGroup.DisplayMember = nameof(SwitchMonthGroupViewModel.Name);
+            cbSwitchMonthGroup.ValueMember = nameof(SwitchMonthGroupViewModel.Name);
+            cbSwitchMonthGroup.DataSource = _switchMonthGroupModels;
+
+            dgvSwitchMonth.AutoGenerateColumns = false;
+            dgvSwitchMonth.DataSource = _dgvSwitchMonthGroupSource;
+
+            _dgvSwitchMonthGroupSource.AddingNew += OnSwitchMonthGroupSourceAddingNew;
+            // Any change to the module rows marks the month page as changed, including the reset
+            // raised when another module is bound.
+            _dgvSwitchMonthGroupSource.ListChanged += OnDgvSwitchInventorySourceChanged;
+
+
+            dgvColumn_smBeginDate.DataPropertyName = nameof(SwitchMonthViewModel.NewStartDate);
+            dgvColumn_smBeforeMonthSwitchDate.DataPropertyName = nameof(SwitchMonthViewModel.RollOverDate);
+            dgvColumn_smNewSymbolYearMonth.DataPropertyName = nameof(SwitchMonthViewModel.NewMonth);
+        }
+
+        private void OnSwitchMonthGroupSourceAddingNew(object sender, AddingNewEventArgs e)
+        {
+            // New grid rows get a view model that is already subscribed, so later edits to those
+            // rows also mark the page as changed.
+            e.NewObject = CreateSwitchMonthViewModel();
+            SwitchMonthChanged();
+        }
+
+        /// <summary> DgvSwitchInventory列表異動，更新換月轉倉程序 </summary>
+        private void OnDgvSwitchInventorySourceChanged(object sender, ListChangedEventArgs e)
+        {
+            SwitchMonthChanged();
+        }
+
+        /// <summary> 初始化 轉倉設定表格 </summary>
+        private void InitializeSwitchInventoryForm()
+        {
+            dgvSwitchInventory.AutoGenerateColumns = false;
+            dgvSwitchInventory.DataSource = _dgvSwitchInventorySource;
+
+            _dgvSwitchInventorySource.DataSource = _switchInventoryModels;
+            _dgvSwitchInventorySource.AddingNew += OnSwtichInventorySourceAddingNew;
+            _dgvSwitchInventorySource.ListChanged += OnSwitchInventorySourceListChanged;
+
+            dgvColumn_siAccount.DataPropertyName = nameof(SwitchInventoryViewModel.Account);
+            dgvColumn_siSymbol.DataPropertyName = nameof(SwitchInventoryViewModel.Symbol);
+            dgvColumn_siMonthMode.DataPropertyName = nameof(SwitchInventoryViewModel.SwitchMonthName);
+
+            dgvColumn_siSwtichMethod.DisplayMember = "Display";
+            dgvColumn_siSwtichMethod.ValueMember = "Value";
+            dgvColumn_siSwtichMethod.DataSource = _siSwitchModes;
+            dgvColumn_siSwtichMethod.DataPropertyName = nameof(SwitchInventoryViewModel.SwitchMode);
+
+            dgvColumn_siMarket.DisplayMember = "Display";
+            dgvColumn_siMarket.ValueMember = "Value";
+            dgvColumn_siMarket.DataSource = _siMarkets;
+            dgvColumn_siMarket.DataPropertyName = nameof(SwitchInventoryViewModel.SiMarket);
+
+            dgvColumn_siSwitchTime.DataPropertyName = nameof(SwitchInventoryViewModel.SwitchTime);
+        }
+
+        private void OnSwtichInventorySourceAddingNew(object sender, AddingNewEventArgs e)
+        {
+            // New rows are created subscribed, and adding one marks the page as changed.
+            e.NewObject = CreateSwitchInventoryViewModel();
+            SwitchInventoryChanged();
+        }
+
+        private void OnSwitchInventorySourceListChanged(object sender, ListChangedEventArgs e)
+        {
+            SwitchInventoryChanged();
+        }
+
+        /// <summary> 獨立單一換月UI建立函式 </summary>
+        private SwitchMonthViewModel CreateSwitchMonthViewModel(SwitchMonth.SwitchMonth setting = null)
+        {
+            var model = new SwitchMonthViewModel();
+            if (setting != null)
+            {
+                model.NewStartDate = setting.NewStartDate_View;
+                model.RollOverDate = setting.RollOverDate;
+                model.NewMonth = setting.NewMonth;
+            }
+
+            // Subscribe only after the stored values are copied in. The setters raise
+            // PropertyChanged, so subscribing earlier would flag a freshly loaded module as
+            // edited.
+            model.PropertyChanged += OnSwitchMonthViewModelChanged;
+            return model;
+        }
+        #region 設定變更事件處理
+        private void OnSwitchMonthViewModelChanged(object sender, PropertyChangedEventArgs e)
+        {
+            SwitchMonthChanged();
+        }
+
+        private void SwitchMonthChanged()
+        {
+            _IsSwitchMonthChanged = true;
+        }
+
+        private void ResetSwitchMonthChanged()
+        {
+            _IsSwitchMonthChanged = false;
+        }
+        #endregion
+
+        /// <summary> 讀取換月轉倉設定 </summary>
+        private void LoadSwitchMonthSetting()
+        {
+            // 釋放資源
+            if (_switchMonthGroupModels.Count > 0)
+            {
+                // Handlers are detached from the old models before the list is cleared, so stale
+                // models stop setting the changed flag.
+                foreach (var m in _switchMonthGroupModels)
+                {
+                    m.PropertyChanged -= OnSwitchMonthViewModelChanged;
+
+                    if (m.Settings != null)
+                    {
+                        foreach (var s in m.Settings)
+                        {
+                            s.PropertyChanged -= OnSwitchMonthViewModelChanged;
+                        }
+                    }
+                }
+
+                _switchMonthGroupModels.Clear();
+            }
+
+            foreach (var d in _switchMonthList)
+            {
+                List<SwitchMonthViewModel> lst = new List<SwitchMonthViewModel>();
+
+                foreach (var s in d.Value)
+                {
+                    var setting = CreateSwitchMonthViewModel(s);
+                    lst.Add(setting);
+                }
+
+                // The module's time is set in the initializer, before its handler is attached at
+                // the next step, so loading does not flag a change.
+                var group = new SwitchMonthGroupViewModel()
+                {
+                    Name = d.Key,
+                    SwitchTime = d.Value.SwitchTime,
+                    Settings = lst
+                };
+                group.PropertyChanged += OnSwitchMonthViewModelChanged;
+                _switchMonthGroupModels.Add(group);
+            }
+
+            // Reset the flag only after ReadSwitchMonthSetting. Rebinding the grid's BindingSource
+            // raises ListChanged, and that sets the flag again. In the other order, a fresh load
+            // would show as unsaved.
+            ReadSwitchMonthSetting();
+            ResetSwitchMonthChanged();
+        }
+
+        /// <summary> 寫換月轉倉設定 </summary>
+        private void WriteSwitchMonthSetting()
+        {
+            _switchMonthList.Clear();
+
+            foreach (var group in _switchMonthGroupModels)
+            {
+                SwitchMonthGroup smGroup = new SwitchMonthGroup();
+
+                foreach (var s in group.Settings)
+                {
+                    // Rows without a roll-over date or a new month are dropped on write. The start
+                    // date is not required because its setter already turns an empty value into
+                    // NULLVIEW.
+                    if (!string.IsNullOrEmpty(s.RollOverDate) && !string.IsNullOrEmpty(s.NewMonth))
+                    {
+                        SwitchMonth.SwitchMonth month = new SwitchMonth.SwitchMonth();
+
+                        month.NewStartDate_View = s.NewStartDate;
+                        month.RollOverDate = s.RollOverDate;
+                        month.NewMonth = s.NewMonth;
+
+                        smGroup.Add(month);
+                    }
+                }
+
+                string txt = group.SwitchTime ?? "";
+                // The time must be exactly HH:mm and must also parse as a time of day. "09:30" is
+                // kept, "9:30" fails the pattern and "25:00" fails the parse. Both of those fall
+                // back to 13:26, and the fallback is written back to the UI model as well.
+                Regex timeRegex = new Regex(@"^[0-9]{2}:[0-9]{2}$");
+                TimeSpan hm;
+
+                if (timeRegex.IsMatch(txt) && TimeSpan.TryParse(txt, out hm))
+                {
+                    group.SwitchTime = string.Format("{0:00}:{1:00}", hm.Hours, hm.Minutes);
+                }
+                else
+                {
+                    group.SwitchTime = _DEFAULT_SWITCH_TIME;
+                }
+                smGroup.SwitchTime = group.SwitchTime;
+
+                _switchMonthList.Add(group.Name, smGroup);
+            }
+
+            _setting.UpdateCurrentOrderSettingSymbol();
+            // This runs after the loop because assigning group.SwitchTime above raises
+            // PropertyChanged, which sets the changed flag again.
+            ResetSwitchMonthChanged();
+        }
+
+        private void ReadSwitchMonthSetting()
+        {
+            // After a restore, the previous selection is reselected if that index still exists.
+            // Otherwise the first module is chosen when the current selection is empty.
+            if (_restoreIndex != -1 && _restoreIndex < cbSwitchMonthGroup.Items.Count)
+            {
+                cbSwitchMonthGroup.SelectedIndex = _restoreIndex;
+            }
+            else if (cbSwitchMonthGroup.SelectedItem == null)
+            {
+                if (cbSwitchMonthGroup.Items.Count > 0)
+                {
+                    cbSwitchMonthGroup.SelectedIndex = 0;
+                }
+                else
+                {
+                    // With no modules there is nothing to bind, and the grid and time box keep
+                    // their current bindings.
+                    return;
+                }
+            }
+
+            var selectedGroup = cbSwitchMonthGroup.SelectedItem as SwitchMonthGroupViewModel;
+            dgvSwitchMonth.Enabled = selectedGroup != null;
+            // The grid is bound directly to the selected module's Settings list, so grid edits
+            // change that list in place.
+            _dgvSwitchMonthGroupSource.DataSource = selectedGroup?.Settings;
+
+            // OnPropertyChanged writes every keystroke into SwitchTime, and each write flags the
+            // page as changed. Validation of the text happens only when the page is written.
+            var bind = new System.Windows.Forms.Binding(nameof(TextBox.Text), selectedGroup, nameof(SwitchMonthGroupViewModel.SwitchTime), false, DataSourceUpdateMode.OnPropertyChanged);
+            // A control property can hold only one binding, so the old module's binding is removed
+            // before the new one is added.
+            tbSwitchTime.DataBindings.Clear();
+            tbSwitchTime.DataBindings.Add(bind);
+        }
+
+        /// <summary> 新增換月模組 </summary>
+        private void AddSwitchMonthGroupViewModel(string name)
+        {
+            var model = CreateSwitchMonthViewModel();
+            var group = new SwitchMonthGroupViewModel();
+
+            group.Name = name;
+            // A new module starts with one empty row, and the flag is set after rebinding so the
+            // add shows as unsaved.
+            group.Settings.Add(model);
+
+            _switchMonthGroupModels.Add(group);
+            ReadSwitchMonthSetting();
+            SwitchMonthChanged();
+        }
+
+        /// <summary> 移除換月模組 </summary>
+        private void RemoveSwitchMonthGroupViewModel()
+        {
+            var selectedGroup = cbSwitchMonthGroup.SelectedItem as SwitchMonthGroupViewModel;
+            if (selectedGroup != null)
+            {
+                // The module is removed only from the UI list. The stored list changes when the
+                // page is written.
+                _switchMonthGroupModels.Remove(selectedGroup);
+                SwitchMonthChanged();
+            }
+        }
+
+        /// <summary> 新增換月模組 Click </summary>
+        private void btnSmAdd_Click(object sender, EventArgs e)
+        {
+            AddMode("交易月份模組", AddSwitchMonthGroupViewModel);
+        }
+        /// <summary> 刪除換月模組 Click </summary>
+        private void btnSmDelete_Click(object sender, EventArgs e)
+        {
+            DeleteMode(cbSwitchMonthGroup.Text, RemoveSwitchMonthGroupViewModel);
+        }
+        private void btnSmImport_Click(object sender, EventArgs e)
+        {
+            ImportData("交易月份模組", _switchMonthList, "smcfg");
+            // The stored list is reloaded and saved right after the import dialog closes, so any
+            // unsaved edits on this page are replaced by the stored list.
+            LoadSwitchMonthSetting();
+            SaveSetting();
+        }
+        private void btnSmExport_Click(object sender, EventArgs e)
+        {
+            // Export runs only after pending changes are written, so the file matches what is on
+            // screen. If the user declines to save, nothing is exported.
+            if (CheckAndSaveSettingChanged())
+            {
+                ExportData("交易月份模組", _switchMonthList, "smcfg");
+            }
+        }
+        /// <summary> 換月資料儲存 Click </summary>
+        private void btnSmSave_Click(object sender, EventArgs e)
+        {
+            WriteSwitchMonthSetting();
+            SaveSetting();
+        }
+        private void btnSmCancel_Click(object sender, EventArgs e)
+        {
+            // The selected module index is kept across the reload, because clearing the bound list
+            // resets the combo box selection.
+            _restoreIndex = cbSwitchMonthGroup.SelectedIndex;
+            LoadSwitchMonthSetting();
+            _restoreIndex = -1;
+        }
+        private void smGroupSelect_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ReadSwitchMonthSetting();
+        }
+        #endregion
+
+        #region Switch Inventory
+        private void LoadAccountList()
+        {
+            // The account list is re-read from _setting each time inventory settings load, so the
+            // menu reflects the current accounts.
+            _setting.LoadAccList();
+
+            _accountList.Clear();
+            foreach (AccRec rec in _setting.AccList)
+            {
+                _accountList.Add(rec.AccKey);
+            }
+        }
+
+        private SwitchInventoryViewModel CreateSwitchInventoryViewModel(SwitchInventory.SwitchInventory setting = null)
+        {
+            var model = new SwitchInventoryViewModel();
+            if (setting != null)
+            {
+                model.Account = setting.Account;
+                model.Symbol = setting.Symbol;
+                model.SwitchMonthName = setting.MonthMode;
+                model.SwitchMode = setting.SwitchMode;
+                model.SiMarket = setting.Market;
+                model.SwitchTime = setting.SwitchTime;
+            }
+
+            // The handler is attached after the fields are copied, so filling from stored settings
+            // does not mark the page as changed.
+            model.PropertyChanged += OnSwitchInventoryModelChanged;
+            return model;
+        }
+
+        #region 轉倉設定異動事件處理
+        private void OnSwitchInventoryModelChanged(object sender, PropertyChangedEventArgs e)
+        {
+            SwitchInventoryChanged();
+        }
+
+        private void SwitchInventoryChanged()
+        {
+            _IsSwitchInventoryChanged = true;
+        }
+
+        private void ResetSwitchInventoryChanged()
+        {
+            _IsSwitchInventoryChanged = false;
+        }
+        #endregion
+
+        /// <summary> 讀取轉倉設定 </summary>
+        private void LoadSwitchInventorySetting()
+        {
+            LoadAccountList();
+
+            // 釋放資源
+            if (_switchInventoryModels.Count > 0)
+            {
+                foreach (var m in _switchInventoryModels)
+                {
+                    m.PropertyChanged -= OnSwitchInventoryModelChanged;
+                }
+                _switchInventoryModels.Clear();
+            }
+
+            foreach (var d in _inventoryGroup)
+            {
+                var setting = CreateSwitchInventoryViewModel(d);
+                _switchInventoryModels.Add(setting);
+            }
+            // This must stay last. Clearing and refilling the bound list raises ListChanged
+            // through _dgvSwitchInventorySource, and each event marks the page as changed.
+            ResetSwitchInventoryChanged();
+        }
+
+        /// <summary> 寫轉倉設定 </summary>
+        private void WriteSwitchInventorySetting()
+        {
+            _inventoryGroup.Clear();
+
+            foreach (var model in _switchInventoryModels)
+            {
+                // 只要 "帳號"、"商品" 以及 "月份" 有一項空著，此設定就不生效
+                if (!string.IsNullOrEmpty(model.Account) && !string.IsNullOrEmpty(model.Symbol) && !string.IsNullOrEmpty(model.SwitchMonthName))
+                {
+                    SwitchInventory.SwitchInventory setting = new SwitchInventory.SwitchInventory();
+                    setting.Account = model.Account;
+                    setting.Symbol = model.Symbol;
+                    setting.MonthMode = model.SwitchMonthName;
+                    setting.SwitchMode = model.SwitchMode;
+                    setting.Market = model.SiMarket;
+                    setting.SwitchTime = model.SwitchTime;
+
+                    _inventoryGroup.Add(setting);
+                }
+            }
+
+            ResetSwitchInventoryChanged();
+        }
+
+        /// <summary> 轉倉設定儲存 Click </summary>
+        private void btnSiSave_Click(object sender, EventArgs e)
+        {
+            WriteSwitchInventorySetting();
+            SaveSetting();
+        }
+
+        /// <summary> 轉倉設定重設 Click </summary>
+        private void btnSiCancel_Click(object sender, EventArgs e)
+        {
+            LoadSwitchInventorySetting();
+        }
+
+        /// <summary> 弹出 帳號下拉式選單 </summary>
+        private void ShowBrokerSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
+        {
+            var cell = parent[columnIdx, rowIdx];
+
+            // With no modules the menu is not shown and the cell keeps its value.
+            if (_switchMonthGroupModels.Count > 0)
+            {
+                _cellMenu.Items.Clear();
+                foreach (var model in _switchMonthGroupModels)
+                {
+                    var menu = new ToolStripMenuItem(model.Name);
+                    // A module with a null name is never shown as checked. Equals compares against
+                    // the cell's object value, so a null cell matches nothing.
+                    if (model.Name == null ? false : model.Name.Equals(cell.Value))
+                    {
+                        menu.Checked = true;
+                    }
+
+                    menu.Click += (s, ex) =>
+                    {
+                        cell.Value = model.Name;
+
+                        // The dirty flag is raised and then cleared so the grid registers the
+                        // menu-chosen value as an edit of the current cell.
+                        parent.NotifyCurrentCellDirty(true);
+                        parent.NotifyCurrentCellDirty(false);
+                    };
+                    _cellMenu.Items.Add(menu);
+                }
+
+                var openPos = GetMenuOpenLocation(parent, columnIdx, rowIdx);
+                _cellMenu.Show(openPos);
+            }
+        }
+
+        private void ShowAccountSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
+        {
+            var cell = parent[columnIdx, rowIdx];
+
+            // With no accounts the menu is not shown.
+            if (_accountList.Count > 0)
+            {
+                _cellMenu.Items.Clear();
+                foreach (var acct in _accountList)
+                {
+                    var menu = new ToolStripMenuItem(acct);
+                    if (acct.Equals(cell.Value))
+                    {
+                        menu.Checked = true;
+                    }
+
+                    menu.Click += (s, ex) =>
+                    {
+                        cell.Value = acct;
+
+                        parent.NotifyCurrentCellDirty(true);
+                        parent.NotifyCurrentCellDirty(false);
+                    };
+                    _cellMenu.Items.Add(menu);
+                }
+
+                var openPos = GetMenuOpenLocation(parent, columnIdx, rowIdx);
+                _cellMenu.Show(openPos);
+            }
+        }
+
+        private Point GetMenuOpenLocation(DataGridView parent, int columnIdx, int rowIdx)
+        {
+            var rec = parent.GetCellDisplayRectangle(columnIdx, rowIdx, false);
+            // The menu opens at the bottom-left corner of the cell, converted to screen
+            // coordinates.
+            return parent.PointToScreen(new Point(rec.X, rec.Bottom));
+        }
+        #endregion
+
+        #region Other
+
+        #region InventoryCommonSetting
+        /// <summary> 庫存更新方式異動 </summary>
+        private void InventoryCommonModelChanged()
+        {
+            _IsInventoryCommonChanged = true;
+        }
+        private void ResetInventoryCommonModelChanged()
+        {
+            _IsInventoryCommonChanged = false;
+        }
+
+        /// <summary> 讀取庫存更新方式設定 </summary>
+        private void LoadInventoryCommonSetting()
+        {
+            _inventoryModel.UpdateMode = _commonSetting.UpdateMode;
+            ResetInventoryCommonModelChanged();
+        }
+
+        /// <summary> 初始化庫存更新方式UI </summary>
+        private void InitializeInventoryCommonSettingForm()
+        {
+            _inventoryModel.PropertyChanged += OnInventoryCommonModelChanged;
+
+            AddRadioCheckedBinding(rbInventoryUpdateAuto, _inventoryModel, nameof(InventoryCommonViewModel.UpdateMode), InventoryUpdate.Auto);
+            AddRadioCheckedBinding(rbInventoryUpdateHalfAuto, _inventoryModel, nameof(InventoryCommonViewModel.UpdateMode), InventoryUpdate.HalfAuto);
+        }
+
+        private void OnInventoryCommonModelChanged(object sender, PropertyChangedEventArgs e)
+        {
+            InventoryCommonModelChanged();
+        }
+
+        #region 庫存更新方式讀寫
+        private void WriteInventoryCommonSetting()
+        {
+            _commonSetting.UpdateMode = _inventoryModel.UpdateMode;
+            // Writing copies the mode into the shared setting object, and the registry is saved by
+            // the caller.
+            ResetInventoryCommonModelChanged();
+        }
+        #endregion
+        #endregion
+
+        private void AddRadioCheckedBinding<T>(RadioButton radio, object dataSource, string dataMember, T trueValue)
+        {
+            // Formatting must be enabled for the Parse and Format handlers below to run.
+            Binding bind = new Binding(nameof(RadioButton.Checked), dataSource, dataMember, true, DataSourceUpdateMode.OnPropertyChanged);
+
+            // A checked radio writes its own enum value into the model. Format checks the radio
+            // only when the model holds trueValue.
+            bind.Parse += (s, a) =>
+            {
+                if ((bool)a.Value)
+                    a.Value = trueValue;
+            };
+            bind.Format += (s, a) =>
+            {
+                a.Value = ((T)a.Value).Equals(trueValue);
+            };
+
+            radio.DataBindings.Add(bind);
+        }
+
+        private void btnCsSave_Click(object sender, EventArgs e)
+        {
+            WriteInventoryCommonSetting();
+            SaveSetting();
+        }
+
+        private void btnCsCancel_Click(object sender, EventArgs e)
+        {
+            LoadInventoryCommonSetting();
+        }
+
+        #region 設定檔處理
+        private void SaveSetting()
+        {
+            _setting.SaveRegistry();
+        }
+
+        /// <summary> 檢查頁面設定是否有異動，在離開頁面時呼叫此函式 </summary>
+        /// <returns> 返回 true: 設定檔未異動 or 儲存設定; false: 如果設定檔有異動且取消儲存 </returns>
+        private bool CheckAndSaveSettingChanged()
+        {
+            // Only the pages whose flags are set are written back, and the registry is then saved
+            // once. Answering No returns false and keeps the edits unsaved.
+            if (_IsSwitchMonthChanged || _IsSwitchInventoryChanged || _IsInventoryCommonChanged)
+            {
+                var result = MessageBox.Show("您有尚未儲存的變更，儲存並繼續？", "資料遺失警告", MessageBoxButtons.YesNo);
+                if (result == DialogResult.Yes)
+                {
+                    if (_IsSwitchMonthChanged)
+                    {
+                        WriteSwitchMonthSetting();
+                    }
+
+                    if (_IsSwitchInventoryChanged)
+                    {
+                        WriteSwitchInventorySetting();
+                    }
+
+                    if (_IsInventoryCommonChanged)
+                    {
+                        WriteInventoryCommonSetting();
+                    }
+
+                    SaveSetting();
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        #region LUI
+        /// <summary> 輸入即將增加進去的換月模組名稱UI </summary>
+        private void AddMode(string title, Action<string> action)
+        {
+            var inputBox = new InputBox(title, "新增的模組名稱");
+            // This matches the form's TopMost setting, which the designer turns on. Without it the
+            // input box could open behind this form.
+            inputBox.TopMost = this.TopMost;
+
+            // No handler is attached without an action, so OK then does nothing.
+            if (action != null)
+                inputBox.OnOK += (modName) =>
+                {
+                    action?.Invoke(modName); // 回掉，請執行Add動作
+                };
+
+            inputBox.ShowDialog();
+        }
+
+        /// <summary> 刪除對話盒 </summary>
+        private void DeleteMode(string modName, Action action)
+        {
+            DialogResult r = MessageBox.Show("您確定要刪除 \"" + modName + "\" 嗎?", "刪除", MessageBoxButtons.YesNo);
+
+            if (r == DialogResult.Yes && action != null)
+            {
+                action.Invoke();
+            }
+        }
+
+        #region Import/Export function
+        /// <summary> 匯入交易資料與模組 </summary>
+        private void ImportData(string title, ISettingItemSerializable cup, string subName)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.CheckFileExists = true;
+            dialog.Title = string.Format("請選擇要匯入 [{0}] 的檔案", title);
+            dialog.Filter = "換月模組設定檔 (*." + subName + ")|*." + subName;
+
+            string err = null;
+
+            while (true)
+            {
+                if (!string.IsNullOrEmpty(err))
+                {
+                    var result = MessageBox.Show(err, string.Format("[{0}] 匯入失敗", title), MessageBoxButtons.OKCancel);
+
+                    if (result != DialogResult.OK)
+                        break;
+
+                    err = null;
+                }
+
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    break;
+
+                try
+                {
+                    Stream stream = dialog.OpenFile();
+                    int len = (int)stream.Length;
+                    byte[] file = new byte[len];
+                    stream.Read(file, 0, len);
+                    stream.Dispose();
+
+                    // The decrypter takes the same encoding and the same two subName arguments
+                    // that ExportData uses, so import only reads files exported under the same
+                    // extension.
+                    byte[] bytes = new AESCrypter(Encoding.UTF8, subName, subName).Decrypt(file);
+
+                    // 將byte陣列轉成string資料
+                    string data = System.Text.Encoding.Default.GetString(bytes);
+
+                    // 從本次的資料重構換月模組設定檔
+                    cup.FromString(data);
+                }
+                catch (CryptographicException)
+                {
+                    err = string.Format("匯入檔開啟失敗:\n\n{0}\n\n{1}", dialog.FileName, "匯入的檔案不是換月轉倉正確格式");
+                    continue;
+                }
+                catch (Exception ex)
+                {
+                    err = string.Format("匯入檔開啟失敗:\n\n{0}\n\n{1}", dialog.FileName, ex.Message);
+                    continue;
+                }
+
+                break;
+            }
+
+            dialog.Dispose();
+        }
+
+        /// <summary> 匯出交易資料與模組 </summary>
+        private void ExportData(string title, ISettingItemSerializable cup, string subName)
+        {
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Title = "請選擇要匯出 [" + title + "] 的檔案";
+            dialog.OverwritePrompt = true;
+            dialog.Filter = "換月模組設定檔 (*." + subName + ")|*." + subName;
+
+            string err = null;
+
+            while (true)
+            {
+                if (!string.IsNullOrEmpty(err))
+                {
+                    var result = MessageBox.Show(err, string.Format("[{0}] 匯出失敗", title), MessageBoxButtons.OKCancel);
+
+                    if (result != DialogResult.OK)
+                        break;
+
+                    err = null;
+                }
+
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    break;
+
+                try
+                {
+                    Stream stream = dialog.OpenFile();
+
+                    string data = cup.ToSerialize();
+
+                    byte[] dataByte = Encoding.Default.GetBytes(data);
+
+                    // 加密
+                    byte[] encData = new AESCrypter(Encoding.UTF8, subName, subName).Encrypt(dataByte);
+
+                    // 寫檔
+                    stream.Write(encData, 0, encData.Length);
+                    stream.Dispose();
+                }
+                catch (Exception ex)
+                {
+                    err = string.Format("匯出檔開啟失敗:\n\n{0}\n\n{1}", dialog.FileName, ex.Message);
+                    continue;
+                }
+
+                break;
+            }
+
+            dialog.Dispose();
+        }
+        #endregion
+
+        #endregion
+
+        private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
+        {
+            // Declining to save cancels the tab switch, so the user cannot leave a page with
+            // unsaved edits.
+            if (!CheckAndSaveSettingChanged())
+            {
+                e.Cancel = true;
+            }
+        }
+
+        private void SwitchMonthForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // 點擊小紅X的時候，Current Cell還在編輯狀態
+            // DataGridView.EndEdit()的"行為"寫在OnValidated()
+            // DataGridView的OnValidated()依賴於IsCurrentCellInEditMode屬性
+            // IsCurrentCellInEditMode不能設定且會隨著Current Cell而改變
+            try
+            {
+                // Clicking the close box can leave the current cell in edit mode. EndEdit commits
+                // that value so the change flags and the save below include it.
+                dgvSwitchMonth.EndEdit();
+                dgvSwitchInventory.EndEdit();
+            }
+            catch
+            {
+                // If committing the pending cell throws, the form stays open instead of closing
+                // with the edit half-applied.
+                e.Cancel = true;
+                return;
+            }
+
+            if (!CheckAndSaveSettingChanged())
+            {
+                // Declining to save keeps the form open with the edits still in place.
+                e.Cancel = true;
+            }
+        }
+
+        private void dgvSwitchInventory_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            var dgv = sender as DataGridView;
+            // Clicks on the header row have a negative row index and are ignored.
+            if (dgv == null || e.RowIndex < 0)
+            {
+                return;
+            }
+
+            // Button columns pick their value from a popup menu: the month module column lists
+            // module names and the account column lists account keys.
+            if (e.ColumnIndex == dgvColumn_siMonthMode.Index)
+            {
+                ShowBrokerSelectMenu(dgv, e.ColumnIndex, e.RowIndex);
+            }
+
+            if (e.ColumnIndex == dgvColumn_siAccount.Index)
+            {
+                ShowAccountSelectMenu(dgv, e.ColumnIndex, e.RowIndex);
+            }
+        }
+        #endregion
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,185 @@
+using System.Collections.Generic;
+using System.Linq;
+using Core.BaseBroker;
+
+namespace Core.Setting.Inventory
+{
+    public class InventoryCommonSetting
+    {
+        /// <summary>
+        /// DayTrade is the default, and it is kept when ExitType is missing or not an integer.
+        /// </summary>
+        public OrderEType ExitType = OrderEType.DayTrade;  // 回補時 出場ㄉ別
+        public InventoryUpdate UpdateMode;
+        public override string ToString()
+        {
+            return $"UpdateMode={(int)UpdateMode},ExitType={(int)ExitType}";
+        }
+        public InventoryCommonSetting()
+        {
+        }
+
+        public InventoryCommonSetting(string txt)
+        {
+            FromString(txt);
+        }
+        public void FromString(string txt)
+        {
+            string[] prms = txt.Split(',');
+            foreach (string prm in prms)
+            {
+                string[] vals = prm.Split('=');
+                if (vals.Length == 2)
+                {
+                    int val;
+                    switch (vals[0])
+                    {
+                        case "UpdateMode":
+                            val = 0;
+                            if (int.TryParse(vals[1], out val))
+                                UpdateMode = (InventoryUpdate)val;
+                            break;
+                        case "ExitType":
+                            if (int.TryParse(vals[1], out val))
+                                ExitType = (OrderEType)val;
+                            break;
+                    }
+                }
+            }
+        }
+    }
+
+    public class InventoryGroup
+    {
+        /// <summary>
+        /// Both arrays are always non-null. The one that does not apply is empty.
+        /// </summary>
+        public delegate void InventoryCollectionChanged(InventoryState[] adds, InventoryState[] removes);
+        public event InventoryCollectionChanged OnInventoryCollectionChanged;
+
+        public System.Collections.ObjectModel.ReadOnlyCollection<InventoryState> InventoryList
+        {
+            // This is a new wrapper on each call. It reads the live values, in key order.
+            get { return new System.Collections.ObjectModel.ReadOnlyCollection<InventoryState>(_inventoryList.Values); }
+        }
+
+        System.Collections.Generic.SortedList<string, InventoryState> _inventoryList = new SortedList<string, InventoryState>();
+
+        // Key => "7004,TX,Futures"
+        System.Collections.Generic.SortedList<string, FutureInventoryMonthGroup> _futureInventoryList = new SortedList<string, FutureInventoryMonthGroup>();
+
+        public InventoryGroup()
+        {
+
+        }
+
+        internal int AddInventory(InventoryState state)
+        {
+            string k = state.Key;
+            InventoryState foundInventory;
+            int idx = _inventoryList.IndexOfKey(k);
+            // An existing key returns its index without replacing the state or raising the event.
+            if (idx >= 0) return idx;
+            _inventoryList.Add(k, state);
+            OnInventoryCollectionChanged?.Invoke(new InventoryState[] { state }, new InventoryState[0]);
+
+            if (state.Symbol.Cate == CommodityCategory.Futures)
+            {
+                var futureKey = state.FutureKey;
+                FutureInventoryMonthGroup g = null;
+                if (!_futureInventoryList.TryGetValue(futureKey, out g))
+                {
+                    g = new FutureInventoryMonthGroup();
+                    if(!g.TryGetValue(state.Symbol.YYYYMM, out foundInventory))
+                        g.Add(state.Symbol.YYYYMM, state);
+                }
+            }
+
+            return _inventoryList.IndexOfKey(k);
+        }
+
+        internal void RemoveInventory(InventoryState state)
+        {
+            var key = state.Key;
+
+            // update channel.
+            InventoryState _snState;
+            if (_inventoryList.TryGetValue(key, out _snState))
+            {
+                _inventoryList.Remove(key);
+                OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[] { _snState });
+            }
+        }
+
+        internal int ChangeInventoryKey(InventoryState state, AccRec accrec, Symbol symbol, InventoryKind kind)
+        {
+            string k = state.Key;
+            InventoryState foundState;
+            // The entry is removed and re-added so the sorted key follows the changed account,
+            // symbol and kind. Listeners see a remove and then an add of the same object.
+            if (_inventoryList.TryGetValue(k, out foundState))
+            {
+                _inventoryList.Remove(k);
+                OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[]{foundState});
+                  foundState.Account = accrec;
+                  foundState.Symbol = symbol;
+                  foundState.Kind = kind;
+                  k = foundState.Key;
+                  _inventoryList.Add(k, foundState);
+                  OnInventoryCollectionChanged?.Invoke(new InventoryState[] {foundState}, new InventoryState[0]);
+            }
+
+            // If the state was not found, this returns -1 because its key is not in the list.
+            return _inventoryList.IndexOfKey(k);
+        }
+
+
+        internal InventoryState GetInventoryState(string account, string symbol, InventoryKind kind)
+        {
+            var k = InventoryState.MakeInventoryKey(account, symbol, kind);
+            InventoryState sn = null;
+            _inventoryList.TryGetValue(k, out sn);
+            return sn;
+        }
+
+
+        internal FutureInventoryMonthGroup GetFutureInventory(string account, string symbolRoot)
+        {
+            var key = InventoryState.MakeFutureIntventoryKey(account, symbolRoot);
+            FutureInventoryMonthGroup items = null;
+            _futureInventoryList.TryGetValue(key, out items);
+            return items;
+        }
+
+        internal void ClearQty0()
+        {
+            // ToArray takes a snapshot first, so removal does not modify the list while it is
+            // being enumerated. Only entries with both quantities at zero are dropped.
+            var removedItems = _inventoryList.Where(o => o.Value.Quantity == 0 && o.Value.BookingQuantity == 0).ToArray();
+            foreach (var it in removedItems)
+            {
+                _inventoryList.Remove(it.Key);
+            }
+            // The event fires even when nothing was removed, with two empty arrays.
+            OnInventoryCollectionChanged?.Invoke(new InventoryState[0],
+                removedItems.Select(o => o.Value).ToArray()
+            );
+
+        }
+
+        internal void Clear()
+        {
+            var removedInventory = _inventoryList.Select(o => o.Value).ToArray();
+            // Only the position list is cleared. Listeners get every removed state in one call.
+            _inventoryList.Clear();
+            OnInventoryCollectionChanged?.Invoke(new InventoryState[0], removedInventory);
+        }
+    }
+
+    public class FutureInventoryMonthGroup : SortedList<int, InventoryState>
+    {
+        public FutureInventoryMonthGroup()
+        {
+        }
+    }
+}

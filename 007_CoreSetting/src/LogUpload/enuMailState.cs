@@ -1,0 +1,14 @@
+namespace Core.Setting.LogUpload
+{
+    /// <summary>
+    /// Values start at 1, so a default zero is not a named state.
+    /// </summary>
+    public enum enuMailState
+    {
+        None = 1,
+        Sending = 2,
+        Susses = 3,
+        Cancel = 4,
+        Error = 5
+    }
+}

@@ -1,0 +1,141 @@
+using System.Collections.Generic;
+using Core.BaseBroker;
+
+namespace Core.Setting.PriceMultiple
+{
+    // 每一個商品個主的設定
+    public class PriceMultiple : ISettingItemSerializable
+    {
+        public string Symbol;
+        public double Multiple = 1;
+        public PriceMultiple() { }
+        public PriceMultiple(string txt)
+        {
+            FromString(txt);
+        }
+        public override string ToString()
+        {
+            return ToSerialize();
+        }
+
+        public void FromString(string txt)
+        {
+            // Parses "Symbol=X,Multiple=2.5". Unknown keys and pairs without exactly one '=' are
+            // ignored, so fields not present keep their defaults.
+            string[] prms = txt.Split(',');
+            foreach (string prm in prms)
+            {
+                string[] vals = prm.Split('=');
+                if (vals.Length == 2)
+                {
+                    switch (vals[0])
+                    {
+                        case "Symbol": Symbol = vals[1]; break;
+                        case "Multiple":
+                            // A failed parse leaves Multiple at 0, not at the default of 1.
+                            double.TryParse(vals[1], out Multiple);
+                        break;
+                    }
+                }
+            }
+        }
+
+        public string ToSerialize()
+        {
+            return $"Symbol={Symbol},Multiple={Multiple}";
+        }
+    }
+
+    // 一個主檔代號所有商品設定群
+    public class PriceMultipleGroup : Dictionary<string, PriceMultiple>, ISettingItemSerializable
+    {
+        public PriceMultipleGroup(string txt)
+        {
+            FromString(txt);
+        }
+        public PriceMultipleGroup() { }
+        public PriceMultiple GetPriceMultiple(string symbol)
+        {
+            // Returns null rather than throwing when the symbol has no entry.
+            if (ContainsKey(symbol))
+                return this[symbol];
+            else
+                return null;
+        }
+
+        public override string ToString()
+        {
+            return ToSerialize();
+        }
+
+        public void FromString(string txt)
+        {
+            // Reloading replaces the whole group. A repeated key in the text makes Add throw.
+            Clear();
+            string[] gs = txt.Split('|');
+            foreach (string g in gs)
+            {
+                // Each entry has the form "key:Symbol=..,Multiple=..". Keys or values containing
+                // ':' do not split into two parts and are skipped.
+                string[] vs = g.Split(':');
+                if (vs.Length == 2)
+                {
+                    PriceMultiple pm = new PriceMultiple(vs[1]);
+                    Add(vs[0], pm);
+                }
+            }
+        }
+
+        public string ToSerialize()
+        {
+            string txt = "";
+            // Every entry ends with '|', so an empty group serializes to "". The trailing piece is
+            // dropped on reload because it has no ':'.
+            foreach (KeyValuePair<string, PriceMultiple> kv in this)
+                txt += kv.Key + ":" + kv.Value.ToString() + "|";
+
+            return txt;
+        }
+    }
+
+    // 一個商品大類,分國內國外的所有設定群
+    public class PriceMultipleGroupList : Dictionary<string, PriceMultipleGroup>, IMode, ISettingItemSerializable
+    {
+        public PriceMultipleGroupList() { }
+
+        public void FromString(string txt)
+        {
+            Clear();
+
+            // The format is "name[group]name[group]". Splitting on ']' and then '[' means mode
+            // names must not contain either bracket.
+            string[] msgs = txt.Split(']');
+            foreach (string msg in msgs)
+            {
+                string[] prms = msg.Split('[');
+                if (prms.Length == 2)
+                {
+                    PriceMultipleGroup pmg = new PriceMultipleGroup(prms[1]);
+                    Add(prms[0], pmg);
+                }
+            }
+        }
+        public string ToSerialize()
+        {
+            string txt = "";
+            foreach (KeyValuePair<string, PriceMultipleGroup> spt in this)
+                txt += $"{spt.Key}[{spt.Value.ToString()}]";
+
+            return txt;
+        }
+        public void Add(string modeName) { Add(modeName, new PriceMultipleGroup()); }
+        public void Delete(string modeName) { Remove(modeName); }
+
+        public override string ToString()
+        {
+            return ToSerialize();
+        }
+    }
+
+
+}

@@ -1,0 +1,12 @@
+namespace Core.Setting
+{
+    /// <summary>
+    /// Which market a setting applies to.
+    /// </summary>
+    public enum SettingType
+    {
+        Stock,
+        Future,
+        None
+    }
+}
