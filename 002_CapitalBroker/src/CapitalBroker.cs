@@ -87,9 +87,9 @@ namespace CapitalBroker
         /// </summary>
         bool _isSUBAccount { get { return _capitalConnectID.StartsWith("SUB"); } }
 
-        private Core.GlobalData _globalData
+        private Core.GlobalData.GlobalData _globalData
         {
-            get { return Core.GlobalData.GetInstance(); }
+            get { return Core.GlobalData.GlobalData.GetInstance(); }
         }
 
         private double _ackTimeOut = 0;
@@ -286,9 +286,9 @@ namespace CapitalBroker
                 if (_commodityLoggerInited) return;
                 _commodityLoggerInited = true;
 
-                _commodityLogger = MCLogger.GetInstance("MileRenmodity[Flow]_x86", GlobalData.GetInstance().LogDefaultPath, 500);
-                _commodityLogger_Future = MCLogger.GetInstance("MileRenmodity[Future]_x86", GlobalData.GetInstance().LogDefaultPath, 500);
-                _commodityLogger_OverseaFuture = MCLogger.GetInstance("MileRenmodity[Oversea]_x86", GlobalData.GetInstance().LogDefaultPath, 500);
+                _commodityLogger = MCLogger.GetInstance("MileRenmodity[Flow]_x86", Core.GlobalData.GlobalData.GetInstance().LogDefaultPath, 500);
+                _commodityLogger_Future = MCLogger.GetInstance("MileRenmodity[Future]_x86", Core.GlobalData.GlobalData.GetInstance().LogDefaultPath, 500);
+                _commodityLogger_OverseaFuture = MCLogger.GetInstance("MileRenmodity[Oversea]_x86", Core.GlobalData.GlobalData.GetInstance().LogDefaultPath, 500);
                 SKFutureSymbolConverter.Instance.OnMsg += logMsg =>
                 {
                     _commodityLogger.Info(logMsg);

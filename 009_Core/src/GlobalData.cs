@@ -2,7 +2,7 @@ using FenviviaCollections;
 using System;
 using System.IO;
 
-namespace Core
+namespace Core.GlobalData
 {
     public class GlobalData
     {

@@ -1,0 +1,69 @@
+using System;
+using Core.Setting.Future.StrikePrice;
+using Core.Setting.Future.SwitchMonth;
+using Xunit;
+
+namespace Core.Tests.Setting
+{
+    public class SwitchMonthTests
+    {
+        static string Day(int offset) { return DateTime.Today.AddDays(offset).ToString("yyyy/MM/dd"); }
+
+        // 兩個月份列：上月的列早已開始，今天是下一列的強迫轉倉日。
+        static SwitchMonthGroupList MakeList(string switchTime)
+        {
+            return new SwitchMonthGroupList("TX[" + switchTime + "-" +
+                "NewStartDate=,RollOverDate=" + Day(-30) + ",NewMonth=2031/01|" +
+                "NewStartDate=,RollOverDate=" + Day(0) + ",NewMonth=2031/02|" +
+                "NewStartDate=" + Day(10) + ",RollOverDate=" + Day(20) + ",NewMonth=2031/03|]");
+        }
+
+        [Fact]
+        public void FrontMonthChangesAtTheModuleSwitchTime()
+        {
+            Assert.Equal("2031/01", MakeList("24:00").FindNowSwitchMonth("TX").NewMonth);
+            Assert.Equal("2031/02", MakeList("00:00").FindNowSwitchMonth("TX").NewMonth);
+            Assert.Null(MakeList("00:00").FindNowSwitchMonth("MTX"));
+        }
+
+        [Fact]
+        public void NextContractMonthIsTheRowAfterTheHeldMonth()
+        {
+            SwitchMonthGroupList list = MakeList("13:26");
+            Assert.Equal(Day(0), list.FindSymbolSwitchMonth("TX", 203101).RollOverDate);
+            Assert.Equal("TXF.3102", list.SwitchSymbol("TXF", 203101, "TX"));
+            Assert.Equal("", list.SwitchSymbol("TXF", 203103, "TX"));
+        }
+
+        [Fact]
+        public void TextFormRoundTrips()
+        {
+            SwitchMonthGroupList list = MakeList("13:45");
+            SwitchMonthGroupList back = new SwitchMonthGroupList(list.ToSerialize());
+            Assert.Equal(list.ToSerialize(), back.ToSerialize());
+            Assert.Equal("13:45", back["TX"].SwitchTime);
+            Assert.Equal(3, back["TX"].Count);
+            Assert.Equal(Day(10), back["TX"].Last.Value.NewStartDate);
+        }
+
+        [Fact]
+        public void StrikeSnapsToNearestThenStepsWithinTheEnds()
+        {
+            StrikePriceMode mode = new StrikePriceMode("100,105,110,");
+            double price = 103;
+            Assert.True(mode.Find(ref price, 0));
+            Assert.Equal(105, price);
+            price = 102.5;
+            mode.Find(ref price, 1);
+            Assert.Equal(105, price);
+            price = 101;
+            mode.Find(ref price, -1);
+            Assert.Equal(100, price);
+            price = 120;
+            mode.Find(ref price, 2);
+            Assert.Equal(110, price);
+            price = 1;
+            Assert.False(new StrikePriceMode().Find(ref price, 0));
+        }
+    }
+}
