@@ -1,0 +1,25 @@
+using System.IO;
+using Microsoft.Win32;
+
+namespace Core.Tests.Support
+{
+    /// <summary>
+    /// 讓測試在自己的登錄機碼與 Log 資料夾下執行，如同程式啟動時設定 GlobalData。
+    /// </summary>
+    public static class TestEnvironment
+    {
+        public const string RegPath = @"Software\Core.Tests";
+
+        public static string LogPath { get; } = Path.Combine(Path.GetTempPath(), "Core.Tests.Log");
+
+        /// <summary>設定 GlobalData 的路徑並清掉先前測試存下的登錄值。</summary>
+        public static void Reset()
+        {
+            Core.GlobalData.GlobalData data = Core.GlobalData.GlobalData.GetInstance();
+            data.ApplicationRegPath = RegPath;
+            data.LogDefaultPath = LogPath;
+            Directory.CreateDirectory(LogPath);
+            Registry.CurrentUser.DeleteSubKeyTree(RegPath, false);
+        }
+    }
+}
