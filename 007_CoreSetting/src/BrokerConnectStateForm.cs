@@ -5,9 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Core.BaseBroker;
-using Core.Setting.Constant.SettingName;
 using Core.Setting.BrokerConnect;
-using FenviviaCollectionsLib.ObservableEx;
 using ExtLib.PropertyChanged;
 using WinFormExtLib.DataGridViewExt;
 
@@ -190,7 +188,7 @@ namespace Core.Setting
 
         private void dgvConnectState_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == csDisconnect.Index)
+            if (e.ColumnIndex == csDisconnect.Index && e.RowIndex >= 0)
             {
                 DataGridViewRow row = dgvConnectState.Rows[e.RowIndex];
                 StateModel model;

@@ -148,18 +148,20 @@ namespace Core.Setting
                 return;
             }
 
-            // Only the first of the added rows is handled here.
-            var row = dgv.Rows[e.RowIndex];
-            var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
-
-            if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
+            for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
             {
-                var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
-                    .GetCustomAttribute<ReWriteParamEditAttribute>();
+                var row = dgv.Rows[i];
+                var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
 
-                // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
-                // soon as a bound row appears.
-                SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
+                if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
+                {
+                    var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
+                        .GetCustomAttribute<ReWriteParamEditAttribute>();
+
+                    // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
+                    // soon as a bound row appears.
+                    SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
+                }
             }
         }
 
@@ -284,10 +286,10 @@ namespace Core.Setting
             {
                 model.IsEnable = setting.Enable;
                 model.BrokerClassName = setting.Broker;
-                // When a listed broker's Name equals the stored Broker value, that dictionary key
-                // is shown. Otherwise the saved BrokerName is shown as is.
-                model.BrokerName = _brokerList.Any(x => x.Value.Name == setting.Broker)
-                    ? _brokerList.First(o => o.Value.Name == setting.Broker).Key
+                // When a listed broker's class name equals the stored Broker value, that
+                // dictionary key is shown. Otherwise the saved BrokerName is shown as is.
+                model.BrokerName = _brokerList.Any(x => x.Value.Type.Name == setting.Broker)
+                    ? _brokerList.First(o => o.Value.Type.Name == setting.Broker).Key
                     : setting.BrokerName;
                 model.Account = setting.ID;
                 model.Password = setting.Password;
@@ -329,6 +331,7 @@ namespace Core.Setting
         private void SaveSetting()
         {
             this._setting.SaveRegistry();
+            this._setting.ConnectBrokers();
             BaseSetting.SyncConnectInformationTimeJobs(_setting);
         }
 

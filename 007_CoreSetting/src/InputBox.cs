@@ -13,7 +13,7 @@ namespace Core.Setting
 
         private readonly TextBox _input = new TextBox();
 
-        public InputBox(string title, string prompt)
+        public InputBox(string title, string prompt, string text = "")
         {
             this.Text = title;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -25,6 +25,7 @@ namespace Core.Setting
             Label label = new Label { Text = prompt, Location = new Point(12, 12), AutoSize = true };
             _input.Location = new Point(12, 35);
             _input.Width = 276;
+            _input.Text = text;
             Button ok = new Button { Text = "確定", Location = new Point(132, 65), DialogResult = DialogResult.OK };
             Button cancel = new Button { Text = "取消", Location = new Point(213, 65), DialogResult = DialogResult.Cancel };
             ok.Click += (s, e) => OnOK?.Invoke(_input.Text);
