@@ -110,7 +110,7 @@ namespace Core.Setting
         }
 
         /// <summary>
-        /// 由登錄檔重新讀入帳號清單（存的是以 ',' 分隔的 AccKey）。
+        /// 由登錄檔重新讀入帳號清單（存的是以 ',' 分隔的 AccKey：分公司-帳號-子帳號）。
         /// </summary>
         public void LoadAccList()
         {
@@ -122,7 +122,9 @@ namespace Core.Setting
                 AccList.Clear();
                 foreach (string accKey in text.Split(','))
                 {
-                    AccRec acc = accKey == "" ? null : AccRec.FetchAccRec(accKey);
+                    // 程式啟動時券商還沒回報帳號，所以由 AccKey 的三段建立（或取得已有的）帳號。
+                    string[] part = accKey.Split('-');
+                    AccRec acc = part.Length == 3 ? AccRec.FetchAccRec(AccMarket.NONE, part[0], part[1], part[2], null) : null;
                     if (acc != null && !AccList.Contains(acc))
                         AccList.Add(acc);
                 }

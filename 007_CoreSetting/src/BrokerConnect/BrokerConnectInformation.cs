@@ -7,7 +7,7 @@ namespace Core.Setting.BrokerConnect
     /// 一個券商連線的設定。文字形式為以 ',' 分隔的 key=value；值中的 ',' '=' '|' '%' 以 %XX 編碼，
     /// 所以密碼或參數中的這些字元不會切斷欄位。
     /// </summary>
-    public class BrokerConnectInformation : ISettingItemSerializable, IBrokerConnectParam
+    public class BrokerConnectInformation : ISettingItemSerializable
     {
         public bool Enable;
         /// <summary>下單元件的類別名稱，BrokerManager 以此建立實體。</summary>
@@ -37,14 +37,8 @@ namespace Core.Setting.BrokerConnect
 
         public IBrokerConnectParam CloneConnectParam()
         {
-            return (IBrokerConnectParam)MemberwiseClone();
+            return new BrokerConnectParam { ConnectID = ID, ConnectPwd = Password, ConnectHost = Host, ConnectParam_1 = Param1, ConnectParam_2 = Param2 };
         }
-
-        string IBrokerConnectParam.ConnectID { get { return ID; } }
-        string IBrokerConnectParam.ConnectHost { get { return Host; } }
-        string IBrokerConnectParam.ConnectPwd { get { return Password; } }
-        string IBrokerConnectParam.ConnectParam_1 { get { return Param1; } }
-        string IBrokerConnectParam.ConnectParam_2 { get { return Param2; } }
 
         public override string ToString()
         {

@@ -34,7 +34,7 @@ namespace Core.Setting.BrokerConnect
 
         public static bool IsLiveFlag(StateFlag flag)
         {
-            return flag == StateFlag.CS_CONNECTED || flag == StateFlag.CS_LOGON || flag == StateFlag.CS_LOGOFF || flag == StateFlag.Connect;
+            return flag == StateFlag.CS_CONNECTED || flag == StateFlag.CS_LOGON || flag == StateFlag.CS_LOGOFF;
         }
 
         public void Update(StateFlag flag, string message)
