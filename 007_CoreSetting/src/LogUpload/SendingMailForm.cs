@@ -69,7 +69,7 @@ namespace Core.Setting.LogUpload
                 rtxtSendResult.Text = string.Format("[{0}] 取消傳送", ms.mailID);
                 btnCancel.Text = "關閉";
                 btnReWrite.Text = "重新填寫";
-                btnCancel.SetBounds(162, 92, btnCancel.Size.Width, btnCancel.Size.Height);
+                btnCancel.SetBounds(162, 102, btnCancel.Size.Width, btnCancel.Size.Height);
                 btnReWrite.Visible = true;
             }
             else if (mailState == enuMailState.Error)
@@ -77,7 +77,7 @@ namespace Core.Setting.LogUpload
                 rtxtSendResult.Text = string.Format("[{0}]傳送失敗\n{1} ", ms.mailID, strError);
                 btnCancel.Text = "關閉";
                 btnReWrite.Text = "重新傳送";
-                btnCancel.SetBounds(162, 92, btnCancel.Size.Width, btnCancel.Size.Height);
+                btnCancel.SetBounds(162, 102, btnCancel.Size.Width, btnCancel.Size.Height);
                 btnReWrite.Visible = true;
             }
 

@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Net;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using WinFormExtLib;
 
@@ -25,6 +26,15 @@ namespace Core.Setting.LogUpload
         }
 
         /// <summary>
+        /// 顯示進度視窗，在背景執行緒上傳LogName，讓進度條能重繪
+        /// </summary>
+        public Task StartUpload()
+        {
+            Show();
+            return Task.Run(() => UploadFile());
+        }
+
+        /// <summary>
         /// 上傳選定LOG(ftp)
         /// </summary>
         /// <param name="showForm">上傳成功後是否show出提示視窗</param>
@@ -35,7 +45,7 @@ namespace Core.Setting.LogUpload
             if (string.IsNullOrEmpty(LogName))
             {
                 if (showForm)
-                    MessageBox.Show("找不到要上傳的Log檔", "Log上傳");
+                    this.InvokeExt(() => MessageBox.Show("找不到要上傳的Log檔", "Log上傳"));
                 return;
             }
 
@@ -43,22 +53,23 @@ namespace Core.Setting.LogUpload
             FtpWebResponse uploadResponse = null;
             System.IO.Stream requestStream = null;
             FileStream fs = null;
-            string strName = "<FTP_USER>";
-            string strPWD = "<FTP_PASSWORD>";
+            LogUploadSetting setting = new LogUploadSetting();
+            string strName = setting.FtpUser;
+            string strPWD = setting.FtpPassword;
 
             // Only the file name part of LogName goes into the remote path; the local folder is
             // dropped.
-            string url = "ftp://logs.example/array1/AppLogs/" + Path.GetFileName(LogName);
+            string url = setting.FtpUrl + Path.GetFileName(LogName);
             try
             {                
                 FtpWebRequest ftp = (FtpWebRequest)WebRequest.Create(url);
                 ftp.Credentials = new NetworkCredential(strName, strPWD);
                 ftp.Method = WebRequestMethods.Ftp.UploadFile;
 
+                // FileMode.Open throws if the file is gone, before anything is sent. The catch
+                // reports that only when showForm is true. The logger may still hold the file.
+                fs = System.IO.File.Open(LogName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 requestStream = ftp.GetRequestStream();
-                // FileMode.Open throws if the file is gone. The catch reports that only when
-                // showForm is true.
-                fs = System.IO.File.Open(LogName, FileMode.Open);
                 long fileLength = fs.Length;
                 long uploadLength = 0;
 
@@ -104,7 +115,7 @@ namespace Core.Setting.LogUpload
             catch (Exception ex)
             {
                 if (showForm)
-                    MessageBox.Show(ex.GetSimplifiedStackTrace().ToString());
+                    this.InvokeExt(() => MessageBox.Show(ex.GetSimplifiedStackTrace().ToString()));
             }
             finally
             {
