@@ -45,6 +45,15 @@ namespace MileRen
 
         private TeldeZoClass _quoteLib { get { return SKCom.GetInstance().QuoteLib; } }
 
+        private SKFutureSymbolConverter() : base("SKFutureSymbolConverter")
+        {
+            _responseLocker = new object();
+            _exchToCapitalDic = new Dictionary<string, string>();
+            _capitalToExchDic = new Dictionary<string, string>();
+            _quoteLib.OnNotifyStockList += OnNotifyStockList;
+            _quoteLib.OnConnection += OnConnection;
+        }
+
         protected override int ReqConnect()
         {
             OnMsg?.Invoke("[" + _converterName + "]開始連線...");

@@ -39,6 +39,12 @@ namespace MileRen
 
         private SKOrderLib _orderLib { get { return SKCom.GetInstance().OrderLib; } }
 
+        private SKOverseaFutureSymbolConverter() : base("SKOverseaFutureSymbolConverter")
+        {
+            _responseLocker = new object();
+            SKCom.GetInstance().SKCom_OnOverseaFuture += OnOverseaFuture;
+        }
+
         protected override int ReqConnect()
         {
             OnMsg?.Invoke("[" + _converterName + $"]SKOrderLib_LoadOSCommodity...");

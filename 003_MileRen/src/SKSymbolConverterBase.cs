@@ -134,25 +134,25 @@ namespace MileRen
         {
             Completed = false;
             var connectionStart = DateTime.MinValue;
+            var requestStart = DateTime.MinValue;
             while (true)
             {
                 try
                 {
                     switch (ConnectStatus)
                     {
-                        // Nothing is sent while the queue is empty; the state flips to Connecting
-                        // and back on each pass. A send failure returns to Disconnected and waits
-                        // a minute.
+                        // Nothing is sent and the state stays Disconnected while the queue is
+                        // empty. A send failure returns to Disconnected and waits a minute.
                         case EState.Disconnected:
-                            ConnectStatus = EState.Connecting;
-                            _failedCount = 0;
-                            connectionStart = DateTime.Now;
                             // 嘗試連線, 如果有請求的話
                             if (!HasRequest)
                             {
                                 Thread.Sleep(500);
                                 continue;
                             }
+                            ConnectStatus = EState.Connecting;
+                            _failedCount = 0;
+                            connectionStart = DateTime.Now;
                             int value = ReqConnect();
                             if (value != 0)
                             {
@@ -196,6 +196,7 @@ namespace MileRen
                                 if (NeedUpdate)
                                 {
                                     OnMsg?.Invoke($"[{_converterName}]開始處理請求（距上次成功: {TimeInfo}，連續失敗次數: {_failedCount}）");
+                                    requestStart = DateTime.Now;
                                     var result = CommodityRequest();
                                     switch (result)
                                     {
@@ -204,8 +205,7 @@ namespace MileRen
                                         case 1095:
                                             break;
                                         // 0 leaves the state to CommodityRequest's implementation;
-                                        // the request timeout is measured from the last success
-                                        // time, not from the send.
+                                        // the request timeout is measured from the send.
                                         case 0:
                                             break;
                                         default:
@@ -230,7 +230,7 @@ namespace MileRen
 
                         case EState.CommodityFinding:
                             // 請求逾時檢查
-                            if ((DateTime.Now - _lastSuccessfulRequestTime).TotalSeconds > _requestTimeoutSeconds)
+                            if ((DateTime.Now - requestStart).TotalSeconds > _requestTimeoutSeconds)
                             {
                                 OnMsg?.Invoke($"[{_converterName}]商品資料請求逾時，視為失敗");
                                 SetCommodityFaileds();

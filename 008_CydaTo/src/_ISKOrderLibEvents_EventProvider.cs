@@ -46,7 +46,7 @@ namespace CydaTo
 		#region IDisposable Members
 		public void Dispose()
 		{
-			this.Finalize();
+			this.GetType().GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			// Finalization is suppressed after the cleanup has already run, so the finalizer does
 			// not repeat it.
 			System.GC.SuppressFinalize(this);
