@@ -249,7 +249,7 @@ namespace CydaTo
     }
 
     /// <summary>
-    /// 委託回報與 OnComplete 送給程序裡每一個 SKReplyLibClass；連線與斷線只送給呼叫的那一個。
+    /// 委託回報、OnComplete 與主機端的斷線（Drop）送給程序裡每一個 SKReplyLibClass；連線與關閉只送給呼叫的那一個。
     /// </summary>
     public class SKReplyLibClass : SKReplyLib
     {
@@ -296,6 +296,16 @@ namespace CydaTo
                 BrokerApi.Raise(() => OnSolaceReplyConnection?.Invoke(bstrUserID, 0));
                 return code;
             }
+        }
+
+        /// <summary>
+        /// 主機那一端切斷 id 的回報連線（如網路中斷）：開著時每一個 SKReplyLibClass 都收到
+        /// OnSolaceReplyDisconnect（代碼 0）。
+        /// </summary>
+        public static void Drop(string bstrUserID)
+        {
+            if (BrokerApi.ReplyConnection(bstrUserID, false))
+                BrokerApi.Raise(() => { foreach (SKReplyLibClass reply in All()) reply.OnSolaceReplyDisconnect?.Invoke(bstrUserID, 0); });
         }
 
         /// <summary>只有開著的回報連線關掉時才有 OnSolaceReplyDisconnect（代碼 0）。</summary>
