@@ -1,5 +1,6 @@
 using MileRen;
 using Core.BaseBroker;
+using Core.BaseImplMCTP.Tools;
 using Core.GlobalData;
 
 namespace CapitalBroker
@@ -76,9 +77,11 @@ namespace CapitalBroker
 
                 if (Symbol.Market == MarketType.Future)
                 {
-                    // Future stop and stop-limit orders use a separate code set: IOC is 3 and FOK
-                    // is 4 rather than 1 and 2.
-                    if (O_PType == OrderPType.Stop || O_PType == OrderPType.StopLimit)
+                    // Future stop and stop-limit orders (CapitalBroker calls them Trigger and
+                    // TriggerMarket) use a separate code set: IOC is 3 and FOK is 4 rather than 1
+                    // and 2.
+                    if (O_PType == OrderPType.Stop || O_PType == OrderPType.StopLimit ||
+                        O_PType == OrderPType.Trigger || O_PType == OrderPType.TriggerMarket)
                     {
                         switch (O_TIF)
                         {
@@ -200,9 +203,10 @@ namespace CapitalBroker
         {
             get
             {
-                // The trigger price is sent only for stop and stop-limit orders; otherwise it is
-                // an empty string.
-                if ((O_PType == OrderPType.Stop) || (O_PType == OrderPType.StopLimit))
+                // The trigger price is sent only for stop and stop-limit orders (Trigger and
+                // TriggerMarket in CapitalBroker); otherwise it is an empty string.
+                if ((O_PType == OrderPType.Stop) || (O_PType == OrderPType.StopLimit) ||
+                    (O_PType == OrderPType.Trigger) || (O_PType == OrderPType.TriggerMarket))
                     return O_TriggerPrice.ToString();
                 return "";
 
@@ -242,17 +246,20 @@ namespace CapitalBroker
         {
             get
             {
-                // Limit is 0, StopLimit is 2, Stop is 3 and Market is 1; any unlisted price type
-                // falls back to 0, the Limit code.
+                // Limit is 0, StopLimit is 2, Stop is 3 and Market is 1. CapitalBroker's Trigger
+                // (sent with a trigger price only) is a stop and its TriggerMarket (sent with both
+                // prices) a stop-limit. Any unlisted price type falls back to 0, the Limit code.
                 switch (O_PType)
                 {
                     case OrderPType.Market:
                         return 1;
                     case OrderPType.Stop:
+                    case OrderPType.Trigger:
                         return 3;
                     case OrderPType.Limit:
                         return 0;
                     case OrderPType.StopLimit:
+                    case OrderPType.TriggerMarket:
                         return 2;
                     default:
                         return 0;

@@ -1105,10 +1105,9 @@ namespace CapitalBroker
                 order.OrderNo = orderResult.OrderNo;
                 order.AmendOrderKey = orderResult.KeyNo;
                 int lastTime = 0;
-                // "HH:mm:ss" becomes an integer such as 93015. Formatting an int with "HHmmssfff"
-                // is not a date format, so the result is not a time string.
+                // "HH:mm:ss" becomes an integer such as 93015.
                 int.TryParse(orderResult.Time.Replace(":", ""), out lastTime);
-                order.TTime = lastTime.ToString("HHmmssfff");
+                order.TTime = lastTime.ToString();
                 this._orderPool.OnOrderOk(reply, order);
                 if (this.OnOrderReply != null)
                     this.OnOrderReply(OrderReplyFlag.OrderOK, order, "委託成功", 0);
@@ -1278,16 +1277,16 @@ namespace CapitalBroker
             var key = acc.BranchNo + acc.AccNo;
             if (acc.AccMarket.IsContain(AccMarket.TW_FUTURE_Account))
             {
-                this._com.SendQueryWork(EMarketType.TW_FUTURE_Account, this.ConnectID, key, m => { this.InfoLog(m); });
+                this._com.SendQueryWork(EMarketType.Twf, this.ConnectID, key, m => { this.InfoLog(m); });
             }
             if (acc.AccMarket.IsContain(AccMarket.TO_FUTURE_Account))
             {
-                this._com.SendQueryWork(EMarketType.TO_FUTURE_Account, this.ConnectID, key, m => { this.InfoLog(m); });
+                this._com.SendQueryWork(EMarketType.Frf, this.ConnectID, key, m => { this.InfoLog(m); });
             }
             if (acc.AccMarket.IsContain(AccMarket.TW_STOCK_Account))
             {
                 this._stkAccount = key;
-                this._com.SendQueryWork(EMarketType.TW_STOCK_Account, this.ConnectID, key, m => { this.InfoLog(m); });
+                this._com.SendQueryWork(EMarketType.Tws, this.ConnectID, key, m => { this.InfoLog(m); });
             }
         }
 
@@ -1869,7 +1868,7 @@ namespace CapitalBroker
             if(xx.Length < 6) { return; }
             if (xx[1].Contains("TF"))
             {
-                xx[1].Replace("TF", "F");
+                xx[1] = xx[1].Replace("TF", "F");
             }
             AccMarket mkt = AccMarket.NONE;
             switch (xx[0])
@@ -2007,7 +2006,7 @@ namespace CapitalBroker
             this.InfoLog("[內期庫存回報] bstrData=" + bstrData);
 
 
-            AccRec acc = this._isSUBAccount ? this.GetAccRec(inventory[10],inventory[9]) : this.GetAccRec(inventory[1]);
+            AccRec acc = this._isSUBAccount ? this.GetAccRec(inventory[9], inventory[10]) : this.GetAccRec(inventory[1]);
 
             if (acc == null || inventory[0] == "##") { return; }
 

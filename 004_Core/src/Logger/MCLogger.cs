@@ -61,13 +61,23 @@ namespace Logger
             byte[] line = Encoding.UTF8.GetBytes(string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} [{1}] {2}{3}", now, level, msg, Environment.NewLine));
             lock (_lock)
             {
-                if (_directory.Length > 0)
-                    Directory.CreateDirectory(_directory);
-                string path = Path.Combine(_directory, _name + "_" + now.ToString("yyyyMMdd") + ".log");
-                for (int i = 1; new FileInfo(path).Exists && new FileInfo(path).Length >= _maxBytes; i++)
-                    path = Path.Combine(_directory, _name + "_" + now.ToString("yyyyMMdd") + "_" + i + ".log");
-                using (FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
-                    fs.Write(line, 0, line.Length);
+                // 寫不進去（資料夾無權限、檔案被鎖住）時略過這一行，不讓記錄中斷呼叫端的工作。
+                try
+                {
+                    if (_directory.Length > 0)
+                        Directory.CreateDirectory(_directory);
+                    string path = Path.Combine(_directory, _name + "_" + now.ToString("yyyyMMdd") + ".log");
+                    for (int i = 1; new FileInfo(path).Exists && new FileInfo(path).Length >= _maxBytes; i++)
+                        path = Path.Combine(_directory, _name + "_" + now.ToString("yyyyMMdd") + "_" + i + ".log");
+                    using (FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
+                        fs.Write(line, 0, line.Length);
+                }
+                catch (IOException)
+                {
+                }
+                catch (UnauthorizedAccessException)
+                {
+                }
             }
         }
     }

@@ -55,7 +55,7 @@ namespace Core.Tests.MileRen
         }
 
         // SKCom 的查詢執行緒每查一筆停 10 秒；測試時改成 0，查完還原。
-        static void QueryWithoutPause(Action<SKCom> queue, Func<bool> done)
+        internal static void QueryWithoutPause(Action<SKCom> queue, Func<bool> done)
         {
             SKCom com = SKCom.GetInstance();
             PropertyInfo pause = typeof(SKCom).GetProperty("_queryFunctionWaitSeconds", BindingFlags.Instance | BindingFlags.NonPublic);

@@ -41,9 +41,10 @@ namespace Core.BaseBroker
             Update(order, o => o.State = OrderState.Sending, sendKey);
         }
 
+        /// <summary>只登記刪單鍵：刪單回報可能比這個呼叫先到，狀態由 OnCancelOk/OnCancelFailed 更新。</summary>
         public void OnOrderCancel(string cancelKey, Order order)
         {
-            Update(order, o => o.State = OrderState.Canceling, cancelKey);
+            Update(order, o => { }, cancelKey);
         }
 
         public void OnSendOk(ReplyWork reply, Order order)

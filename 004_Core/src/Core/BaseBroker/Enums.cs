@@ -129,7 +129,6 @@ namespace Core.BaseBroker
         SendFailed,
         OrderOK,
         OrderFailed,
-        Canceling,
         Canceled,
         CancelFailed,
         ParFilled,
