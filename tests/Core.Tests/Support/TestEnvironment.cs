@@ -5,12 +5,13 @@ namespace Core.Tests.Support
 {
     /// <summary>
     /// 讓測試在自己的登錄機碼與 Log 資料夾下執行，如同程式啟動時設定 GlobalData。
+    /// 路徑帶行程編號：同一台機器上同時跑的測試不會清掉彼此的設定。
     /// </summary>
     public static class TestEnvironment
     {
-        public const string RegPath = @"Software\Core.Tests";
+        public static readonly string RegPath = @"Software\Core.Tests\" + System.Diagnostics.Process.GetCurrentProcess().Id;
 
-        public static string LogPath { get; } = Path.Combine(Path.GetTempPath(), "Core.Tests.Log");
+        public static string LogPath { get; } = Path.Combine(Path.GetTempPath(), "Core.Tests.Log", System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
 
         /// <summary>設定 GlobalData 的路徑並清掉先前測試存下的登錄值。</summary>
         public static void Reset()
