@@ -148,20 +148,18 @@ namespace Core.Setting
                 return;
             }
 
-            for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
+            // Only the first of the added rows is handled here.
+            var row = dgv.Rows[e.RowIndex];
+            var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
+
+            if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
             {
-                var row = dgv.Rows[i];
-                var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
+                var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
+                    .GetCustomAttribute<ReWriteParamEditAttribute>();
 
-                if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
-                {
-                    var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
-                        .GetCustomAttribute<ReWriteParamEditAttribute>();
-
-                    // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
-                    // soon as a bound row appears.
-                    SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
-                }
+                // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
+                // soon as a bound row appears.
+                SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
             }
         }
 
@@ -207,6 +205,10 @@ namespace Core.Setting
 
         private void LoadSetting()
         {
+            // Under Mono, rows added to the bound list while the new-row placeholder is the
+            // current row throw, so the placeholder is taken away during the refill.
+            var allowUserToAddRows = dgvConnections.AllowUserToAddRows;
+            dgvConnections.AllowUserToAddRows = false;
             // View models being discarded are unsubscribed first. Otherwise they would keep
             // marking the settings changed.
             if (_brokerConnectViewModels.Count > 0)
@@ -225,6 +227,7 @@ namespace Core.Setting
 
                 _brokerConnectViewModels.Add(viewModel);
             }
+            dgvConnections.AllowUserToAddRows = allowUserToAddRows;
             // The stored wait may be as low as 5, below the control's minimum of 10, and a bound
             // Value outside Minimum..Maximum makes NumericUpDown throw. The minimum is lowered so
             // the model's value can be pushed into the control.

@@ -20,7 +20,12 @@ namespace Core.Tests.Support
             data.ApplicationRegPath = RegPath;
             data.LogDefaultPath = LogPath;
             Directory.CreateDirectory(LogPath);
-            Registry.CurrentUser.DeleteSubKeyTree(RegPath, false);
+            // Mono 稍後才把沒關閉的機碼（如 CapitalBroker 建構時開的）寫回檔案，刪到一半可能又多出子機碼：再試。
+            for (int i = 0; ; i++)
+            {
+                try { Registry.CurrentUser.DeleteSubKeyTree(RegPath, false); return; }
+                catch (System.InvalidOperationException) when (i < 20) { System.Threading.Thread.Sleep(100); }
+            }
         }
     }
 }

@@ -1,0 +1,277 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Core.BaseBroker;
+using Core.Setting;
+using Core.Setting.BrokerConnect;
+using Core.Setting.Future;
+using Core.Tests.Support;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Core.Tests.Setting
+{
+    /// <summary>
+    /// 連線設定視窗、連線測試與連線狀態視窗，經由 CapitalBroker 與券商 API 替代品。
+    /// </summary>
+    public class BrokerConnectTests
+    {
+        const string Success = "恭喜! 您的連線測試成功!";
+        const string Failure = "很抱歉! 您的連線測試失敗!";
+        // CapitalBroker 的登入共用一把鎖，前一個測試留下的登入可能還佔著它。
+        const int LoginMs = 40000;
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        static int Column(Form form, string name)
+        {
+            return Field<DataGridViewColumn>(form, name).Index;
+        }
+
+        /// <summary>如同使用者按下格子裡的按鈕或核取方塊。</summary>
+        static void ClickCell(DataGridView dgv, int col, int row)
+        {
+            typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(col, row) });
+        }
+
+        static BrokerConnectInformation Capital(string id, string password, bool enable = true)
+        {
+            return new BrokerConnectInformation { Enable = enable, Broker = "CapitalBroker", BrokerName = "群益期貨", ID = id, Password = password, Host = "127.0.0.1" };
+        }
+
+        /// <summary>清掉登錄值，存入這些連線，再如程式一樣由登錄檔建立設定。</summary>
+        static FutureSetting Saved(Action<FutureSetting> change)
+        {
+            TestEnvironment.Reset();
+            FutureSetting setting = new FutureSetting();
+            change(setting);
+            setting.SaveRegistry();
+            return new FutureSetting();
+        }
+
+        static BrokerConnectForm ShowForm(BaseSetting setting)
+        {
+            BrokerConnectForm form = new BrokerConnectForm(setting, BrokerManager.Manager.BrokerTypeInfos);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>不經「尚未儲存」的詢問關閉。</summary>
+        static void Close(Form form)
+        {
+            using (new Dialogs(Dialogs.Message(DialogResult.Yes)))
+                form.Dispose();
+        }
+
+        [Fact]
+        public void AddedConnectionWithBrokerPresetIsSavedAndReadBack()
+        {
+            FutureSetting setting = Saved(s => { });
+            BrokerConnectForm form = ShowForm(setting);
+            DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
+
+            // 在新增列輸入登入代號，再由選單選券商與預設連線設定。
+            dgv.CurrentCell = dgv[Column(form, "dgvColumn_UserID"), dgv.NewRowIndex];
+            dgv.BeginEdit(false);
+            dgv[Column(form, "dgvColumn_UserID"), 0].Value = "A123456789";
+            ClickCell(dgv, Column(form, "dgvColumn_SelBroker"), 0);
+            ToolStripMenuItem broker = Field<ContextMenuStrip>(form, "_cellMenu").Items.Cast<ToolStripMenuItem>().Single(i => i.Text == "群益期貨");
+            BrokerConnectPreset preset = BrokerManager.Manager.BrokerTypeInfos.Single(i => i.Name == "群益期貨").Params[0];
+            broker.DropDownItems[0].PerformClick();
+            Field<CheckBox>(form, "cbReconn").Checked = true;
+            Field<Button>(form, "btnSave").PerformClick();
+            Close(form);
+
+            FutureSetting back = new FutureSetting();
+            BrokerConnectInformation info = back.BrokerConnectInformations.Single();
+            Assert.Equal("CapitalBroker", info.Broker);
+            Assert.Equal("群益期貨", info.BrokerName);
+            Assert.Equal("A123456789", info.ID);
+            Assert.Equal(preset.Domain, info.Host);
+            Assert.True(back.ReconnectEnable);
+        }
+
+        [Fact]
+        public void RevertRestoresTheSavedConnection()
+        {
+            FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "1234")));
+            BrokerConnectForm form = ShowForm(setting);
+            DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
+            int id = Column(form, "dgvColumn_UserID");
+
+            dgv[id, 0].Value = "B223456789";
+            Assert.True(Field<Button>(form, "btnCancel").Enabled);
+            Field<Button>(form, "btnCancel").PerformClick();
+
+            Assert.Equal("A123456789", dgv[id, 0].Value);
+            Assert.False(Field<Button>(form, "btnSave").Enabled);
+            Close(form);
+        }
+
+        /// <summary>按「更新」開出連線測試，等到狀態文字出現。</summary>
+        static BrokerConnectTester TestConnection(FutureSetting setting, string expected)
+        {
+            BrokerConnectForm form = ShowForm(setting);
+            ClickCell(Field<DataGridView>(form, "dgvConnections"), Column(form, "dgvColumn_ReloadAccount"), 0);
+            BrokerConnectTester tester = Application.OpenForms.OfType<BrokerConnectTester>().Single();
+            Assert.True(Dialogs.PumpUntil(() => Field<Label>(tester, "lbConnectstate").Text == expected, LoginMs), Field<Label>(tester, "lbConnectstate").Text + Field<TextBox>(tester, "tbNote").Text);
+            Close(form);
+            return tester;
+        }
+
+        [Fact]
+        public void TesterLogsInShowsTheAccountsAndAddsThemToAccList()
+        {
+            FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "1234")));
+            BrokerConnectTester tester = TestConnection(setting, Success);
+            DataGridView accounts = Field<DataGridView>(tester, "dgvSetAccount");
+            Assert.True(Dialogs.PumpUntil(() => accounts.Rows.Count == 3, LoginMs));
+            string[] shown = accounts.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
+            tester.Close();
+
+            Assert.Equal(shown, setting.AccList.Select(a => a.AccKey));
+            Assert.Equal(shown, new FutureSetting().AccList.Select(a => a.AccKey));
+        }
+
+        [Fact]
+        public void TesterWithAWrongPasswordShowsTheFailure()
+        {
+            FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "wrong")));
+            BrokerConnectTester tester = TestConnection(setting, Failure);
+            Assert.NotEqual("", Field<TextBox>(tester, "tbNote").Text);
+            tester.Close();
+            Assert.Empty(setting.AccList);
+        }
+
+        static BrokerConnectState State(BaseSetting setting, string id)
+        {
+            return setting.BrokerConnectStateList[Capital(id, "").BrokerKey];
+        }
+
+        [Fact]
+        public void StateFormListsEnabledConnectionsAndItsButtonDisconnects()
+        {
+            FutureSetting setting = Saved(s =>
+            {
+                s.BrokerConnectInformations.Add(Capital("A123456789", "1234"));
+                s.BrokerConnectInformations.Add(Capital("B223456789", "5678", false));
+            });
+            setting.ConnectBrokers();
+            BrokerConnectStateForm form = new BrokerConnectStateForm(setting);
+            form.Show();
+            DataGridView dgv = Field<DataGridView>(form, "dgvConnectState");
+            Assert.True(Dialogs.PumpUntil(() => State(setting, "A123456789").IsLive, LoginMs), State(setting, "A123456789").State);
+            Application.DoEvents();
+            Assert.Equal("A123456789", dgv.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
+
+            // 按到欄位標題（列 -1）不做事。
+            typeof(BrokerConnectStateForm).GetMethod("dgvConnectState_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { dgv, new DataGridViewCellEventArgs(Field<DataGridViewColumn>(form, "csDisconnect").Index, -1) });
+            ClickCell(dgv, Field<DataGridViewColumn>(form, "csDisconnect").Index, 0);
+            Assert.True(Dialogs.PumpUntil(() => (string)dgv[2, 0].Value == "已切斷連線"), (string)dgv[2, 0].Value);
+            Assert.False(State(setting, "A123456789").IsLive);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void DroppedConnectionIsConnectedAgainAfterTheWait()
+        {
+            FutureSetting setting = Saved(s =>
+            {
+                s.BrokerConnectInformations.Add(Capital("A123456789", "1234"));
+                s.ReconnectEnable = true;
+                s.ReconnectWaitSeconds = 1;
+            });
+            setting.ConnectBrokers();
+            BrokerConnectState state = State(setting, "A123456789");
+            Assert.True(Dialogs.PumpUntil(() => state.IsLive, LoginMs));
+
+            DateTime dropped = DateTime.Now;
+            CydaTo.SKReplyLibClass.Drop("A123456789");
+            Assert.True(Dialogs.PumpUntil(() => !state.IsLive));
+            Assert.True(Dialogs.PumpUntil(() => state.IsLive, LoginMs));
+            Assert.True(DateTime.Now - dropped >= TimeSpan.FromSeconds(1));
+            setting.DisconnectBroker(new[] { state.BrokerKey });
+        }
+
+        [Fact]
+        public void TimeJobReconnectsAtItsTime()
+        {
+            FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "1234")));
+            setting.ConnectBrokers();
+            BrokerConnectState state = State(setting, "A123456789");
+            Assert.True(Dialogs.PumpUntil(() => state.IsLive, LoginMs));
+            DateTime disconnected = DateTime.MinValue;
+            state.OnBrokerConnectStateChanged += (s, flag) =>
+            {
+                if (flag == StateFlag.CS_DISCONNECTED && disconnected == DateTime.MinValue)
+                    disconnected = DateTime.Now;
+            };
+
+            // 在定時作業的格子開出編輯視窗，填入兩秒後的時間，儲存。
+            DateTime at = DateTime.Now.AddSeconds(2);
+            BrokerConnectForm form = ShowForm(setting);
+            using (new Dialogs(Dialogs.Form<BrokerConnectTimeJobFrom>(f =>
+            {
+                f.Controls.OfType<TextBox>().Single().Text = at.ToString("HH:mm:ss");
+                f.Controls.OfType<Button>().Single(b => b.Text == "確定").PerformClick();
+            })))
+                ClickCell(Field<DataGridView>(form, "dgvConnections"), Column(form, "dgvColumn_TimeJob"), 0);
+            Field<Button>(form, "btnSave").PerformClick();
+            Close(form);
+            Assert.Equal(at.ToString("HH:mm:ss"), new FutureSetting().BrokerConnectInformations[0].TimeJobs.ToString());
+
+            Assert.True(Dialogs.PumpUntil(() => disconnected != DateTime.MinValue && state.IsLive, LoginMs));
+            Assert.True(disconnected >= at.AddMilliseconds(-at.Millisecond));
+            setting.DisconnectBroker(new[] { state.BrokerKey });
+        }
+
+        [Fact]
+        public void ConnectionTextKeepsSeparatorsInValues()
+        {
+            BrokerConnectInformationList list = new BrokerConnectInformationList();
+            BrokerConnectInformation info = Capital("A1,2=3|4", "p%2C,=|");
+            info.TimeJobs = new BrokerConnectTimeJobs("08:45:00;15:00:00");
+            list.Add(info);
+            list.Add(Capital("B223456789", "5678", false));
+
+            BrokerConnectInformationList back = new BrokerConnectInformationList();
+            back.FromString(list.ToSerialize());
+            Assert.Equal(list.ToSerialize(), back.ToSerialize());
+            Assert.Equal("p%2C,=|", back[0].Password);
+            Assert.Equal("08:45:00;15:00:00", back[0].TimeJobs.ToString());
+            Assert.True(back[0].Enable);
+            Assert.False(back[1].Enable);
+            Assert.Contains("群益期貨", list.ToSerialize());
+        }
+
+        [Fact]
+        public void LoadShowsTheListedBrokerForTheSavedClassName()
+        {
+            // 存的顯示名稱已不在清單中（例如改名前存的），以類別名稱找回目前的券商。
+            BrokerConnectInformation old = Capital("A123456789", "1234");
+            old.BrokerName = "舊名稱";
+            FutureSetting setting = Saved(s =>
+            {
+                s.BrokerConnectInformations.Add(old);
+                s.BrokerConnectInformations.Add(Capital("B223456789", "5678"));
+            });
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(TestEnvironment.RegPath + "\\Future"))
+                key.SetValue("MultiChartsKind", "CAPITAL");
+            setting = new FutureSetting();
+            Assert.Equal(MCKind.CAPITAL, setting.MultiChartsKind);
+
+            BrokerConnectForm form = ShowForm(setting);
+            DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
+            Assert.False(dgv.AllowUserToAddRows);
+            Assert.Equal("群益期貨", dgv[Column(form, "dgvColumn_SelBroker"), 0].Value);
+            Close(form);
+        }
+    }
+}
