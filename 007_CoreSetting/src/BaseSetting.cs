@@ -44,6 +44,7 @@ namespace Core.Setting
             public BaseBroker.BaseBroker Broker;
             public BrokerConnectState State;
             public Timer TimeJob;
+            /// <summary>上一次執行的定時作業時間。</summary>
             public DateTime TimeJobAt;
             /// <summary>已切斷或已由新的連線取代：之後的回報不再處理。</summary>
             public volatile bool Stopped;
@@ -157,7 +158,7 @@ namespace Core.Setting
         }
 
         /// <summary>
-        /// timeJobAt：剛執行過的定時作業時間，下一個作業從它之後算起。
+        /// timeJobAt：上一次執行的定時作業時間，下一個作業從它之後算起。
         /// </summary>
         private void Connect(BrokerConnectInformation info, DateTime timeJobAt)
         {
@@ -293,21 +294,23 @@ namespace Core.Setting
                 conn.TimeJob?.Dispose();
                 conn.TimeJob = null;
                 DateTime now = DateTime.Now;
+                // 從上一次作業之後算起：計時器稍早觸發時，同一個時間不會再做一次。
                 DateTime? next = conn.Info.TimeJobs.NextTime(conn.TimeJobAt > now ? conn.TimeJobAt : now);
                 if (conn.Stopped || next == null)
                     return;
-                conn.TimeJobAt = next.Value;
-                conn.TimeJob = new Timer(state => RunTimeJob(conn), null, next.Value - now, Timeout.InfiniteTimeSpan);
+                DateTime at = next.Value;
+                conn.TimeJob = new Timer(state => RunTimeJob(conn, at), null, at - now, Timeout.InfiniteTimeSpan);
             }
         }
 
         /// <summary>
         /// 定時作業：連線中的連線斷線後以新的下單元件實體重新連線；未連線時只等下一次。
         /// </summary>
-        private void RunTimeJob(Connection conn)
+        private void RunTimeJob(Connection conn, DateTime at)
         {
             if (conn.Stopped)
                 return;
+            conn.TimeJobAt = at;
             if (!conn.State.IsLive)
             {
                 ArmTimeJob(conn);

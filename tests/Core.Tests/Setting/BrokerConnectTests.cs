@@ -214,8 +214,8 @@ namespace Core.Tests.Setting
                     disconnected = DateTime.Now;
             };
 
-            // 在定時作業的格子開出編輯視窗，填入兩秒後的時間，儲存。
-            DateTime at = DateTime.Now.AddSeconds(2);
+            // 在定時作業的格子開出編輯視窗，填入三秒後的時間，儲存。
+            DateTime at = DateTime.Now.AddSeconds(3);
             BrokerConnectForm form = ShowForm(setting);
             using (new Dialogs(Dialogs.Form<BrokerConnectTimeJobFrom>(f =>
             {
