@@ -185,8 +185,10 @@ namespace Core.Setting.OrderAccount
                                 Market = (MarketType)markType;
                             break;
                         case "OrderMultiple":
-                            // A failed parse sets MultipleQty to 0, not to the default of 1.
-                            double.TryParse(vals[1], out MultipleQty);
+                            // A failed parse keeps the default of 1.
+                            double multiple;
+                            if (double.TryParse(vals[1], out multiple))
+                                MultipleQty = multiple;
                             break;
                     }
                 }

@@ -93,6 +93,7 @@ namespace Core.Setting.OrderGroupList
             MasterSymbol = b.MasterSymbol;
             SymbolMod = symbol;
             Market = market;
+            MarketOrder = b.MarketOrder;
             LimitOrder = b.LimitOrder;
             StopOrder = b.StopOrder;
             StopLimitOrder = b.StopLimitOrder;
@@ -272,10 +273,10 @@ namespace Core.Setting.OrderGroupList
         }
         public string ToSerialize()
         {
-            // This must stay in step with FromString. SymbolMod is written as its Original text,
-            // so it has to be set before serializing.
+            // This must stay in step with FromString. SymbolMod is written as its Original text;
+            // a setting without one writes an empty SymbolMod.
             return
-                $"MasterSymbol={MasterSymbol},SymbolMod={SymbolMod.Original},Market={(int)Market},MarketOrder={(int)MarketOrder},LimitOrder={(int)LimitOrder},StopOrder={(int)StopOrder},StopLimitOrder={(int)StopLimitOrder},AllowancePoint={AllowancePoint},PreDeal={PreDeal},AutoSpliteOrder={AutoSpliteOrder},DayTrade={DayTrade},WashStartTime={WashStartTime},WashEndTime={WashEndTime},MultiplePrice={MultiplePrice},StockMode={(int)StockMode}";
+                $"MasterSymbol={MasterSymbol},SymbolMod={SymbolMod?.Original},Market={(int)Market},MarketOrder={(int)MarketOrder},LimitOrder={(int)LimitOrder},StopOrder={(int)StopOrder},StopLimitOrder={(int)StopLimitOrder},AllowancePoint={AllowancePoint},PreDeal={PreDeal},AutoSpliteOrder={AutoSpliteOrder},DayTrade={DayTrade},WashStartTime={WashStartTime},WashEndTime={WashEndTime},MultiplePrice={MultiplePrice},StockMode={(int)StockMode}";
         }
     }
 
@@ -311,12 +312,15 @@ namespace Core.Setting.OrderGroupList
             }
 
             // SymbolID is the text before the first marker, with dots and spaces trimmed. For
-            // example, "ABC.$M+2$C" gives "ABC". With no marker, SymbolID stays null.
+            // example, "ABC.$M+2$C" gives "ABC". With no marker the text is a plain symbol, as
+            // with isDefault.
             var firstSign = symbol.IndexOfAny(new[]
                 {CHARACTER_SWITCH_MONTH, CHARACTER_GROUP_SYMBOL, CHARACTER_STRIKE_PRICE});
 
             if (firstSign >= 0)
                 SymbolID = symbol.Substring(0, firstSign).Trim('.', ' ');
+            else
+                SymbolID = Symbol = symbol;
 
             Original = symbol;
 
@@ -380,6 +384,7 @@ namespace Core.Setting.OrderGroupList
                             Symbol = vals[0] + mode.ToTwNormal(price) + vals[2];
                         else
                             Symbol = vals[0] + mode.ToTwNormal(price);
+                        return true;
                     }
                 }
             }

@@ -32,8 +32,10 @@ namespace Core.Setting.PriceMultiple
                     {
                         case "Symbol": Symbol = vals[1]; break;
                         case "Multiple":
-                            // A failed parse leaves Multiple at 0, not at the default of 1.
-                            double.TryParse(vals[1], out Multiple);
+                            // A failed parse keeps the default of 1.
+                            double multiple;
+                            if (double.TryParse(vals[1], out multiple))
+                                Multiple = multiple;
                         break;
                     }
                 }

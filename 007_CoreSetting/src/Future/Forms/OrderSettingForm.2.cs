@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Core.Setting.Future;
 using Core.Setting.OrderAccount;
-using WinFormExtLib;
 
 namespace Core.Setting.Future.Forms
 {
@@ -58,7 +57,8 @@ namespace Core.Setting.Future.Forms
 		private void dgvAccountGroup_CellContentClick(object sender, DataGridViewCellEventArgs e)
 		{
 			DataGridView dataGridView = sender as DataGridView;
-			if (dataGridView != null)
+			// Clicks on the header row have a negative row index and are ignored.
+			if (dataGridView != null && e.RowIndex >= 0)
 			{
 				// Clicks in other columns are ignored.
 				if (e.ColumnIndex == this.dgvColumn_alAccount.Index)
@@ -79,13 +79,13 @@ namespace Core.Setting.Future.Forms
 				{
 					MessageBox.Show("數量倍數輸入格式錯誤，請輸入大於0的數");
 					// Reverts to the value held before the edit when it parses as a number;
-					// otherwise the cell falls back to 0.
+					// otherwise the cell falls back to 1.
 					if (double.TryParse(this.editOldValue.ToString(), out num))
 					{
 						((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = num;
 						return;
 					}
-					((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = 0;
+					((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = 1;
 				}
 			}
 		}

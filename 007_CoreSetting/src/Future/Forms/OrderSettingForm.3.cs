@@ -1,15 +1,10 @@
 using Core.BaseBroker;
 using Core.GlobalData;
-using Core.GlobalData.BrokerData.Future;
 using Core.Setting.OrderGroupList;
 using ExtLib.DataObject;
-using Fenvivia.FenviviaLibrary.WinFormExtLib;
-using Fenvivia.FenviviaLibrary.WinFormExtLib.View;
-using FenviviaLogger;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
 
 namespace Core.Setting.Future.Forms

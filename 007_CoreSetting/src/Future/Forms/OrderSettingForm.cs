@@ -6,33 +6,527 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
-using Core.ActionReturn;
 using Core.BaseBroker;
-using Core.BusinessLogic.OrderSplit;
-using Core.DataSource;
 using Core.GlobalData;
-using Core.Log;
 using Core.Setting.OrderAccount;
-using Core.Utilities.Crypto;
-using WinForm.ExtLib;
-using Core.DataSource.Future;
-using Core.DataSource.Market;
-using Core.DataSource.Message;
-using Core.DataSource.Order;
-using Core.DataSource.Stock;
-using Core.Model.FixServer;
-using Core.Model.WF.Contract.VO;
-using Core.Setting.FutureSetting;
-using Core.Setting.FutureSetting.ConditionStopOuting;
 using Core.Setting.OrderGroupList;
 using Core.Setting.SymbolGroup;
 using DataTable = System.Data.DataTable;
 using Core.Setting.Future.StrikePrice;
+using ExtLib.DataObject;
 
 namespace Core.Setting.Future.Forms
 {
     public partial class OrderSettingForm : Form
     {
+        #region 變數宣告
+        /// <summary> 下單設定所屬的期貨設定 </summary>
+        private FutureSetting _setting;
+        /// <summary> 下單模組 </summary>
+        private OrderGroupList.OrderGroupList _orderGroupList;
+        /// <summary> 履約價模組 </summary>
+        private StrikePriceModeGroup _strikePriceModeList;
+        /// <summary> 商品模組 </summary>
+        private SymbolGroupList _symbolGroupList;
+
+        /// <summary> 帳號列表 </summary>
+        private BindingList<string> _accountList = new BindingList<string>();
+        private BindingList<OrderGroupViewModel> _orderGroupModels = new BindingList<OrderGroupViewModel>();
+        private BindingList<StrikePriceGroupViewModel> _strikeGroupModels = new BindingList<StrikePriceGroupViewModel>();
+        private BindingList<SymbolGroupViewModel> _symbolGroupModels = new BindingList<SymbolGroupViewModel>();
+        private BindingList<AccountGroupViewModel> _accountGroupModels = new BindingList<AccountGroupViewModel>();
+
+        private BindingSource _dgvOrderGroupSource = new BindingSource();
+        private BindingSource _dgvDefaultSettingSource = new BindingSource();
+        private BindingSource _dgvStrikePriceSource = new BindingSource();
+        private BindingSource _dgvSymbolBuySource = new BindingSource();
+        private BindingSource _dgvSymbolSellSource = new BindingSource();
+        private BindingSource _dgvAccountGroupSource = new BindingSource();
+
+        /// <summary> 帳號欄位的選單 </summary>
+        private ContextMenuStrip _cellMenu = new ContextMenuStrip();
+
+        private bool _isOrderGroupSettingChanged;
+        private bool _isStrikePriceSettingChanged;
+        private bool _isSymbolGroupSettingChanged;
+        private bool _isAccountGroupSettingChanged;
+        /// <summary> 正在把所選的下單模組填入選項控制項 </summary>
+        private bool _isReadingOrderGroup;
+        #endregion
+
+        #region 封裝
+        /// <summary> 各頁的儲存與復原按鈕只在該頁有異動時可按 </summary>
+        private bool _IsOrderGroupSettingChanged
+        {
+            get { return _isOrderGroupSettingChanged; }
+            set { _isOrderGroupSettingChanged = btnOgSave.Enabled = btnOgCancel.Enabled = value; }
+        }
+
+        private bool _IsStrikePriceSettingChanged
+        {
+            get { return _isStrikePriceSettingChanged; }
+            set { _isStrikePriceSettingChanged = btnSpSave.Enabled = btnSpCancel.Enabled = value; }
+        }
+
+        private bool _IsSymbolGroupSettingChanged
+        {
+            get { return _isSymbolGroupSettingChanged; }
+            set { _isSymbolGroupSettingChanged = btnSySave.Enabled = btnSyCancel.Enabled = value; }
+        }
+
+        private bool _IsAccountGroupSettingChanged
+        {
+            get { return _isAccountGroupSettingChanged; }
+            set { _isAccountGroupSettingChanged = btnOaSave.Enabled = btnOaCancel.Enabled = value; }
+        }
+        #endregion
+
+        #region Common
+        public OrderSettingForm(FutureSetting setting)
+        {
+            _setting = setting;
+
+            _orderGroupList = _setting.OrderGroupList;
+            _strikePriceModeList = _setting.StrikePriceModeGroup;
+            _symbolGroupList = _setting.SymbolGroupList;
+            _orderAccountGroupList = _setting.OrderAccountGroupList;
+
+            InitializeComponent();
+
+            BindGroupComboBox(cbOrderSettingGroup, _orderGroupModels);
+            BindGroupComboBox(cbStrikePriceGroup, _strikeGroupModels);
+            BindGroupComboBox(cbSymbolGroup, _symbolGroupModels);
+            BindGroupComboBox(cbAccountGroup, _accountGroupModels);
+
+            BindGrid<OrderSettingViewModel>(dgvOrderGroup, _dgvOrderGroupSource, OnOrderSettingAddingNew);
+            BindGrid<OrderSettingViewModel>(dgvDefaultSetting, _dgvDefaultSettingSource, null);
+            BindGrid<StructContent<double>>(dgvStrikePrice, _dgvStrikePriceSource, OnStrikePriceSourceAddingNew);
+            BindGrid<SymbolSettingViewModel>(dgvSymbolBuy, _dgvSymbolBuySource, OnSymbolSettingAddingNew);
+            BindGrid<SymbolSettingViewModel>(dgvSymbolSell, _dgvSymbolSellSource, OnSymbolSettingAddingNew);
+            BindGrid<AccountSettingViewModel>(dgvAccountGroup, _dgvAccountGroupSource, OnAccountGroupAddingNew);
+
+            BindEnumColumns<MarketType>(dgvColumn_oMarket, dgvDefaultColumn_oMarket, dgvColumn_BuyMarket, dgvColumn_SellMarket, dgvColumn_alMarket);
+            BindEnumColumns<MarketOrderType>(dgvColumn_oMarketOrder, dgvDefaultColumn_oMarketOrder);
+            BindEnumColumns<LimitOrderType>(dgvColumn_oLimitOrder, dgvDefaultColumn_oLimitOrder);
+            BindEnumColumns<StopOrderType>(dgvColumn_oStopOrder, dgvDefaultColumn_oStopOrder);
+            BindEnumColumns<StopLimitOrderType>(dgvColumn_oStopLimitOrder, dgvDefaultColumn_oStopLimitOrder);
+
+            // 價格倍數繫結到模組清單，跟著下拉選單所選的模組（同一個 CurrencyManager）。
+            nExchMultiple.DataBindings.Add(nameof(nExchMultiple.Value), _strikeGroupModels, nameof(StrikePriceGroupViewModel.Multiple), false, DataSourceUpdateMode.OnPropertyChanged);
+
+            AutoMarketOrderMode_ComboBox.DisplayMember = "Display";
+            AutoMarketOrderMode_ComboBox.ValueMember = "Value";
+            AutoMarketOrderMode_ComboBox.DataSource = EnumItems<EAutoMarketOrderMode>();
+
+            // 預設設定的兩個代號欄位不能改，顯示為灰色。
+            EnableDefaultSettingDataGridView();
+        }
+
+        private static void BindGroupComboBox(ComboBox comboBox, IBindingList models)
+        {
+            comboBox.DisplayMember = "Name";
+            comboBox.ValueMember = "Name";
+            comboBox.DataSource = models;
+        }
+
+        /// <summary>
+        /// 表格的資料來源一直帶著列的型別 T：Mono 的 DataGridView 在繫結與顯示時依它把欄位對應到屬性，
+        /// 沒有型別時編輯不會寫回 View Model。
+        /// </summary>
+        private static void BindGrid<T>(DataGridView grid, BindingSource source, AddingNewEventHandler addingNew)
+        {
+            source.DataSource = typeof(T);
+            grid.AutoGenerateColumns = false;
+            grid.DataSource = source;
+            if (addingNew != null)
+                source.AddingNew += addingNew;
+        }
+
+        /// <summary>
+        /// 表格換上所選模組的清單；沒有選模組時只留列的型別（見 BindGrid）。換的時候先收起新增列：
+        /// Mono 的 DataGridView 在新增列還在時換清單，會把目前儲存格移到不存在的列而丟出例外。
+        /// </summary>
+        private static void SetGridList<T>(DataGridView grid, BindingSource source, List<T> list)
+        {
+            bool allowUserToAddRows = grid.AllowUserToAddRows;
+            grid.AllowUserToAddRows = false;
+            source.DataSource = (object)list ?? typeof(T);
+            grid.AllowUserToAddRows = allowUserToAddRows;
+        }
+
+        /// <summary> 列舉的每個值一個選項；同值的別名（如 MarketType 的 FUTURE 與 Future）只列一次 </summary>
+        private static List<ComboBoxModelExt<T>> EnumItems<T>()
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>().Distinct().Select(e => new ComboBoxModelExt<T>(e)).ToList();
+        }
+
+        private static void BindEnumColumns<T>(params DataGridViewComboBoxColumn[] columns)
+        {
+            foreach (var column in columns)
+            {
+                column.DisplayMember = "Display";
+                column.ValueMember = "Value";
+                column.DataSource = EnumItems<T>();
+            }
+        }
+
+        private void OrderSettingForm_Load(object sender, EventArgs e)
+        {
+            // Data is loaded after all bindings have been set up.
+            LoadOrderGroupSetting();
+            LoadStrikePriceGroupSetting();
+            LoadSymbolGroupSetting();
+            LoadOrderAccountGroupSetting();
+        }
+
+        private void OrderSettingForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // 按下關閉時目前的儲存格可能還在編輯中：先結束編輯，讓異動包含它。
+            foreach (var grid in new[] { dgvOrderGroup, dgvDefaultSetting, dgvStrikePrice, dgvSymbolBuy, dgvSymbolSell, dgvAccountGroup })
+            {
+                grid.EndEdit();
+            }
+
+            // Declining to save keeps the form open with the edits still in place.
+            if (!CheckAndSaveSettingChanged())
+            {
+                e.Cancel = true;
+            }
+        }
+
+        /// <summary> 記下編輯前的值，檢查失敗時還原 </summary>
+        private void dgv_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            editOldValue = ((DataGridView)sender)[e.ColumnIndex, e.RowIndex].Value ?? "";
+        }
+
+        private void SaveSetting()
+        {
+            _setting.SaveRegistry();
+        }
+
+        /// <summary> 檢查頁面設定是否有異動，在匯出與離開前呼叫 </summary>
+        /// <returns> true: 設定未異動或已儲存; false: 有異動而不儲存 </returns>
+        private bool CheckAndSaveSettingChanged()
+        {
+            if (!_IsOrderGroupSettingChanged && !_IsStrikePriceSettingChanged && !_IsSymbolGroupSettingChanged && !_IsAccountGroupSettingChanged)
+            {
+                return true;
+            }
+
+            if (MessageBox.Show("您有尚未儲存的變更，儲存並繼續？", "資料遺失警告", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            {
+                return false;
+            }
+
+            if (_IsOrderGroupSettingChanged) WriteOrderGroupSetting();
+            if (_IsStrikePriceSettingChanged) WriteStrikePriceGroupSetting();
+            if (_IsSymbolGroupSettingChanged) WriteSymbolGroupSetting();
+            if (_IsAccountGroupSettingChanged) WriteOrderAccountGroupSetting();
+            SaveSetting();
+            return true;
+        }
+
+        #region 與 SwitchMonthForm 共用的對話盒與選單
+        private void AddMode(string title, Action<string> action)
+        {
+            SwitchMonthForm.AddMode(this, title, action);
+        }
+
+        private void DeleteMode(string modName, Action action)
+        {
+            SwitchMonthForm.DeleteMode(modName, action);
+        }
+
+        private void ImportData(string title, ISettingItemSerializable cup, string subName)
+        {
+            SwitchMonthForm.ImportData(title, cup, subName);
+        }
+
+        private void ExportData(string title, ISettingItemSerializable cup, string subName)
+        {
+            SwitchMonthForm.ExportData(title, cup, subName);
+        }
+
+        private void ShowAccountSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
+        {
+            SwitchMonthForm.ShowAccountSelectMenu(_cellMenu, _accountList, parent, columnIdx, rowIdx);
+        }
+
+        /// <summary>
+        /// 名稱已有模組時告知並回傳 true：不新增，因為儲存時重複的名稱會讓模組清單在重建中途失敗。
+        /// </summary>
+        private static bool IsModeNameUsed(IEnumerable<string> names, string modeName)
+        {
+            if (!names.Contains(modeName))
+            {
+                return false;
+            }
+
+            MessageBox.Show("模組名稱 : [" + modeName + "] 已經存在!");
+            return true;
+        }
+        #endregion
+        #endregion
+
+        #region OrderGroup
+        private void LoadOrderGroupSetting()
+        {
+            // Detach the old view models before clearing them, so a discarded model cannot mark
+            // the tab dirty again.
+            foreach (var group in _orderGroupModels)
+            {
+                foreach (var setting in group.Settings.Concat(group.DefaultSetting))
+                {
+                    setting.PropertyChanged -= OnOrderSettingViewModelChanged;
+                }
+            }
+
+            _orderGroupModels.Clear();
+
+            foreach (var group in _orderGroupList)
+            {
+                _orderGroupModels.Add(CreateOrderGroupViewModel(group.Key, group.Value));
+            }
+
+            // Rebinding the grids can mark the tab dirty, so the flag is reset after this call.
+            ReadOrderGroupSetting();
+            ResetOrderSettingChanged();
+        }
+
+        private OrderGroupViewModel CreateOrderGroupViewModel(string name, OrderGroup group)
+        {
+            var model = new OrderGroupViewModel
+            {
+                Name = name,
+                UseDefault = group.UseDefault,
+                AutoMarketSeconds = group.AutoMarketSeconds,
+                UseAutoMarket = group.UseAutoMarket,
+                AutoMarketOrderMode = group.AutoMarketOrderMode,
+                NoResponseSeconds = group.NoResponseSeconds,
+                UseNoResponse = group.UseNoResponse
+            };
+            model.Settings.AddRange(group.Settings.Select(s => CreateOrderSettingViewModel(s)));
+            model.DefaultSetting.AddRange(group.DefaultSetting.Select(s => CreateOrderSettingViewModel(s)));
+
+            // 預設設定是固定的一列（表格不能新增或刪除列）：還沒有時給一列。
+            if (model.DefaultSetting.Count == 0)
+            {
+                model.DefaultSetting.Add(CreateOrderSettingViewModel());
+            }
+
+            return model;
+        }
+
+        private OrderSettingViewModel CreateOrderSettingViewModel(OrderSetting setting = null)
+        {
+            var model = new OrderSettingViewModel();
+            if (setting != null)
+            {
+                model.MasterSymbol = setting.MasterSymbol;
+                model.OrderCode = setting.SymbolMod?.Original;
+                model.Market = setting.Market;
+                model.MarketOrder = setting.MarketOrder;
+                model.LimitOrder = setting.LimitOrder;
+                model.StopOrder = setting.StopOrder;
+                model.StopLimitOrder = setting.StopLimitOrder;
+                // 洗價時間顯示為 "起-迄"；都是 0 時為沒有設定。
+                model.WashTime = setting.WashStartTime == 0 && setting.WashEndTime == 0 ? "" : setting.WashStartTime + "-" + setting.WashEndTime;
+                model.AllowancePoint = setting.AllowancePoint;
+                model.PreDeal = setting.PreDeal;
+                model.AutoSpliteOrder = setting.AutoSpliteOrder;
+                model.DayTrade = setting.DayTrade;
+                model.MultiplePrice = setting.MultiplePrice;
+            }
+
+            // Subscribe only after the stored values are copied in.
+            model.PropertyChanged += OnOrderSettingViewModelChanged;
+            return model;
+        }
+
+        private static OrderSetting ToOrderSetting(OrderSettingViewModel model)
+        {
+            // 洗價時間不是 "起-迄" 兩個整數時，視為沒有設定。
+            string[] wash = (model.WashTime ?? "").Split('-');
+            int start = 0, end = 0;
+            if (wash.Length != 2 || !int.TryParse(wash[0], out start) || !int.TryParse(wash[1], out end))
+            {
+                start = end = 0;
+            }
+
+            return new OrderSetting
+            {
+                MasterSymbol = model.MasterSymbol,
+                SymbolMod = new SymbolMod(model.OrderCode ?? ""),
+                Market = model.Market,
+                MarketOrder = model.MarketOrder,
+                LimitOrder = model.LimitOrder,
+                StopOrder = model.StopOrder,
+                StopLimitOrder = model.StopLimitOrder,
+                WashStartTime = start,
+                WashEndTime = end,
+                AllowancePoint = model.AllowancePoint,
+                PreDeal = model.PreDeal,
+                AutoSpliteOrder = model.AutoSpliteOrder,
+                DayTrade = model.DayTrade,
+                MultiplePrice = model.MultiplePrice
+            };
+        }
+
+        private void WriteOrderGroupSetting()
+        {
+            // Clears and rebuilds the stored order groups from the view models.
+            _orderGroupList.Clear();
+            foreach (var model in _orderGroupModels)
+            {
+                var group = new OrderGroup
+                {
+                    GroupName = model.Name,
+                    UseDefault = model.UseDefault,
+                    AutoMarketSeconds = model.AutoMarketSeconds,
+                    UseAutoMarket = model.UseAutoMarket,
+                    AutoMarketOrderMode = model.AutoMarketOrderMode,
+                    NoResponseSeconds = model.NoResponseSeconds,
+                    UseNoResponse = model.UseNoResponse
+                };
+                group.DefaultSetting.AddRange(model.DefaultSetting.Select(ToOrderSetting));
+                // 主圖代號空白的列不存。
+                group.Settings.AddRange(model.Settings.Where(s => !string.IsNullOrEmpty(s.MasterSymbol?.Trim())).Select(ToOrderSetting));
+                _orderGroupList.Add(model.Name, group);
+            }
+
+            ResetOrderSettingChanged();
+        }
+
+        private void ReadOrderGroupSetting()
+        {
+            var current = cbOrderSettingGroup.SelectedItem as OrderGroupViewModel;
+            // With no group selected, both grids are disabled and unbound.
+            dgvOrderGroup.Enabled = current != null;
+            dgvDefaultSetting.Enabled = current != null;
+            SetGridList(dgvOrderGroup, _dgvOrderGroupSource, current?.Settings);
+            SetGridList(dgvDefaultSetting, _dgvDefaultSettingSource, current?.DefaultSetting);
+
+            // The option controls show the selected group. Their change handlers call
+            // OrderSettingChanged, which copies them back unless they are being filled here.
+            if (current != null)
+            {
+                _isReadingOrderGroup = true;
+                AutoMarketOrder_CheckBox.Checked = current.UseAutoMarket;
+                AutoMarketOrderTime_NumericUpDown.Value = current.AutoMarketSeconds;
+                AutoMarketOrderMode_ComboBox.SelectedValue = current.AutoMarketOrderMode;
+                NoResponse_CheckBox.Checked = current.UseNoResponse;
+                NoResponse_NumericUpDown.Value = current.NoResponseSeconds;
+                _isReadingOrderGroup = false;
+            }
+        }
+
+        private void OnOrderSettingAddingNew(object sender, AddingNewEventArgs e)
+        {
+            e.NewObject = CreateOrderSettingViewModel();
+            OrderSettingChanged();
+        }
+
+        private void OnOrderSettingViewModelChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OrderSettingChanged();
+        }
+
+        private void dgvOrderGroup_UserDeletedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            OrderSettingChanged();
+        }
+
+        /// <summary> 下單模組頁異動：選項控制項的值寫回所選的模組（顯示模組時除外） </summary>
+        private void OrderSettingChanged()
+        {
+            if (_isReadingOrderGroup)
+            {
+                return;
+            }
+
+            if (cbOrderSettingGroup.SelectedItem is OrderGroupViewModel current)
+            {
+                current.UseAutoMarket = AutoMarketOrder_CheckBox.Checked;
+                current.AutoMarketSeconds = (int)AutoMarketOrderTime_NumericUpDown.Value;
+                current.UseNoResponse = NoResponse_CheckBox.Checked;
+                current.NoResponseSeconds = (int)NoResponse_NumericUpDown.Value;
+            }
+
+            _IsOrderGroupSettingChanged = true;
+        }
+
+        private void ResetOrderSettingChanged()
+        {
+            _IsOrderGroupSettingChanged = false;
+        }
+
+        private void AddOrderGroupViewModel(string modeName)
+        {
+            if (IsModeNameUsed(_orderGroupModels.Select(m => m.Name), modeName))
+            {
+                return;
+            }
+
+            var group = CreateOrderGroupViewModel(modeName, new OrderGroup());
+            _orderGroupModels.Add(group);
+            cbOrderSettingGroup.SelectedItem = group;
+            ReadOrderGroupSetting();
+            OrderSettingChanged();
+        }
+
+        private void RemoveOrderGroupViewModel()
+        {
+            if (cbOrderSettingGroup.SelectedItem is OrderGroupViewModel current)
+            {
+                _orderGroupModels.Remove(current);
+                ReadOrderGroupSetting();
+                OrderSettingChanged();
+            }
+        }
+
+        private void ogGroupSelect_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ReadOrderGroupSetting();
+        }
+
+        private void btnOgSave_Click(object sender, EventArgs e)
+        {
+            WriteOrderGroupSetting();
+            this.SaveSetting();
+        }
+
+        private void btnOgCancel_Click(object sender, EventArgs e)
+        {
+            LoadOrderGroupSetting();
+        }
+
+        private void btnOgModeInput_Click(object sender, EventArgs e)
+        {
+            ImportData("下單模組", _orderGroupList, "ogMod");
+            LoadOrderGroupSetting();
+            this.SaveSetting();
+        }
+
+        private void btnOgModeOutput_Click(object sender, EventArgs e)
+        {
+            if (CheckAndSaveSettingChanged())
+            {
+                ExportData("下單模組", _orderGroupList, "ogMod");
+            }
+        }
+
+        private void btnOgModeAdd_Click(object sender, EventArgs e)
+        {
+            AddMode("下單模組", AddOrderGroupViewModel);
+        }
+
+        private void btnOgModeDelete_Click(object sender, EventArgs e)
+        {
+            DeleteMode(cbOrderSettingGroup.Text, RemoveOrderGroupViewModel);
+        }
+        #endregion
+
         /// <summary>
         /// Greys out the whole default-setting grid. Combo columns hide their drop-down arrow and
         /// check boxes draw flat, so the grid reads as read-only.
@@ -99,13 +593,16 @@ namespace Core.Setting.Future.Forms
             DataGridViewColumn column = ((DataGridView) sender).Columns[e.ColumnIndex];
 
             // The symbol must be unique across all other rows. The match is an exact,
-            // case-sensitive string compare. On a duplicate the cell goes back to the value it had
-            // before the edit. Checking continues below, so a symbol column matching none of the
-            // numeric columns stops here.
+            // case-sensitive string compare. On a duplicate the cell keeps the value it had before
+            // the edit and stays in edit mode. Checking continues below, so a symbol column
+            // matching none of the numeric columns stops here.
             if (column == dgvColumn_oSymbol && IsDuplicateSymbol(((DataGridView)sender).Rows[e.RowIndex], e.FormattedValue.ToString()))
             {
                 MessageBox.Show("主圖代號 : [" + e.FormattedValue.ToString() + "] 已經存在!");
                 (((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex]).Value = editOldValue;
+                // The grid commits the typed text after this handler, so the edit is cancelled
+                // to keep the symbol from being stored twice.
+                e.Cancel = true;
             }
 
             // Allowance points accept any integer, including negatives. Each branch below restores
@@ -275,8 +772,8 @@ namespace Core.Setting.Future.Forms
         private void WriteStrikePriceGroupSetting()
         {
             // Rebuilds the stored strike-price groups from the view models, dropping any group
-            // that no longer has a view model. The dirty flag is cleared only once every group has
-            // been copied.
+            // that no longer has a view model. The strikes are stored ascending, as Find's binary
+            // search needs. The dirty flag is cleared only once every group has been copied.
             _strikePriceModeList.Clear();
             foreach (var group in _strikeGroupModels)
             {
@@ -284,6 +781,7 @@ namespace Core.Setting.Future.Forms
                 StrikePriceMode i = _strikePriceModeList[group.Name];
                 i.Multiple = group.Multiple;
                 i.AddRange(group.StrikePrices.Select(o => o.Value));
+                i.Sort();
             }
 
             ResetStrikePriceGroupModelChanged();
@@ -339,12 +837,10 @@ namespace Core.Setting.Future.Forms
             dgvStrikePrice.Enabled = current != null;
             // With no group selected, the grid is disabled and unbound, so rows cannot be added to
             // nothing.
-            _dgvStrikePriceSource.DataSource = current?.StrikePrices;
-            // A control property can hold only one binding at a time, so the old binding must be
-            // removed before the selected group's Multiple is bound.
-            nExchMultiple.DataBindings.Clear();
-            if (current != null)
-                nExchMultiple.DataBindings.Add(nameof(nExchMultiple.Value), current, nameof(StrikePriceGroupViewModel.Multiple), false, DataSourceUpdateMode.OnPropertyChanged);
+            SetGridList(dgvStrikePrice, _dgvStrikePriceSource, current?.StrikePrices);
+            // nExchMultiple follows the selected group through its binding to the group list (set
+            // once in the constructor). Rebinding it here to each group would leave the old binding
+            // writing into the previous group under Mono.
         }
 
         private void OnStrikePriceSourceAddingNew(object sender, AddingNewEventArgs e)
@@ -390,10 +886,11 @@ namespace Core.Setting.Future.Forms
             StrikePriceMode mode = new StrikePriceMode();
             mode.Multiple = Convert.ToInt32(nExchMultiple.Value);
 
-            foreach (var stri in _dgvStrikePriceSource)
+            foreach (StructContent<double> stri in _dgvStrikePriceSource)
             {
                 mode.Add(stri.Value);
             }
+            mode.Sort();
 
             double inPrice = 0;
             // The price is checked before the list, so a bad price is reported even when the
@@ -404,7 +901,7 @@ namespace Core.Setting.Future.Forms
                 return;
             }
 
-            if (dgvStrikePrice.Rows.Count == 0)
+            if (mode.Count == 0)
             {
                 testResult.Text = "無法取得履約價，請填寫左邊的列表。";
                 return;
@@ -412,14 +909,14 @@ namespace Core.Setting.Future.Forms
 
             int step = Convert.ToInt32(testStep.Value);
 
-            // When the price is not found exactly, the negated search result is taken as the
-            // candidate index and capped at the last strike. The index then moves down one place
+            // When the price is not found exactly, the complement of the search result (the first
+            // strike above the price) is taken as the candidate index and capped at the last strike. The index then moves down one place
             // when the lower strike is at least as close. A tie therefore goes to the lower
             // strike: with 100 and 200 and an input of 150, 100 is chosen.
             int index = mode.BinarySearch(inPrice);
             if (index < 0)
             {
-                index = -index;
+                index = ~index;
                 if (index >= mode.Count) index = mode.Count - 1;
                 if (index > 0 && inPrice - mode[index - 1] <= mode[index] - inPrice)
                 {
@@ -434,9 +931,9 @@ namespace Core.Setting.Future.Forms
             if (index >= mode.Count) index = mode.Count - 1;
 
             double price = mode[index];
-            // The shown ID value is the input price times the multiple, for example 175.5 × 100 =
-            // 17550.
-            double digitPrice = inPrice * mode.Multiple;
+            // The shown ID is the chosen strike in the exchange format that the order symbol uses
+            // (StrikePriceMode.ToTwNormal), for example 175.5 × 100 = "17550".
+            string digitPrice = mode.ToTwNormal(price);
             testResult.Text = string.Format("委託觸發價 = {0}\n+/-檔數 = {1}\n實際使用的履約價 = {2}\n交易所格式商品ID = {3}"
                 , inPrice, step, price, digitPrice);
         }
@@ -484,6 +981,11 @@ namespace Core.Setting.Future.Forms
         /// </summary>
         private void AddStrikePriceGroupViewModel(string modeName)
         {
+            if (IsModeNameUsed(_strikeGroupModels.Select(m => m.Name), modeName))
+            {
+                return;
+            }
+
             StrikePriceGroupViewModel group = new StrikePriceGroupViewModel
             {
                 Name = modeName
@@ -501,6 +1003,9 @@ namespace Core.Setting.Future.Forms
             if (cbStrikePriceGroup.SelectedItem is StrikePriceGroupViewModel current)
             {
                 _strikeGroupModels.Remove(current);
+                // Under Mono removing the last group raises no SelectedIndexChanged, so the grid
+                // is rebound here.
+                ReadStrikePriceSetting();
                 StrikePriceGroupModelChanged();
             }
         }
@@ -524,7 +1029,7 @@ namespace Core.Setting.Future.Forms
                 // Negative strikes are rejected. An unparsable old value falls back to 1.
                 if (!double.TryParse(e.FormattedValue.ToString(), out iOut) || iOut < 0)
                 {
-                    MessageBox.Show("價格倍數輸入格式錯誤，請輸入正數");
+                    MessageBox.Show("履約價輸入格式錯誤，請輸入正數");
                     if (double.TryParse(editOldValue.ToString(), out iOut))
                     {
                         ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
@@ -653,9 +1158,9 @@ namespace Core.Setting.Future.Forms
             var current = cbSymbolGroup.SelectedItem as SymbolGroupViewModel;
             dgvSymbolBuy.Enabled = current != null;
             // With no group selected, both grids are disabled and unbound.
-            _dgvSymbolBuySource.DataSource = current?.BuySymbolGroup;
+            SetGridList(dgvSymbolBuy, _dgvSymbolBuySource, current?.BuySymbolGroup);
             dgvSymbolSell.Enabled = current != null;
-            _dgvSymbolSellSource.DataSource = current?.SellSymbolGroup;
+            SetGridList(dgvSymbolSell, _dgvSymbolSellSource, current?.SellSymbolGroup);
         }
 
         private SymbolSettingViewModel CreateSymbolSettingViewModel(SymbolSetting setting = null)
@@ -694,6 +1199,11 @@ namespace Core.Setting.Future.Forms
 
         private void AddSymbolGroupViewModel(string modeName)
         {
+            if (IsModeNameUsed(_symbolGroupModels.Select(m => m.Name), modeName))
+            {
+                return;
+            }
+
             var group = new SymbolGroupViewModel
             {
                 Name = modeName
@@ -709,6 +1219,7 @@ namespace Core.Setting.Future.Forms
             if (cbSymbolGroup.SelectedItem is SymbolGroupViewModel current)
             {
                 _symbolGroupModels.Remove(current);
+                ReadSymbolSetting();
                 SymbolGroupSettingChanged();
             }
         }
@@ -902,7 +1413,7 @@ namespace Core.Setting.Future.Forms
                 foreach (var setting in group.Settings)
                 {
                     // Rows with a blank account are skipped. Each kept account is stored under its
-                    // untrimmed key.
+                    // untrimmed key; an account picked twice is stored once.
                     if (!string.IsNullOrEmpty(setting.Account?.Trim()))
                     {
                         OrderAccountInfo newSetting = new OrderAccountInfo();
@@ -910,7 +1421,7 @@ namespace Core.Setting.Future.Forms
                         newSetting.Market = setting.Market;
                         newSetting.MultipleQty = setting.Multiple;
 
-                        newGroup.Add(newSetting.Key, newSetting);
+                        newGroup[newSetting.Key] = newSetting;
                     }
                 }
             }
@@ -924,11 +1435,16 @@ namespace Core.Setting.Future.Forms
             dgvAccountGroup.Enabled = current != null;
 
             // With no group selected, the grid is disabled and unbound.
-            _dgvAccountGroupSource.DataSource = current?.Settings;
+            SetGridList(dgvAccountGroup, _dgvAccountGroupSource, current?.Settings);
         }
 
         private void AddAccountGroupViewModel(string modeName)
         {
+            if (IsModeNameUsed(_accountGroupModels.Select(m => m.Name), modeName))
+            {
+                return;
+            }
+
             var group = new AccountGroupViewModel
             {
                 Name = modeName,
@@ -948,6 +1464,7 @@ namespace Core.Setting.Future.Forms
             if (cbAccountGroup.SelectedItem is AccountGroupViewModel current)
             {
                 _accountGroupModels.Remove(current);
+                ReadAccountSetting();
                 AccountSettingChanged();
             }
         }

@@ -629,7 +629,7 @@ namespace Core.Setting.Future.Forms
         /// <summary> 新增換月模組 Click </summary>
         private void btnSmAdd_Click(object sender, EventArgs e)
         {
-            AddMode("交易月份模組", AddSwitchMonthGroupViewModel);
+            AddMode(this, "交易月份模組", AddSwitchMonthGroupViewModel);
         }
         /// <summary> 刪除換月模組 Click </summary>
         private void btnSmDelete_Click(object sender, EventArgs e)
@@ -822,44 +822,6 @@ namespace Core.Setting.Future.Forms
             }
         }
 
-        private void ShowAccountSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
-        {
-            var cell = parent[columnIdx, rowIdx];
-
-            // With no accounts the menu is not shown.
-            if (_accountList.Count > 0)
-            {
-                _cellMenu.Items.Clear();
-                foreach (var acct in _accountList)
-                {
-                    var menu = new ToolStripMenuItem(acct);
-                    if (acct.Equals(cell.Value))
-                    {
-                        menu.Checked = true;
-                    }
-
-                    menu.Click += (s, ex) =>
-                    {
-                        cell.Value = acct;
-
-                        parent.NotifyCurrentCellDirty(true);
-                        parent.NotifyCurrentCellDirty(false);
-                    };
-                    _cellMenu.Items.Add(menu);
-                }
-
-                var openPos = GetMenuOpenLocation(parent, columnIdx, rowIdx);
-                _cellMenu.Show(openPos);
-            }
-        }
-
-        private Point GetMenuOpenLocation(DataGridView parent, int columnIdx, int rowIdx)
-        {
-            var rec = parent.GetCellDisplayRectangle(columnIdx, rowIdx, false);
-            // The menu opens at the bottom-left corner of the cell, converted to screen
-            // coordinates.
-            return parent.PointToScreen(new Point(rec.X, rec.Bottom));
-        }
         #endregion
 
         #region Other
@@ -982,152 +944,6 @@ namespace Core.Setting.Future.Forms
             return true;
         }
 
-        #region LUI
-        /// <summary> 輸入即將增加進去的換月模組名稱UI </summary>
-        private void AddMode(string title, Action<string> action)
-        {
-            var inputBox = new InputBox(title, "新增的模組名稱");
-            // This matches the form's TopMost setting, which the designer turns on. Without it the
-            // input box could open behind this form.
-            inputBox.TopMost = this.TopMost;
-
-            // No handler is attached without an action, so OK then does nothing.
-            if (action != null)
-                inputBox.OnOK += (modName) =>
-                {
-                    action?.Invoke(modName); // 回掉，請執行Add動作
-                };
-
-            inputBox.ShowDialog();
-        }
-
-        /// <summary> 刪除對話盒 </summary>
-        private void DeleteMode(string modName, Action action)
-        {
-            DialogResult r = MessageBox.Show("您確定要刪除 \"" + modName + "\" 嗎?", "刪除", MessageBoxButtons.YesNo);
-
-            if (r == DialogResult.Yes && action != null)
-            {
-                action.Invoke();
-            }
-        }
-
-        #region Import/Export function
-        /// <summary> 匯入交易資料與模組 </summary>
-        private void ImportData(string title, ISettingItemSerializable cup, string subName)
-        {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.CheckFileExists = true;
-            dialog.Title = string.Format("請選擇要匯入 [{0}] 的檔案", title);
-            dialog.Filter = "換月模組設定檔 (*." + subName + ")|*." + subName;
-
-            string err = null;
-
-            while (true)
-            {
-                if (!string.IsNullOrEmpty(err))
-                {
-                    var result = MessageBox.Show(err, string.Format("[{0}] 匯入失敗", title), MessageBoxButtons.OKCancel);
-
-                    if (result != DialogResult.OK)
-                        break;
-
-                    err = null;
-                }
-
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    break;
-
-                try
-                {
-                    Stream stream = dialog.OpenFile();
-                    int len = (int)stream.Length;
-                    byte[] file = new byte[len];
-                    stream.Read(file, 0, len);
-                    stream.Dispose();
-
-                    // The decrypter takes the same encoding and the same two subName arguments
-                    // that ExportData uses, so import only reads files exported under the same
-                    // extension.
-                    byte[] bytes = new AESCrypter(Encoding.UTF8, subName, subName).Decrypt(file);
-
-                    // 將byte陣列轉成string資料
-                    string data = System.Text.Encoding.Default.GetString(bytes);
-
-                    // 從本次的資料重構換月模組設定檔
-                    cup.FromString(data);
-                }
-                catch (CryptographicException)
-                {
-                    err = string.Format("匯入檔開啟失敗:\n\n{0}\n\n{1}", dialog.FileName, "匯入的檔案不是換月轉倉正確格式");
-                    continue;
-                }
-                catch (Exception ex)
-                {
-                    err = string.Format("匯入檔開啟失敗:\n\n{0}\n\n{1}", dialog.FileName, ex.Message);
-                    continue;
-                }
-
-                break;
-            }
-
-            dialog.Dispose();
-        }
-
-        /// <summary> 匯出交易資料與模組 </summary>
-        private void ExportData(string title, ISettingItemSerializable cup, string subName)
-        {
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Title = "請選擇要匯出 [" + title + "] 的檔案";
-            dialog.OverwritePrompt = true;
-            dialog.Filter = "換月模組設定檔 (*." + subName + ")|*." + subName;
-
-            string err = null;
-
-            while (true)
-            {
-                if (!string.IsNullOrEmpty(err))
-                {
-                    var result = MessageBox.Show(err, string.Format("[{0}] 匯出失敗", title), MessageBoxButtons.OKCancel);
-
-                    if (result != DialogResult.OK)
-                        break;
-
-                    err = null;
-                }
-
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    break;
-
-                try
-                {
-                    Stream stream = dialog.OpenFile();
-
-                    string data = cup.ToSerialize();
-
-                    byte[] dataByte = Encoding.Default.GetBytes(data);
-
-                    // 加密
-                    byte[] encData = new AESCrypter(Encoding.UTF8, subName, subName).Encrypt(dataByte);
-
-                    // 寫檔
-                    stream.Write(encData, 0, encData.Length);
-                    stream.Dispose();
-                }
-                catch (Exception ex)
-                {
-                    err = string.Format("匯出檔開啟失敗:\n\n{0}\n\n{1}", dialog.FileName, ex.Message);
-                    continue;
-                }
-
-                break;
-            }
-
-            dialog.Dispose();
-        }
-        #endregion
-
-        #endregion
 
         private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
         {
@@ -1185,7 +1001,7 @@ namespace Core.Setting.Future.Forms
 
             if (e.ColumnIndex == dgvColumn_siAccount.Index)
             {
-                ShowAccountSelectMenu(dgv, e.ColumnIndex, e.RowIndex);
+                ShowAccountSelectMenu(_cellMenu, _accountList, dgv, e.ColumnIndex, e.RowIndex);
             }
         }
         #endregion

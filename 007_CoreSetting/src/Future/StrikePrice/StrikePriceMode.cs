@@ -61,9 +61,9 @@ namespace Core.Setting.Future.StrikePrice
 
         public override string ToString()
         {
-            // Each value is followed by ','. The trailing empty piece fails TryParse and is
-            // dropped on reading.
-            string ret = "";
+            // The multiple comes first, then each value, each followed by ','. The trailing empty
+            // piece fails TryParse and is dropped on reading.
+            string ret = string.Format("Multiple={0},", Multiple);
             foreach (double each in this)
                 ret += string.Format("{0},", each);
             return ret;
@@ -82,7 +82,9 @@ namespace Core.Setting.Future.StrikePrice
             {
                 // Formatting and parsing both use the current culture. Unparsable pieces are
                 // dropped.
-                if (double.TryParse(each, out value))
+                if (each.StartsWith("Multiple="))
+                    int.TryParse(each.Substring("Multiple=".Length), out Multiple);
+                else if (double.TryParse(each, out value))
                     Add(value);
             }
         }

@@ -1,0 +1,334 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Core.BaseBroker;
+using Core.Setting;
+using Core.Setting.Future;
+using Core.Setting.Future.Forms;
+using Core.Setting.Future.StrikePrice;
+using Core.Setting.OrderGroupList;
+using Core.Tests.Support;
+using Xunit;
+
+namespace Core.Tests.Setting
+{
+    /// <summary>
+    /// 在 Xvfb 下以程式操作下單設定視窗；設定如同程式建立的一樣，由登錄讀入。
+    /// </summary>
+    public class OrderSettingFormTests : IDisposable
+    {
+        private readonly FutureSetting _setting;
+        private OrderSettingForm _form;
+
+        public OrderSettingFormTests()
+        {
+            TestEnvironment.Reset();
+            _setting = new FutureSetting();
+        }
+
+        public void Dispose()
+        {
+            _form?.Dispose();
+        }
+
+        private void Open(int tab)
+        {
+            _form = new OrderSettingForm(_setting);
+            _form.Show();
+            Get<TabControl>("tabControl1").SelectedIndex = tab;
+            Application.DoEvents();
+        }
+
+        private T Get<T>(string name) where T : Control
+        {
+            return (T)_form.Controls.Find(name, true).Single();
+        }
+
+        private void Click(string button)
+        {
+            Get<Button>(button).PerformClick();
+        }
+
+        /// <summary> 在名稱對話盒輸入 name 並按確定；確定在步驟之後才按，讓它開出的訊息盒由下一個步驟回答 </summary>
+        private static Func<Form, bool> ModuleName(string name)
+        {
+            return Dialogs.Form<InputBox>(box =>
+            {
+                box.Controls.OfType<TextBox>().Single().Text = name;
+                box.BeginInvoke((Action)box.AcceptButton.PerformClick);
+            });
+        }
+
+        private void AddModule(string prefix, string name)
+        {
+            using (new Dialogs(ModuleName(name)))
+                Click(prefix + "ModeAdd");
+        }
+
+        /// <summary> 加一列，經由表格資料來源的 AddNew（表單的 AddingNew）；回傳列號 </summary>
+        private static int AddRow(DataGridView grid)
+        {
+            // Mono 的 DataGridView 在清單變動時若目前儲存格在新列上會出錯，所以新增時先收起新列。
+            grid.AllowUserToAddRows = false;
+            BindingSource source = (BindingSource)grid.DataSource;
+            source.AddNew();
+            source.EndEdit();
+            grid.AllowUserToAddRows = true;
+            return source.Count - 1;
+        }
+
+        /// <summary> 如同使用者在儲存格輸入文字：開始編輯、輸入、結束編輯（經過表單的檢查） </summary>
+        private static void Type(DataGridView grid, int row, string column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+        }
+
+        private static string Text(IDictionary modules)
+        {
+            return ((ISettingItemSerializable)modules).ToSerialize();
+        }
+
+        /// <summary>
+        /// 匯出模組；刪除目前選的模組並儲存，它就不在新讀入的設定中；匯入匯出的檔，模組回到匯出時的樣子並已存檔。
+        /// </summary>
+        private void ExportDeleteImport(string prefix, string save, string extension, string selected, Func<FutureSetting, IDictionary> modules)
+        {
+            string exported = Text(modules(new FutureSetting()));
+            string file = Path.Combine(TestEnvironment.LogPath, "modules." + extension);
+            File.Delete(file);
+            using (new Dialogs(Dialogs.File(file)))
+                Click(prefix + "ModeOutput");
+            Assert.True(File.Exists(file));
+
+            using (new Dialogs(Dialogs.Message(DialogResult.Yes)))
+                Click(prefix + "ModeDelete");
+            Click(save);
+            IDictionary afterDelete = modules(new FutureSetting());
+            Assert.False(afterDelete.Contains(selected));
+            Assert.NotEmpty(afterDelete);
+
+            using (new Dialogs(Dialogs.File(file)))
+                Click(prefix + "ModeInput");
+            Assert.Equal(exported, Text(modules(new FutureSetting())));
+        }
+
+        [Fact]
+        public void OrderGroupModuleIsSavedReadBackDeletedExportedAndImported()
+        {
+            Open(0);
+            AddModule("btnOg", "期貨");
+            DataGridView grid = Get<DataGridView>("dgvOrderGroup");
+            int row = AddRow(grid);
+            Type(grid, row, "dgvColumn_oSymbol", "TXF");
+            Type(grid, row, "dgvColumn_oOrderSymbol", "TXF%TX%");
+            Type(grid, row, "dgvColumn_oAollowance", "-2");
+            Type(grid, row, "dgvColumn_oWashTime", "845-1345");
+            grid.Rows[row].Cells["dgvColumn_oMarketOrder"].Value = MarketOrderType.OrderAllowance;
+            grid.Rows[row].Cells["dgvColumn_oDayTrade"].Value = true;
+            Type(Get<DataGridView>("dgvDefaultSetting"), 0, "dgvDefaultColumn_oMultiplePrice", "2.5");
+            AddModule("btnOg", "選擇權");
+            Click("btnOgSave");
+
+            global::OrderGroup group = new FutureSetting().OrderGroupList["期貨"];
+            OrderSetting setting = group.Settings.Single();
+            Assert.Equal("TXF", setting.MasterSymbol);
+            Assert.Equal("TXF%TX%", setting.SymbolMod.Original);
+            Assert.Equal(-2, setting.AllowancePoint);
+            Assert.Equal(845, setting.WashStartTime);
+            Assert.Equal(1345, setting.WashEndTime);
+            Assert.Equal(MarketOrderType.OrderAllowance, setting.MarketOrder);
+            Assert.True(setting.DayTrade);
+            Assert.Equal(2.5, group.DefaultSetting.Single().MultiplePrice);
+
+            ExportDeleteImport("btnOg", "btnOgSave", "ogMod", "選擇權", s => s.OrderGroupList);
+        }
+
+        [Fact]
+        public void StrikePriceModuleIsSavedSortedWithItsMultipleDeletedExportedAndImported()
+        {
+            Open(1);
+            AddModule("btnSpg", "TXO");
+            DataGridView grid = Get<DataGridView>("dgvStrikePrice");
+            foreach (string strike in new[] { "17100", "17000", "17050" })
+                Type(grid, AddRow(grid), "dgvColumn_StrikePrice", strike);
+            Get<NumericUpDown>("nExchMultiple").Value = 10;
+            AddModule("btnSpg", "MXO");
+            Click("btnSpSave");
+
+            StrikePriceMode mode = new FutureSetting().StrikePriceModeGroup["TXO"];
+            Assert.Equal(new double[] { 17000, 17050, 17100 }, mode);
+            Assert.Equal(10, mode.Multiple);
+
+            ExportDeleteImport("btnSpg", "btnSpSave", "spgMod", "MXO", s => s.StrikePriceModeGroup);
+        }
+
+        [Fact]
+        public void SymbolModuleIsSavedReadBackDeletedExportedAndImported()
+        {
+            Open(2);
+            AddModule("btnSg", "多空");
+            DataGridView buy = Get<DataGridView>("dgvSymbolBuy");
+            int row = AddRow(buy);
+            Type(buy, row, "dgvColumn_BuySymbol", "TXO.$TXO+1$C");
+            Type(buy, row, "dgvColumn_BuyCount", "2");
+            DataGridView sell = Get<DataGridView>("dgvSymbolSell");
+            row = AddRow(sell);
+            Type(sell, row, "dgvColumn_SellSymbol", "MTX%TX%");
+            Type(sell, row, "dgvColumn_SellMultiplePrice", "0.5");
+            AddModule("btnSg", "其他");
+            Click("btnSySave");
+
+            var group = new FutureSetting().SymbolGroupList["多空"];
+            Assert.Equal("TXO.$TXO+1$C", group.BuySymbolGroup.Single().SymbolMod.Original);
+            Assert.Equal(2, group.BuySymbolGroup.Single().OrderQuantity);
+            Assert.Equal("MTX%TX%", group.SellShortSymbolGroup.Single().SymbolMod.Original);
+            Assert.Equal(0.5, group.SellShortSymbolGroup.Single().MultiplePrice);
+
+            ExportDeleteImport("btnSg", "btnSySave", "sgMod", "其他", s => s.SymbolGroupList);
+        }
+
+        [Fact]
+        public void AccountModuleIsSavedReadBackDeletedExportedAndImported()
+        {
+            Open(3);
+            AddModule("btnAg", "主帳號");
+            DataGridView grid = Get<DataGridView>("dgvAccountGroup");
+            int row = AddRow(grid);
+            grid.Rows[row].Cells["dgvColumn_alAccount"].Value = "F000-1234567-";
+            Type(grid, row, "dgvColumn_alQtyMultiple", "3");
+            AddModule("btnAg", "副帳號");
+            Click("btnOaSave");
+
+            var info = new FutureSetting().OrderAccountGroupList["主帳號"].Values.Single();
+            Assert.Equal("F000-1234567-", info.Key);
+            Assert.Equal(3, info.MultipleQty);
+
+            ExportDeleteImport("btnAg", "btnOaSave", "agMod", "副帳號", s => s.OrderAccountGroupList);
+        }
+
+        [Fact]
+        public void ModuleNameInUseIsRefusedAndDeletingTheLastUnbindsTheGrid()
+        {
+            Open(1);
+            AddModule("btnSpg", "TXO");
+            DataGridView grid = Get<DataGridView>("dgvStrikePrice");
+            Type(grid, AddRow(grid), "dgvColumn_StrikePrice", "100");
+            using (Dialogs d = new Dialogs(ModuleName("TXO"), Dialogs.Message(DialogResult.OK)))
+            {
+                Click("btnSpgModeAdd");
+                Assert.True(Dialogs.PumpUntil(() => d.Done));
+                Assert.Equal(new[] { "模組名稱 : [TXO] 已經存在!" }, d.Messages);
+            }
+            Click("btnSpSave");
+            Assert.Equal("TXO", new FutureSetting().StrikePriceModeGroup.Keys.Single());
+
+            using (new Dialogs(Dialogs.Message(DialogResult.Yes)))
+                Click("btnSpgModeDelete");
+            Assert.False(grid.Enabled);
+            Assert.Equal(0, ((BindingSource)grid.DataSource).Count);
+        }
+
+        [Fact]
+        public void DuplicateMasterSymbolIsRefusedWithItsMessage()
+        {
+            Open(0);
+            AddModule("btnOg", "期貨");
+            DataGridView grid = Get<DataGridView>("dgvOrderGroup");
+            Type(grid, AddRow(grid), "dgvColumn_oSymbol", "TXF");
+            int second = AddRow(grid);
+            Type(grid, second, "dgvColumn_oSymbol", "MTX");
+            using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.OK)))
+            {
+                Type(grid, second, "dgvColumn_oSymbol", "TXF");
+                Assert.True(Dialogs.PumpUntil(() => d.Done));
+                Assert.Equal(new[] { "主圖代號 : [TXF] 已經存在!" }, d.Messages);
+            }
+            // 儲存格留在編輯中，使用者按 Esc 放棄輸入。
+            Assert.True(grid.IsCurrentCellInEditMode);
+            grid.CancelEdit();
+            grid.EndEdit();
+            Click("btnOgSave");
+            Assert.Equal(new[] { "TXF", "MTX" }, new FutureSetting().OrderGroupList["期貨"].Settings.Select(s => s.MasterSymbol));
+        }
+
+        [Fact]
+        public void AutoMarketAndNoResponseOptionsAreSavedPerModule()
+        {
+            Open(0);
+            AddModule("btnOg", "A");
+            Get<CheckBox>("AutoMarketOrder_CheckBox").Checked = false;
+            Get<NumericUpDown>("AutoMarketOrderTime_NumericUpDown").Value = 10;
+            Get<ComboBox>("AutoMarketOrderMode_ComboBox").SelectedValue = EAutoMarketOrderMode.TurnCancel;
+            Get<NumericUpDown>("NoResponse_NumericUpDown").Value = 7;
+            // 新的模組有自己的選項，控制項跟著所選的模組。
+            AddModule("btnOg", "B");
+            Assert.True(Get<CheckBox>("AutoMarketOrder_CheckBox").Checked);
+            Get<CheckBox>("NoResponse_CheckBox").Checked = false;
+            Click("btnOgSave");
+
+            OrderGroupList list = new FutureSetting().OrderGroupList;
+            Assert.False(list["A"].UseAutoMarket);
+            Assert.Equal(10, list["A"].AutoMarketSeconds);
+            Assert.Equal(EAutoMarketOrderMode.TurnCancel, list["A"].AutoMarketOrderMode);
+            Assert.Equal(7, list["A"].NoResponseSeconds);
+            Assert.True(list["A"].UseNoResponse);
+            Assert.True(list["B"].UseAutoMarket);
+            Assert.Equal(3, list["B"].AutoMarketSeconds);
+            Assert.False(list["B"].UseNoResponse);
+        }
+
+        [Fact]
+        public void StrikeTestShowsTheStrikeThatFindGives()
+        {
+            Open(1);
+            AddModule("btnSpg", "TXO");
+            Get<TextBox>("testPrice").Text = "96.2";
+            Get<NumericUpDown>("testStep").Value = 1;
+            Click("btnSpTest");
+            Assert.Equal("無法取得履約價，請填寫左邊的列表。", Get<Label>("testResult").Text);
+
+            DataGridView grid = Get<DataGridView>("dgvStrikePrice");
+            foreach (string text in new[] { "100", "105", "95.5" })
+                Type(grid, AddRow(grid), "dgvColumn_StrikePrice", text);
+            Get<NumericUpDown>("nExchMultiple").Value = 10;
+            Click("btnSpTest");
+
+            StrikePriceMode mode = new StrikePriceMode("Multiple=10,95.5,100,105,");
+            double strike = 96.2;
+            Assert.True(mode.Find(ref strike, 1));
+            Assert.Equal("委託觸發價 = 96.2\n+/-檔數 = 1\n實際使用的履約價 = " + strike + "\n交易所格式商品ID = " + mode.ToTwNormal(strike),
+                Get<Label>("testResult").Text);
+            Assert.Equal(100, strike);
+        }
+
+        [Fact]
+        public void AccountIsPickedFromAccList()
+        {
+            _setting.AccList.Add(AccRec.FetchAccRec(AccMarket.NONE, "F000", "1111111", "", null));
+            _setting.AccList.Add(AccRec.FetchAccRec(AccMarket.NONE, "F000", "2222222", "", null));
+            _setting.SaveAccList();
+            Open(3);
+            AddModule("btnAg", "主帳號");
+            DataGridView grid = Get<DataGridView>("dgvAccountGroup");
+            int row = AddRow(grid);
+            // 表格的 CellContentClick：按標題列不開選單；按帳號儲存格開出 AccList 的帳號，選第二個。
+            MethodInfo contentClick = typeof(OrderSettingForm).GetMethod("dgvAccountGroup_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            int column = grid.Columns["dgvColumn_alAccount"].Index;
+            contentClick.Invoke(_form, new object[] { grid, new DataGridViewCellEventArgs(column, -1) });
+            contentClick.Invoke(_form, new object[] { grid, new DataGridViewCellEventArgs(column, row) });
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(OrderSettingForm).GetField("_cellMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_form);
+            Assert.Equal(new[] { "F000-1111111-", "F000-2222222-" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+            menu.Items[1].PerformClick();
+            Click("btnOaSave");
+
+            Assert.Equal("F000-2222222-", new FutureSetting().OrderAccountGroupList["主帳號"].Keys.Single());
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using Core.Setting.Alarm;
+using Core.Setting.Future.StrikePrice;
+using Core.Setting.OrderAccount;
+using Core.Setting.OrderGroupList;
+using Core.Setting.PriceMultiple;
+using Core.Setting.SymbolGroup;
+using Xunit;
+
+namespace Core.Tests.Setting
+{
+    /// <summary>
+    /// 下單設定各模組的文字形式：存進登錄與匯出檔的就是它們。
+    /// </summary>
+    public class OrderSettingModelTests
+    {
+        [Fact]
+        public void OrderGroupTextKeepsOptionsDefaultAndSymbolSettings()
+        {
+            global::OrderGroup group = new global::OrderGroup
+            {
+                UseDefault = true,
+                AutoMarketSeconds = 8,
+                UseAutoMarket = false,
+                AutoMarketOrderMode = EAutoMarketOrderMode.TurnCancel,
+                NoResponseSeconds = 6,
+                UseNoResponse = false
+            };
+            // 預設設定沒有下單商品。
+            group.DefaultSetting.Add(new OrderSetting { AllowancePoint = 1 });
+            group.Settings.Add(new OrderSetting { MasterSymbol = "TXF", SymbolMod = new SymbolMod("TXF%TX%"), StopOrder = StopOrderType.OrderStop, MultiplePrice = 0.5 });
+            OrderGroupList list = new OrderGroupList();
+            list.Add("期貨", group);
+
+            OrderGroupList back = new OrderGroupList(list.ToSerialize());
+            Assert.Equal(list.ToSerialize(), back.ToSerialize());
+            global::OrderGroup read = back["期貨"];
+            Assert.Equal("期貨", read.GroupName);
+            Assert.True(read.UseDefault);
+            Assert.Equal(8, read.AutoMarketSeconds);
+            Assert.False(read.UseAutoMarket);
+            Assert.Equal(EAutoMarketOrderMode.TurnCancel, read.AutoMarketOrderMode);
+            Assert.Equal(6, read.NoResponseSeconds);
+            Assert.False(read.UseNoResponse);
+            Assert.Equal(1, read.DefaultSetting.Single().AllowancePoint);
+            Assert.Equal("TXF%TX%", read.Settings.Single().SymbolMod.Original);
+            Assert.Equal(StopOrderType.OrderStop, read.Settings.Single().StopOrder);
+        }
+
+        [Fact]
+        public void StrikeModesKeepTheirMultiple()
+        {
+            StrikePriceModeGroup group = new StrikePriceModeGroup("TXO:Multiple=10,95.5,100,|MXO:100,105,|");
+            Assert.Equal(10, group["TXO"].Multiple);
+            Assert.Equal(new[] { 95.5, 100 }, group["TXO"]);
+            // 沒有倍數的舊文字：0，與 1 一樣不放大。
+            Assert.Equal(0, group["MXO"].Multiple);
+            Assert.Equal(2, group["MXO"].Count);
+            Assert.Equal(group.ToSerialize(), new StrikePriceModeGroup(group.ToSerialize()).ToSerialize());
+        }
+
+        [Fact]
+        public void StrikeSymbolIsBuiltFromTheSnappedStrike()
+        {
+            StrikePriceModeGroup group = new StrikePriceModeGroup("TXO:Multiple=10,95.5,100,105,|");
+            SymbolMod symbol = new SymbolMod("TXO.$TXO+1$C");
+            Assert.True(symbol.TryUpdateSymbolName(group, 96.2));
+            Assert.Equal("TXO.01000C", symbol.Symbol);
+            Assert.False(new SymbolMod("TXO.$MXO$C").TryUpdateSymbolName(group, 96.2));
+            // 沒有標記的代號就是商品本身。
+            Assert.Equal("TXF", new SymbolMod("TXF").Symbol);
+        }
+
+        [Fact]
+        public void SymbolGroupTextKeepsBothSides()
+        {
+            SymbolGroupList list = new SymbolGroupList();
+            list.Add("多空");
+            list["多空"].BuySymbolGroup.Add(new SymbolSetting { SymbolMod = new SymbolMod("TXO.$TXO+1$C"), OrderQuantity = -2 });
+            list["多空"].SellShortSymbolGroup.Add(new SymbolSetting { SymbolMod = new SymbolMod("MTX%TX%"), MultiplePrice = 0.5 });
+
+            SymbolGroupList back = new SymbolGroupList();
+            back.FromString(list.ToSerialize());
+            Assert.Equal(list.ToSerialize(), back.ToSerialize());
+            Assert.Equal(-2, back["多空"].BuySymbolGroup.Single().OrderQuantity);
+            Assert.Equal("MTX%TX%", back["多空"].SellShortSymbolGroup.Single().SymbolMod.Original);
+        }
+
+        [Fact]
+        public void UnreadableMultipliersKeepOne()
+        {
+            Assert.Equal(1, new OrderAccountInfo("Account=F000-1234567-,Market=0,OrderMultiple=x").MultipleQty);
+            Assert.Equal(2.5, new OrderAccountInfo("Account=F000-1234567-,Market=0,OrderMultiple=2.5").MultipleQty);
+            Assert.Equal(1, new PriceMultiple("Symbol=TX,Multiple=").Multiple);
+        }
+
+        [Fact]
+        public void OrderAlarmTextRoundTrips()
+        {
+            OrderAlarmInfo info = new OrderAlarmInfo
+            {
+                LastTraceDate = new DateTime(2031, 1, 2),
+                Enable = true,
+                OrderGroupName = "期貨",
+                OrderLimit = 100,
+                QtyCount = 3,
+                RefuseLimit = 5
+            };
+            OrderAlarmInfo back = new OrderAlarmInfo(info.ToSerialize());
+            Assert.Equal(info.ToSerialize(), back.ToSerialize());
+            Assert.Equal(new DateTime(2031, 1, 2), back.LastTraceDate);
+            Assert.True(back.Enable);
+            Assert.Equal(100u, back.OrderLimit);
+        }
+    }
+}
