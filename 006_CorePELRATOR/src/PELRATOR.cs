@@ -5,13 +5,8 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using Core.BaseBroker;
-using Core.BusinessLogic.Concession;
-using Core.BusinessLogic.OrderSplit;
 using Core.GlobalData;
-using Core.MCOrderInterface;
 using Core.Setting;
-using Core.UI;
-using DiffSnapshotLib;
 using Logger;
 
 namespace Core.PELRATOR

@@ -55,6 +55,24 @@ namespace Logger
             Write("ERROR", msg);
         }
 
+        /// <summary>寫入的一筆 Log。</summary>
+        public class LogInfo
+        {
+            public DateTime Time { get; private set; }
+            public string Level { get; private set; }
+            public string Message { get; private set; }
+
+            public LogInfo(DateTime time, string level, string message)
+            {
+                Time = time;
+                Level = level;
+                Message = message;
+            }
+        }
+
+        /// <summary>每寫一筆 Log 後發出。</summary>
+        public event Action<LogInfo> OnWritten;
+
         private void Write(string level, string msg)
         {
             DateTime now = DateTime.Now;
@@ -79,6 +97,7 @@ namespace Logger
                 {
                 }
             }
+            OnWritten?.Invoke(new LogInfo(now, level, msg));
         }
     }
 }
