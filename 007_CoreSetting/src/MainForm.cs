@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Core.BaseBroker;
+using Core.BaseBroker.Attributes;
+using Core.Setting.LogUpload;
+
+namespace Core.Setting
+{
+    /// <summary>
+    /// 主視窗：每個交易模組一個選單，項目開啟該模組的設定視窗；說明選單有 Log上傳 與 問題回報。
+    /// </summary>
+    public class MainForm : Form
+    {
+        private readonly BrokerTypeInfo[] _brokerTypes;
+
+        private MenuStrip menuMain;
+        private ToolStripMenuItem menuHelp;
+        private ToolStripMenuItem menuLogUpload;
+
+        public MainForm(BrokerTypeInfo[] brokerTypes)
+        {
+            _brokerTypes = brokerTypes;
+            InitializeComponent();
+
+            menuLogUpload = AddEntry(menuHelp, "Log上傳", Properties.Resources.LogViewer, menuLogUpload_Click);
+            AddEntry(menuHelp, "問題回報", null, (s, e) => new MailSender(LogFiles()).CallUploadDlg());
+        }
+
+        private static ToolStripMenuItem AddEntry(ToolStripMenuItem menu, string text, Image image, EventHandler click)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text, image, click);
+            menu.DropDownItems.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// 各券商插件以 LogUploadAttribute 標示的 Log 檔。
+        /// </summary>
+        private IEnumerable<string> LogFiles()
+        {
+            return _brokerTypes
+                .Select(b => b.Type.GetCustomAttribute<LogUploadAttribute>(true))
+                .Where(a => a != null)
+                .SelectMany(a => a.LogFiles)
+                .ToList();
+        }
+
+        private void menuHelp_DropDownOpening(object sender, EventArgs e)
+        {
+            // 每次打開時重列 Log 檔：檔案與其日期會隨時間變動。
+            menuLogUpload.DropDownItems.Clear();
+            foreach (string file in LogFiles())
+                menuLogUpload.DropDownItems.Add(Path.GetFileName(file), null, (s, a) => new UploadingLogForm { LogName = file }.StartUpload());
+        }
+
+        private void menuLogUpload_Click(object sender, EventArgs e)
+        {
+            // 沒有 Log 檔時沒有下拉清單，上傳視窗顯示「找不到要上傳的Log檔」。
+            if (menuLogUpload.DropDownItems.Count == 0)
+                new UploadingLogForm().StartUpload();
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.menuMain = new MenuStrip();
+            this.menuHelp = new ToolStripMenuItem();
+            this.menuMain.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuMain
+            // 
+            this.menuMain.Items.AddRange(new ToolStripItem[] {
+            this.menuHelp});
+            this.menuMain.Location = new Point(0, 0);
+            this.menuMain.Name = "menuMain";
+            this.menuMain.Size = new Size(420, 24);
+            this.menuMain.TabIndex = 0;
+            // 
+            // menuHelp
+            // 
+            this.menuHelp.Name = "menuHelp";
+            this.menuHelp.Text = "說明";
+            this.menuHelp.DropDownOpening += new EventHandler(this.menuHelp_DropDownOpening);
+            // 
+            // MainForm
+            // 
+            this.ClientSize = new Size(420, 60);
+            this.Controls.Add(this.menuMain);
+            this.MainMenuStrip = this.menuMain;
+            this.Name = "MainForm";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "Core 交易前端";
+            this.menuMain.ResumeLayout(false);
+            this.menuMain.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Core.BaseBroker;
+using Core.Setting;
+using Core.Setting.LogUpload;
+using Core.Tests.Support;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Core.Tests.Start
+{
+    public class StartTests
+    {
+        public StartTests()
+        {
+            TestEnvironment.Reset();
+        }
+
+        /// <summary>主選單中依文字一層層找到的項目。</summary>
+        static ToolStripMenuItem Entry(Form main, params string[] path)
+        {
+            ToolStripItemCollection items = main.MainMenuStrip.Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+                item.ShowDropDown();
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+
+        [Fact]
+        public void StartShowsTheMainWindowAndEachEntryOpensItsWindow()
+        {
+            // CapitalBroker 的 Log 資料夾在程式旁（CapitalLogUploadAttribute）。
+            string log = Path.Combine(Application.StartupPath, "CapitalLog", "Capital_20310103.log");
+            Directory.CreateDirectory(Path.GetDirectoryName(log));
+            File.WriteAllText(log, "log");
+            try
+            {
+                using (LocalServer ftp = LocalServer.Ftp("tester", "secret"))
+                using (MainForm main = new MainForm(BrokerManager.Manager.BrokerTypeInfos))
+                {
+                    using (RegistryKey key = Registry.CurrentUser.CreateSubKey(TestEnvironment.RegPath + "\\LogUpload"))
+                    {
+                        key.SetValue("FtpUrl", "ftp://127.0.0.1:" + ftp.Port + "/");
+                        key.SetValue("FtpUser", "tester");
+                        key.SetValue("FtpPassword", "secret");
+                    }
+                    main.Show();
+
+                    Entry(main, "說明", "Log上傳", "Capital_20310103.log").PerformClick();
+                    Assert.True(Dialogs.PumpUntil(() => File.Exists(Path.Combine(ftp.Folder, "Capital_20310103.log"))));
+
+                    using (Dialogs d = new Dialogs(Dialogs.Form<InputBox>(f => f.Close())))
+                    {
+                        Entry(main, "說明", "問題回報").PerformClick();
+                        Assert.True(d.Done);
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(log);
+            }
+        }
+    }
+}
