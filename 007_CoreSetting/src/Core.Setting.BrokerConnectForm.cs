@@ -205,6 +205,10 @@ namespace Core.Setting
 
         private void LoadSetting()
         {
+            // Under Mono, rows added to the bound list while the new-row placeholder is the
+            // current row throw, so the placeholder is taken away during the refill.
+            var allowUserToAddRows = dgvConnections.AllowUserToAddRows;
+            dgvConnections.AllowUserToAddRows = false;
             // View models being discarded are unsubscribed first. Otherwise they would keep
             // marking the settings changed.
             if (_brokerConnectViewModels.Count > 0)
@@ -223,6 +227,7 @@ namespace Core.Setting
 
                 _brokerConnectViewModels.Add(viewModel);
             }
+            dgvConnections.AllowUserToAddRows = allowUserToAddRows;
             // The stored wait may be as low as 5, below the control's minimum of 10, and a bound
             // Value outside Minimum..Maximum makes NumericUpDown throw. The minimum is lowered so
             // the model's value can be pushed into the control.
@@ -284,10 +289,10 @@ namespace Core.Setting
             {
                 model.IsEnable = setting.Enable;
                 model.BrokerClassName = setting.Broker;
-                // When a listed broker's Name equals the stored Broker value, that dictionary key
-                // is shown. Otherwise the saved BrokerName is shown as is.
-                model.BrokerName = _brokerList.Any(x => x.Value.Name == setting.Broker)
-                    ? _brokerList.First(o => o.Value.Name == setting.Broker).Key
+                // When a listed broker's class name equals the stored Broker value, that
+                // dictionary key is shown. Otherwise the saved BrokerName is shown as is.
+                model.BrokerName = _brokerList.Any(x => x.Value.Type.Name == setting.Broker)
+                    ? _brokerList.First(o => o.Value.Type.Name == setting.Broker).Key
                     : setting.BrokerName;
                 model.Account = setting.ID;
                 model.Password = setting.Password;
@@ -329,6 +334,7 @@ namespace Core.Setting
         private void SaveSetting()
         {
             this._setting.SaveRegistry();
+            this._setting.ConnectBrokers();
             BaseSetting.SyncConnectInformationTimeJobs(_setting);
         }
 
