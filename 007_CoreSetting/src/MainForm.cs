@@ -7,7 +7,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Core.BaseBroker;
 using Core.BaseBroker.Attributes;
+using Core.Setting.Future;
 using Core.Setting.LogUpload;
+using Core.Setting.Stock;
 
 namespace Core.Setting
 {
@@ -18,14 +20,25 @@ namespace Core.Setting
     {
         private readonly BrokerTypeInfo[] _brokerTypes;
 
+        private BrokerConnectStateForm _futureStateForm;
+        private BrokerConnectStateForm _stockStateForm;
+
         private MenuStrip menuMain;
+        private ToolStripMenuItem menuFuture;
+        private ToolStripMenuItem menuStock;
         private ToolStripMenuItem menuHelp;
         private ToolStripMenuItem menuLogUpload;
 
-        public MainForm(BrokerTypeInfo[] brokerTypes)
+        public MainForm(FutureSetting future, StockSetting stock, BrokerTypeInfo[] brokerTypes)
         {
             _brokerTypes = brokerTypes;
             InitializeComponent();
+
+            AddEntry(menuFuture, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(future, brokerTypes)));
+            AddEntry(menuFuture, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _futureStateForm, future));
+
+            AddEntry(menuStock, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(stock, brokerTypes)));
+            AddEntry(menuStock, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _stockStateForm, stock));
 
             menuLogUpload = AddEntry(menuHelp, "Log上傳", Properties.Resources.LogViewer, menuLogUpload_Click);
             AddEntry(menuHelp, "問題回報", null, (s, e) => new MailSender(LogFiles()).CallUploadDlg());
@@ -36,6 +49,23 @@ namespace Core.Setting
             ToolStripMenuItem item = new ToolStripMenuItem(text, image, click);
             menu.DropDownItems.Add(item);
             return item;
+        }
+
+        private void OpenDialog(Form form)
+        {
+            using (form)
+                form.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 連線狀態視窗關閉時只是隱藏：每個模組一個實體，再開時顯示同一個。
+        /// </summary>
+        private void ShowStateForm(ref BrokerConnectStateForm form, BaseSetting setting)
+        {
+            if (form == null)
+                form = new BrokerConnectStateForm(setting);
+            form.Show();
+            form.Activate();
         }
 
         /// <summary>
@@ -70,6 +100,8 @@ namespace Core.Setting
         private void InitializeComponent()
         {
             this.menuMain = new MenuStrip();
+            this.menuFuture = new ToolStripMenuItem();
+            this.menuStock = new ToolStripMenuItem();
             this.menuHelp = new ToolStripMenuItem();
             this.menuMain.SuspendLayout();
             this.SuspendLayout();
@@ -77,11 +109,23 @@ namespace Core.Setting
             // menuMain
             // 
             this.menuMain.Items.AddRange(new ToolStripItem[] {
+            this.menuFuture,
+            this.menuStock,
             this.menuHelp});
             this.menuMain.Location = new Point(0, 0);
             this.menuMain.Name = "menuMain";
             this.menuMain.Size = new Size(420, 24);
             this.menuMain.TabIndex = 0;
+            // 
+            // menuFuture
+            // 
+            this.menuFuture.Name = "menuFuture";
+            this.menuFuture.Text = "期貨";
+            // 
+            // menuStock
+            // 
+            this.menuStock.Name = "menuStock";
+            this.menuStock.Text = "證券";
             // 
             // menuHelp
             // 

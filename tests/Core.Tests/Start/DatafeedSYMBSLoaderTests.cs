@@ -1,14 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Core.BaseBroker;
 using Core.PELRATOR;
+using Core.Setting;
+using Core.Tests.Support;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Core.Tests.Start
 {
+    /// <summary>
+    /// 程式啟動時以期貨設定的 MultiCharts 版本（登錄的 MultiChartsKind，沒有時 SIM）載入盤前參考價。
+    /// </summary>
     public class DatafeedSYMBSLoaderTests
     {
+        public DatafeedSYMBSLoaderTests()
+        {
+            TestEnvironment.Reset();
+        }
+
         // 載入器的規則：共用應用程式資料夾 + 各版本固定的子資料夾（SIM 不分位元）。
         // Mono 的共用應用程式資料夾固定是 /usr/share，測試需能寫入 /usr（CI 以 root 執行）。
         static readonly string SimFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TS Support\\MultiCharts\\";
@@ -32,7 +42,8 @@ namespace Core.Tests.Start
                 File.WriteAllText(Path.Combine(SimFolder, "OTHER_SYMBS.txt"), "0,MXFF2,小台次,21400,,,,,,2\n");
                 File.WriteAllText(Path.Combine(SimFolder, "notes.txt"), "0,ZZZZ1,略過,1,,,,,,2\n");
 
-                DatafeedSYMBSLoader.Init(MCKind.SIM);
+                using (Program.Start())
+                { }
 
                 Core.GlobalData.GlobalData data = Core.GlobalData.GlobalData.GetInstance();
                 Assert.Null(DatafeedSYMBSLoader.GetValue("TXFF1"));
@@ -59,12 +70,15 @@ namespace Core.Tests.Start
         [Fact]
         public void MissingFolderIsReportedThroughOnError()
         {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(TestEnvironment.RegPath + "\\Future"))
+                key.SetValue("MultiChartsKind", "KGI");
             List<string> errors = new List<string>();
             Action<string> onError = errors.Add;
             DatafeedSYMBSLoader.OnError += onError;
             try
             {
-                DatafeedSYMBSLoader.Init(MCKind.KGI);
+                using (Program.Start())
+                { }
             }
             finally
             {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Core.BaseBroker;
 using Core.Setting;
 using Core.Setting.LogUpload;
 using Core.Tests.Support;
@@ -42,7 +41,7 @@ namespace Core.Tests.Start
             try
             {
                 using (LocalServer ftp = LocalServer.Ftp("tester", "secret"))
-                using (MainForm main = new MainForm(BrokerManager.Manager.BrokerTypeInfos))
+                using (MainForm main = Program.Start())
                 {
                     using (RegistryKey key = Registry.CurrentUser.CreateSubKey(TestEnvironment.RegPath + "\\LogUpload"))
                     {
@@ -51,6 +50,26 @@ namespace Core.Tests.Start
                         key.SetValue("FtpPassword", "secret");
                     }
                     main.Show();
+                    Assert.True(Dialogs.PumpUntil(() => main.Visible));
+
+                    foreach (string module in new[] { "期貨", "證券" })
+                    {
+                        string flag = module == "期貨" ? "【期】" : "【證】";
+                        string title = null;
+                        using (Dialogs d = new Dialogs(Dialogs.Form<BrokerConnectForm>(f => { title = f.Text; f.DialogResult = DialogResult.Cancel; })))
+                            Entry(main, module, "連線參數設定").PerformClick();
+                        Assert.Equal(flag + "連線參數設定", title);
+
+                        // 連線狀態視窗關閉時隱藏，再開時是同一個。
+                        Entry(main, module, "Broker連線狀態").PerformClick();
+                        BrokerConnectStateForm state = Application.OpenForms.OfType<BrokerConnectStateForm>().Single(f => f.Text == flag + "Broker連線狀態");
+                        Assert.True(state.Visible);
+                        state.Close();
+                        Assert.False(state.Visible);
+                        Entry(main, module, "Broker連線狀態").PerformClick();
+                        Assert.True(state.Visible);
+                        Assert.Single(Application.OpenForms.OfType<BrokerConnectStateForm>(), f => f.Text == flag + "Broker連線狀態");
+                    }
 
                     Entry(main, "說明", "Log上傳", "Capital_20310103.log").PerformClick();
                     Assert.True(Dialogs.PumpUntil(() => File.Exists(Path.Combine(ftp.Folder, "Capital_20310103.log"))));
@@ -65,6 +84,8 @@ namespace Core.Tests.Start
             finally
             {
                 File.Delete(log);
+                foreach (Form f in Application.OpenForms.OfType<BrokerConnectStateForm>().ToList())
+                    f.Dispose();
             }
         }
     }
