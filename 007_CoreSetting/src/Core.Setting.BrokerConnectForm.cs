@@ -1362,6 +1362,10 @@ namespace Core.Setting
                 get { return _timeToClearOrder; }
                 set
                 {
+                    // The box writes its text back on every validation, closing included; an
+                    // unchanged value is no edit.
+                    if (value == _timeToClearOrder)
+                        return;
                     TimeSpan parsedTime;
                     // Text that TimeSpan cannot parse is stored as an empty string. Parsable text
                     // is kept exactly as typed, not normalised, so "23:00" stays "23:00".

@@ -114,6 +114,22 @@ namespace Core.Tests.Setting
             Close(form);
         }
 
+        [Fact]
+        public void SavedOptionsShowAndClosingWithoutAnEditAsksNothing()
+        {
+            FutureSetting setting = Saved(s => { s.ReconnectEnable = true; s.TimeToClearOrder = "14:00:00"; });
+            BrokerConnectForm form = ShowForm(setting);
+            Assert.True(Field<CheckBox>(form, "cbReconn").Checked);
+            Assert.Equal("14:00:00", Field<TextBox>(form, "tbClearTime").Text);
+            using (Dialogs dialogs = new Dialogs(Dialogs.Message(DialogResult.No)))
+            {
+                form.Close();
+                Application.DoEvents();
+                Assert.Empty(dialogs.Messages);
+            }
+            Assert.True(form.IsDisposed);
+        }
+
         /// <summary>按「更新」開出連線測試，等到狀態文字出現。</summary>
         static BrokerConnectTester TestConnection(FutureSetting setting, string expected)
         {
