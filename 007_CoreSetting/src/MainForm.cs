@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Core.BaseBroker;
 using Core.BaseBroker.Attributes;
 using Core.Setting.Future;
+using Core.Setting.Future.Forms;
 using Core.Setting.LogUpload;
 using Core.Setting.Stock;
 
@@ -36,6 +37,7 @@ namespace Core.Setting
 
             AddEntry(menuFuture, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(future, brokerTypes)));
             AddEntry(menuFuture, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _futureStateForm, future));
+            AddEntry(menuFuture, "下單設定", Properties.Resources.CommonSettings, (s, e) => OpenDialog(new OrderSettingForm(future)));
 
             AddEntry(menuStock, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(stock, brokerTypes)));
             AddEntry(menuStock, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _stockStateForm, stock));

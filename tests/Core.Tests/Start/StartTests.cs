@@ -71,6 +71,11 @@ namespace Core.Tests.Start
                         Assert.Single(Application.OpenForms.OfType<BrokerConnectStateForm>(), f => f.Text == flag + "Broker連線狀態");
                     }
 
+                    string orderTitle = null;
+                    using (new Dialogs(Dialogs.Form<Core.Setting.Future.Forms.OrderSettingForm>(f => { orderTitle = f.Text; f.DialogResult = DialogResult.Cancel; })))
+                        Entry(main, "期貨", "下單設定").PerformClick();
+                    Assert.Equal("【期】下單設定", orderTitle);
+
                     Entry(main, "說明", "Log上傳", "Capital_20310103.log").PerformClick();
                     Assert.True(Dialogs.PumpUntil(() => File.Exists(Path.Combine(ftp.Folder, "Capital_20310103.log"))));
 
