@@ -38,9 +38,11 @@ namespace Core.Setting
             AddEntry(menuFuture, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(future, brokerTypes)));
             AddEntry(menuFuture, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _futureStateForm, future));
             AddEntry(menuFuture, "下單設定", Properties.Resources.CommonSettings, (s, e) => OpenDialog(new OrderSettingForm(future)));
+            AddEntry(menuFuture, "轉倉 及 庫存更新 設定", Properties.Resources.InventoryRollOver, (s, e) => future.ShowSwitchMonthFormDialog());
 
             AddEntry(menuStock, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(stock, brokerTypes)));
             AddEntry(menuStock, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _stockStateForm, stock));
+            AddEntry(menuStock, "庫存更新方式", Properties.Resources.InventoryRollOver, (s, e) => stock.ShowInventoryUpdateFormDialog());
 
             menuLogUpload = AddEntry(menuHelp, "Log上傳", Properties.Resources.LogViewer, menuLogUpload_Click);
             AddEntry(menuHelp, "問題回報", null, (s, e) => new MailSender(LogFiles()).CallUploadDlg());

@@ -29,6 +29,9 @@ namespace FenviviaCryptography
 
         public byte[] Decrypt(byte[] data)
         {
+            // 匯出檔是整數個區塊（至少一個）；Mono 對其他長度丟出的不是 CryptographicException
+            if (data.Length == 0 || data.Length % 16 != 0)
+                throw new CryptographicException("資料不是加密的匯出檔");
             using (Aes aes = Create())
             using (ICryptoTransform t = aes.CreateDecryptor())
                 return t.TransformFinalBlock(data, 0, data.Length);

@@ -1,5 +1,11 @@
+using System.Linq;
+using Core.Setting.Future.Forms;
 using Core.Setting.Future.StrikePrice;
+using Core.Setting.Future.SwitchInventory;
+using Core.Setting.Future.SwitchMonth;
+using Core.Setting.Inventory;
 using Core.Setting.OrderAccount;
+using Core.Setting.OrderGroupList;
 using Core.Setting.SymbolGroup;
 using Microsoft.Win32;
 
@@ -18,6 +24,12 @@ namespace Core.Setting.Future
         public SymbolGroupList SymbolGroupList { get; } = new SymbolGroupList();
         /// <summary> 帳號模組 </summary>
         public OrderAccountGroupList OrderAccountGroupList { get; } = new OrderAccountGroupList();
+        /// <summary> 交易月份模組 </summary>
+        public SwitchMonthGroupList SwitchMonthGroupList { get; } = new SwitchMonthGroupList();
+        /// <summary> 轉倉設定 </summary>
+        public SwitchInventoryGroup SwitchInventoryGroup { get; } = new SwitchInventoryGroup();
+        /// <summary> 庫存更新方式 </summary>
+        public InventoryCommonSetting InventoryCommonSetting { get; } = new InventoryCommonSetting();
 
         public FutureSetting()
             : base("Future", "期")
@@ -30,6 +42,10 @@ namespace Core.Setting.Future
             StrikePriceModeGroup.FromString(GetValue(key, "StrikePriceModeGroup", ""));
             SymbolGroupList.FromString(GetValue(key, "SymbolGroupList", ""));
             OrderAccountGroupList.FromString(GetValue(key, "OrderAccountGroupList", ""));
+            SwitchMonthGroupList.FromString(GetValue(key, "SwitchMonthGroupList", ""));
+            SwitchInventoryGroup.FromString(GetValue(key, "SwitchInventoryGroup", ""));
+            InventoryCommonSetting.FromString(GetValue(key, "InventoryCommonSetting", ""));
+            UpdateCurrentOrderSettingSymbol();
         }
 
         /// <summary>每個模組一行：key.SetValue("X", X.ToSerialize());</summary>
@@ -39,6 +55,27 @@ namespace Core.Setting.Future
             key.SetValue("StrikePriceModeGroup", StrikePriceModeGroup.ToSerialize());
             key.SetValue("SymbolGroupList", SymbolGroupList.ToSerialize());
             key.SetValue("OrderAccountGroupList", OrderAccountGroupList.ToSerialize());
+            key.SetValue("SwitchMonthGroupList", SwitchMonthGroupList.ToSerialize());
+            key.SetValue("SwitchInventoryGroup", SwitchInventoryGroup.ToSerialize());
+            key.SetValue("InventoryCommonSetting", InventoryCommonSetting.ToString());
+        }
+
+        /// <summary>
+        /// 依交易月份模組重新取得下單模組中以 %模組% 指定月份的商品目前的下單商品。
+        /// </summary>
+        public void UpdateCurrentOrderSettingSymbol()
+        {
+            foreach (global::OrderGroup group in OrderGroupList.Values)
+            {
+                foreach (OrderSetting setting in group.DefaultSetting.Concat(group.Settings))
+                    setting.SymbolMod?.TryUpdateSymbolName(SwitchMonthGroupList);
+            }
+        }
+
+        public void ShowSwitchMonthFormDialog()
+        {
+            using (SwitchMonthForm form = new SwitchMonthForm(this))
+                form.ShowDialog();
         }
     }
 }

@@ -339,8 +339,28 @@ namespace Core.Setting.OrderGroupList
                 ParseMode(SymbolSettingType.StrikePrice, Original, CHARACTER_STRIKE_PRICE);
         }
 
+        /// <summary>
+        /// 依交易月份模組取得目前的下單月份：SymbolID.YYMM，例如 "TXF.%TX%" 在 TX 模組目前為 2031/02 時為 "TXF.3102"
+        /// </summary>
+        /// <param name="switchGroup">交易月份模組</param>
         public bool TryUpdateSymbolName(Future.SwitchMonth.SwitchMonthGroupList switchGroup)
         {
+            string modeName;
+            if (Modes.TryGetValue(SymbolSettingType.SwitchMonth, out modeName))
+            {
+                var now = switchGroup.FindNowSwitchMonth(modeName);
+                if (now != null)
+                {
+                    // 與 SwitchMonthGroupList.SwitchSymbol 相同的 商品.YYMM 格式
+                    string ym = now.NewMonth.Replace("/", "");
+                    if (ym.Length == 6)
+                    {
+                        Symbol = SymbolID + "." + ym.Substring(2);
+                        return true;
+                    }
+                }
+            }
+
             return false;
         }
 

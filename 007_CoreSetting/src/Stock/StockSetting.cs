@@ -1,3 +1,5 @@
+using Core.Setting.Inventory;
+using Core.Setting.Stock.Forms;
 using Microsoft.Win32;
 
 namespace Core.Setting.Stock
@@ -7,6 +9,9 @@ namespace Core.Setting.Stock
     /// </summary>
     public class StockSetting : BaseSetting
     {
+        /// <summary> 庫存更新方式 </summary>
+        public InventoryCommonSetting InventoryCommonSetting { get; } = new InventoryCommonSetting();
+
         public StockSetting()
             : base("Stock", "證")
         { }
@@ -14,11 +19,19 @@ namespace Core.Setting.Stock
         /// <summary>每個模組一行：X.FromString(GetValue(key, "X", ""));</summary>
         protected override void LoadModules(RegistryKey key)
         {
+            InventoryCommonSetting.FromString(GetValue(key, "InventoryCommonSetting", ""));
         }
 
         /// <summary>每個模組一行：key.SetValue("X", X.ToSerialize());</summary>
         protected override void SaveModules(RegistryKey key)
         {
+            key.SetValue("InventoryCommonSetting", InventoryCommonSetting.ToString());
+        }
+
+        public void ShowInventoryUpdateFormDialog()
+        {
+            using (InventoryUpdateForm form = new InventoryUpdateForm(this))
+                form.ShowDialog();
         }
     }
 }

@@ -76,6 +76,16 @@ namespace Core.Tests.Start
                         Entry(main, "期貨", "下單設定").PerformClick();
                     Assert.Equal("【期】下單設定", orderTitle);
 
+                    string switchTitle = null;
+                    using (new Dialogs(Dialogs.Form<Core.Setting.Future.Forms.SwitchMonthForm>(f => { switchTitle = f.Text; f.DialogResult = DialogResult.Cancel; })))
+                        Entry(main, "期貨", "轉倉 及 庫存更新 設定").PerformClick();
+                    Assert.Equal("【期】轉倉 及 庫存更新 設定", switchTitle);
+
+                    string updateTitle = null;
+                    using (new Dialogs(Dialogs.Form<Core.Setting.Stock.Forms.InventoryUpdateForm>(f => { updateTitle = f.Text; f.DialogResult = DialogResult.Cancel; })))
+                        Entry(main, "證券", "庫存更新方式").PerformClick();
+                    Assert.Equal("【證】庫存更新方式", updateTitle);
+
                     Entry(main, "說明", "Log上傳", "Capital_20310103.log").PerformClick();
                     Assert.True(Dialogs.PumpUntil(() => File.Exists(Path.Combine(ftp.Folder, "Capital_20310103.log"))));
 

@@ -20,6 +20,8 @@ namespace Core.Tests.Support
             data.ApplicationRegPath = RegPath;
             data.LogDefaultPath = LogPath;
             Directory.CreateDirectory(LogPath);
+            // Mono 的開檔、存檔對話盒從上次的資料夾（不在時從桌面）開始，資料夾不在時按下確認會停住
+            Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
             // Mono 稍後才把沒關閉的機碼（如 CapitalBroker 建構時開的）寫回檔案，刪到一半可能又多出子機碼：再試。
             for (int i = 0; ; i++)
             {

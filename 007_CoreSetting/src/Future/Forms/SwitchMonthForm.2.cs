@@ -87,7 +87,8 @@ namespace Core.Setting.Future.Forms
 
         #region Import/Export function
         /// <summary> 匯入交易資料與模組 </summary>
-        internal static void ImportData(string title, ISettingItemSerializable cup, string subName)
+        /// <returns> 是否已匯入 cup </returns>
+        internal static bool ImportData(string title, ISettingItemSerializable cup, string subName)
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.CheckFileExists = true;
@@ -95,6 +96,7 @@ namespace Core.Setting.Future.Forms
             dialog.Filter = "換月模組設定檔 (*." + subName + ")|*." + subName;
 
             string err = null;
+            bool imported = false;
 
             while (true)
             {
@@ -129,6 +131,7 @@ namespace Core.Setting.Future.Forms
 
                     // 從本次的資料重構換月模組設定檔
                     cup.FromString(data);
+                    imported = true;
                 }
                 catch (CryptographicException)
                 {
@@ -145,6 +148,7 @@ namespace Core.Setting.Future.Forms
             }
 
             dialog.Dispose();
+            return imported;
         }
 
         /// <summary> 匯出交易資料與模組 </summary>

@@ -33,7 +33,7 @@ namespace Core.Setting.Future.Forms
                 get { return _newStartDate; }
                 set
                 {
-                    Regex regex = new Regex("[0-9]{4}/[0-9]{2}/[0-9]{2}");
+                    Regex regex = new Regex("^[0-9]{4}/[0-9]{2}/[0-9]{2}$");
 
                     // An empty or non-matching start date becomes SwitchMonth.NULLVIEW, so after
                     // any assignment this field is never empty. A NULLVIEW value passes through
@@ -56,7 +56,7 @@ namespace Core.Setting.Future.Forms
                 get { return _rollOverDate; }
                 set
                 {
-                    Regex regex = new Regex("[0-9]{4}/[0-9]{2}/[0-9]{2}");
+                    Regex regex = new Regex("^[0-9]{4}/[0-9]{2}/[0-9]{2}$");
 
                     // Unlike the start date, an empty roll-over date is kept, and only a
                     // non-matching value is cleared to an empty string.
@@ -78,7 +78,7 @@ namespace Core.Setting.Future.Forms
                 get { return _newMonth; }
                 set
                 {
-                    Regex regex = new Regex("[0-9]{4}/[0-9]{2}");
+                    Regex regex = new Regex("^[0-9]{4}/[0-9]{2}$");
                     // The new month follows the same rule as the roll-over date, with a yyyy/MM
                     // pattern.
                     if (!string.IsNullOrEmpty(value) && !regex.IsMatch(value))
@@ -355,6 +355,8 @@ namespace Core.Setting.Future.Forms
             cbSwitchMonthGroup.DataSource = _switchMonthGroupModels;
 
             dgvSwitchMonth.AutoGenerateColumns = false;
+            // 模組繫結前先給項目型別：Mono 的表格只在繫結與建立時對應欄位
+            _dgvSwitchMonthGroupSource.DataSource = typeof(SwitchMonthViewModel);
             dgvSwitchMonth.DataSource = _dgvSwitchMonthGroupSource;
 
             _dgvSwitchMonthGroupSource.AddingNew += OnSwitchMonthGroupSourceAddingNew;
@@ -576,8 +578,11 @@ namespace Core.Setting.Future.Forms
                 }
                 else
                 {
-                    // With no modules there is nothing to bind, and the grid and time box keep
-                    // their current bindings.
+                    // 沒有模組：表格與時間欄不再繫結到已刪除的模組
+                    dgvSwitchMonth.Enabled = false;
+                    dgvSwitchMonth.DataSource = null;
+                    ClearSwitchTimeBinding();
+                    tbSwitchTime.Text = "";
                     return;
                 }
             }
@@ -587,23 +592,40 @@ namespace Core.Setting.Future.Forms
             // The grid is bound directly to the selected module's Settings list, so grid edits
             // change that list in place.
             _dgvSwitchMonthGroupSource.DataSource = selectedGroup?.Settings;
+            dgvSwitchMonth.DataSource = _dgvSwitchMonthGroupSource;
 
             // OnPropertyChanged writes every keystroke into SwitchTime, and each write flags the
             // page as changed. Validation of the text happens only when the page is written.
             var bind = new System.Windows.Forms.Binding(nameof(TextBox.Text), selectedGroup, nameof(SwitchMonthGroupViewModel.SwitchTime), false, DataSourceUpdateMode.OnPropertyChanged);
             // A control property can hold only one binding, so the old module's binding is removed
             // before the new one is added.
-            tbSwitchTime.DataBindings.Clear();
+            ClearSwitchTimeBinding();
             tbSwitchTime.DataBindings.Add(bind);
+        }
+
+        /// <summary> 解除時間欄的繫結：Mono 移除的繫結仍會把文字寫入原模組，所以先停止寫入 </summary>
+        private void ClearSwitchTimeBinding()
+        {
+            foreach (System.Windows.Forms.Binding old in tbSwitchTime.DataBindings)
+                old.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+            tbSwitchTime.DataBindings.Clear();
         }
 
         /// <summary> 新增換月模組 </summary>
         private void AddSwitchMonthGroupViewModel(string name)
         {
+            // 名稱重複時寫入會在清空設定後失敗，所以先拒絕
+            if (_switchMonthGroupModels.Any(g => g.Name == name))
+            {
+                MessageBox.Show("模組名稱 \"" + name + "\" 已存在", "新增");
+                return;
+            }
+
             var model = CreateSwitchMonthViewModel();
             var group = new SwitchMonthGroupViewModel();
 
             group.Name = name;
+            group.PropertyChanged += OnSwitchMonthViewModelChanged;
             // A new module starts with one empty row, and the flag is set after rebinding so the
             // add shows as unsaved.
             group.Settings.Add(model);
@@ -622,6 +644,7 @@ namespace Core.Setting.Future.Forms
                 // The module is removed only from the UI list. The stored list changes when the
                 // page is written.
                 _switchMonthGroupModels.Remove(selectedGroup);
+                ReadSwitchMonthSetting();
                 SwitchMonthChanged();
             }
         }
@@ -638,11 +661,19 @@ namespace Core.Setting.Future.Forms
         }
         private void btnSmImport_Click(object sender, EventArgs e)
         {
-            ImportData("交易月份模組", _switchMonthList, "smcfg");
-            // The stored list is reloaded and saved right after the import dialog closes, so any
-            // unsaved edits on this page are replaced by the stored list.
-            LoadSwitchMonthSetting();
-            SaveSetting();
+            // 匯入到新的清單，成功時才取代設定，並如同儲存一樣檢查時間、更新下單商品後存檔；
+            // 頁面上未儲存的變更由匯入的模組取代。
+            var imported = new SwitchMonthGroupList();
+            if (ImportData("交易月份模組", imported, "smcfg"))
+            {
+                _switchMonthList.Clear();
+                foreach (var group in imported)
+                    _switchMonthList.Add(group.Key, group.Value);
+
+                LoadSwitchMonthSetting();
+                WriteSwitchMonthSetting();
+                SaveSetting();
+            }
         }
         private void btnSmExport_Click(object sender, EventArgs e)
         {
@@ -728,6 +759,9 @@ namespace Core.Setting.Future.Forms
         {
             LoadAccountList();
 
+            // 填好清單才繫結回表格：Mono 的表格在空清單加入第一列時會當成使用者新增列而出錯
+            _dgvSwitchInventorySource.DataSource = typeof(SwitchInventoryViewModel);
+
             // 釋放資源
             if (_switchInventoryModels.Count > 0)
             {
@@ -743,6 +777,7 @@ namespace Core.Setting.Future.Forms
                 var setting = CreateSwitchInventoryViewModel(d);
                 _switchInventoryModels.Add(setting);
             }
+            _dgvSwitchInventorySource.DataSource = _switchInventoryModels;
             // This must stay last. Clearing and refilling the bound list raises ListChanged
             // through _dgvSwitchInventorySource, and each event marks the page as changed.
             ResetSwitchInventoryChanged();
@@ -873,6 +908,9 @@ namespace Core.Setting.Future.Forms
         {
             // Formatting must be enabled for the Parse and Format handlers below to run.
             Binding bind = new Binding(nameof(RadioButton.Checked), dataSource, dataMember, true, DataSourceUpdateMode.OnPropertyChanged);
+
+            // Mono 的建構子不設定 FormattingEnabled；沒有它時取消勾選的 bool 轉換失敗會丟出例外，而不是略過
+            bind.FormattingEnabled = true;
 
             // A checked radio writes its own enum value into the model. Format checks the radio
             // only when the model holds trueValue.

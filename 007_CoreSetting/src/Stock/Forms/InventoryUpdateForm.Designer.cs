@@ -101,6 +101,7 @@ namespace Core.Setting.Stock.Forms
             this.Name = "InventoryUpdateForm";
             this.Text = "【證】庫存更新方式";
             this.TopMost = true;
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.InventoryUpdateForm_FormClosing);
             this.Load += new System.EventHandler(this.SwitchMonthForm_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();

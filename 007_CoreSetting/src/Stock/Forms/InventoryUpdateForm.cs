@@ -75,6 +75,13 @@ namespace Core.Setting.Stock.Forms
             LoadInventoryCommonSetting();
         }
 
+        private void InventoryUpdateForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Declining to save keeps the form open with the edit still in place.
+            if (!CheckAndSaveSettingChanged())
+                e.Cancel = true;
+        }
+
         #endregion
 
         #region Inventory变更控制
@@ -124,6 +131,9 @@ namespace Core.Setting.Stock.Forms
                  dataMember,
                  true,
                  DataSourceUpdateMode.OnPropertyChanged);
+
+            //Mono's constructor does not set FormattingEnabled; without it an unchecked radio's bool throws instead of being skipped
+            b.FormattingEnabled = true;
 
             //parse: control(radio.Checked) --> datasource.dataMember
             b.Parse += (s, a) => { if ((bool)a.Value) a.Value = trueValue; };
