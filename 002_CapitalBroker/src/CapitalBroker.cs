@@ -2127,6 +2127,28 @@ namespace CapitalBroker
 
         private void SKCom_OnRealBalanceReport(string bstrData)
         {
+            //市場,帳號,股票代號,買賣別,庫存股數,均價
+            string[] inventory = bstrData.Split(',');
+            this.InfoLog("[證券庫存回報] bstrData=" + bstrData);
+            // Only 6-field position records are handled; the end-of-data marker "##" is only logged.
+            if (inventory.Length != 6)
+                return;
+
+            AccRec acc = this.GetAccRec(inventory[1]);
+            if (acc == null) { return; }
+
+            var inv = new RpInventory();
+            inv.Account = acc;
+            inv.Market = MarketType.STOCK;
+            inv.Cate = CommodityCategory._null;
+            inv.Exchange = "TWSE";
+            inv.Symbol = new Symbol(inventory[2], inv.Exchange, MarketType.STOCK, CommodityCategory._null);
+            inv.BuySell = inventory[3] == "S" ? BuySell.Sell : BuySell.Buy;
+            double.TryParse(inventory[5], out inv.Price);
+            int.TryParse(inventory[4], out inv.Quantity);
+
+            if (this.OnQueryInventoryReply != null)
+                this.OnQueryInventoryReply(new RpInventory[] { inv });
         }
 
         #endregion
