@@ -13,7 +13,7 @@ namespace Core.Setting
     /// 一個交易模組（期貨、證券）的設定與券商連線。設定存在登錄檔
     /// HKCU\&lt;GlobalData.ApplicationRegPath&gt;\&lt;模組&gt; 之下，每個項目一個值（其文字形式），建立時讀回。
     /// </summary>
-    public abstract class BaseSetting
+    public abstract partial class BaseSetting
     {
         /// <summary>保護庫存等集合。</summary>
         public object _lock = new object();
@@ -71,6 +71,7 @@ namespace Core.Setting
                 EnableClearOrder = GetValue(key, "EnableClearOrder", "False") == "True";
                 TimeToClearOrder = GetValue(key, "TimeToClearOrder", TimeToClearOrder);
                 LoadModules(key);
+                LoadInventoryState(GetValue(key, "InventoryState", ""));
             }
             LoadAccList();
         }
@@ -123,13 +124,20 @@ namespace Core.Setting
                 AccList.Clear();
                 foreach (string accKey in text.Split(','))
                 {
-                    // 程式啟動時券商還沒回報帳號，所以由 AccKey 的三段建立（或取得已有的）帳號。
-                    string[] part = accKey.Split('-');
-                    AccRec acc = part.Length == 3 ? AccRec.FetchAccRec(AccMarket.NONE, part[0], part[1], part[2], null) : null;
+                    AccRec acc = FetchAccRec(accKey);
                     if (acc != null && !AccList.Contains(acc))
                         AccList.Add(acc);
                 }
             }
+        }
+
+        /// <summary>
+        /// 程式啟動時券商還沒回報帳號，所以由 AccKey 的三段建立（或取得已有的）帳號；格式不對時為 null。
+        /// </summary>
+        private static AccRec FetchAccRec(string accKey)
+        {
+            string[] part = accKey.Split('-');
+            return part.Length == 3 ? AccRec.FetchAccRec(AccMarket.NONE, part[0], part[1], part[2], null) : null;
         }
 
         public void SaveAccList()
@@ -178,6 +186,7 @@ namespace Core.Setting
                     throw new Exception("找不到下單元件 " + info.Broker);
                 conn.Broker.OnConnectionState += (flag, message) => OnConnectionState(conn, flag, message);
                 conn.Broker.OnCanTradeAccList += (accs, errmsg) => JoinAccList(conn, accs);
+                HookInventory(conn);
                 conn.Broker.Init(info.BrokerName);
                 conn.Broker.Connect(info.CloneConnectParam());
             }
@@ -198,6 +207,8 @@ namespace Core.Setting
                 return;
             bool wasLive = conn.State.IsLive;
             conn.State.Update(flag, message);
+            if (flag == StateFlag.CS_LOGON)
+                QueryInventory(conn);
             if (wasLive && !conn.State.IsLive && flag != StateFlag.CS_CONNECTING && ReconnectEnable && !conn.Broker.HasReconnect)
             {
                 Task.Delay(TimeSpan.FromSeconds(ReconnectWaitSeconds)).ContinueWith(t =>

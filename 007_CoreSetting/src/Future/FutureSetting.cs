@@ -5,7 +5,7 @@ namespace Core.Setting.Future
     /// <summary>
     /// 期貨模組的設定，存在登錄檔的 Future 之下。
     /// </summary>
-    public class FutureSetting : BaseSetting
+    public partial class FutureSetting : BaseSetting
     {
         public FutureSetting()
             : base("Future", "期")

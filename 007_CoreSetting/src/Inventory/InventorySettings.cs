@@ -76,13 +76,23 @@ namespace Core.Setting.Inventory
         internal int AddInventory(InventoryState state)
         {
             string k = state.Key;
-            InventoryState foundInventory;
             int idx = _inventoryList.IndexOfKey(k);
             // An existing key returns its index without replacing the state or raising the event.
             if (idx >= 0) return idx;
             _inventoryList.Add(k, state);
             OnInventoryCollectionChanged?.Invoke(new InventoryState[] { state }, new InventoryState[0]);
 
+            AddFutureInventory(state);
+
+            return _inventoryList.IndexOfKey(k);
+        }
+
+        /// <summary>
+        /// The futures month index holds the first state per account, root and month.
+        /// </summary>
+        private void AddFutureInventory(InventoryState state)
+        {
+            InventoryState foundInventory;
             if (state.Symbol.Cate == CommodityCategory.Futures)
             {
                 var futureKey = state.FutureKey;
@@ -90,12 +100,19 @@ namespace Core.Setting.Inventory
                 if (!_futureInventoryList.TryGetValue(futureKey, out g))
                 {
                     g = new FutureInventoryMonthGroup();
-                    if(!g.TryGetValue(state.Symbol.YYYYMM, out foundInventory))
-                        g.Add(state.Symbol.YYYYMM, state);
+                    _futureInventoryList.Add(futureKey, g);
                 }
+                if(!g.TryGetValue(state.Symbol.YYYYMM, out foundInventory))
+                    g.Add(state.Symbol.YYYYMM, state);
             }
+        }
 
-            return _inventoryList.IndexOfKey(k);
+        private void RemoveFutureInventory(InventoryState state)
+        {
+            FutureInventoryMonthGroup g;
+            InventoryState foundInventory;
+            if (_futureInventoryList.TryGetValue(state.FutureKey, out g) && g.TryGetValue(state.Symbol.YYYYMM, out foundInventory) && foundInventory == state)
+                g.Remove(state.Symbol.YYYYMM);
         }
 
         internal void RemoveInventory(InventoryState state)
@@ -107,6 +124,7 @@ namespace Core.Setting.Inventory
             if (_inventoryList.TryGetValue(key, out _snState))
             {
                 _inventoryList.Remove(key);
+                RemoveFutureInventory(_snState);
                 OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[] { _snState });
             }
         }
@@ -120,12 +138,14 @@ namespace Core.Setting.Inventory
             if (_inventoryList.TryGetValue(k, out foundState))
             {
                 _inventoryList.Remove(k);
+                RemoveFutureInventory(foundState);
                 OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[]{foundState});
                   foundState.Account = accrec;
                   foundState.Symbol = symbol;
                   foundState.Kind = kind;
                   k = foundState.Key;
                   _inventoryList.Add(k, foundState);
+                  AddFutureInventory(foundState);
                   OnInventoryCollectionChanged?.Invoke(new InventoryState[] {foundState}, new InventoryState[0]);
             }
 
@@ -159,6 +179,7 @@ namespace Core.Setting.Inventory
             foreach (var it in removedItems)
             {
                 _inventoryList.Remove(it.Key);
+                RemoveFutureInventory(it.Value);
             }
             // The event fires even when nothing was removed, with two empty arrays.
             OnInventoryCollectionChanged?.Invoke(new InventoryState[0],
@@ -170,8 +191,9 @@ namespace Core.Setting.Inventory
         internal void Clear()
         {
             var removedInventory = _inventoryList.Select(o => o.Value).ToArray();
-            // Only the position list is cleared. Listeners get every removed state in one call.
+            // Listeners get every removed state in one call.
             _inventoryList.Clear();
+            _futureInventoryList.Clear();
             OnInventoryCollectionChanged?.Invoke(new InventoryState[0], removedInventory);
         }
     }

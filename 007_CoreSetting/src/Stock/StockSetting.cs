@@ -11,6 +11,11 @@ namespace Core.Setting.Stock
             : base("Stock", "證")
         { }
 
+        public void ShowInventoryUpdateFormDialog()
+        {
+            new Forms.InventoryUpdateForm(this).ShowDialog();
+        }
+
         /// <summary>每個模組一行：X.FromString(GetValue(key, "X", ""));</summary>
         protected override void LoadModules(RegistryKey key)
         {

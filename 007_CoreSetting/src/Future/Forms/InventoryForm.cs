@@ -13,7 +13,6 @@ using ExtLib.PropertyChanged;
 
 
 
-using Cursors = System.Windows.Input.Cursors;
 using WinFormExtLib.DataGridViewExt;
 using ExtLib.Enum;
 
@@ -215,10 +214,12 @@ namespace Core.Setting.Future.Forms
             {
                 // The subscription is removed before it is added, so a state that is reported
                 // again, or resubscribed when leaving edit mode, ends up with exactly one handler.
+                // States added or re-keyed in edit mode stay unsubscribed until it ends.
                 foreach (var item in adds)
                 {
                     item.PropertyChanged -= OnInventoryStatePropertyChanged;
-                    item.PropertyChanged += OnInventoryStatePropertyChanged;
+                    if (!this._isEditMode)
+                        item.PropertyChanged += OnInventoryStatePropertyChanged;
                 }
 
                 foreach (var item in Removes)
@@ -233,7 +234,8 @@ namespace Core.Setting.Future.Forms
         void OnInventoryStatePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // State changes can be raised on other threads, so the handler re-posts itself to the
-            // UI thread and returns before it touches the table.
+            // UI thread and returns before it touches the table. When the window handle does not
+            // exist the update is dropped.
             if (this.InvokeRequired)
             {
                 try
@@ -242,21 +244,24 @@ namespace Core.Setting.Future.Forms
                     {
                         this.BeginInvoke(new Action(() => { OnInventoryStatePropertyChanged(sender, e); }));
                     }
-                    return;
                 }
                 catch
                 {
 
                 }
+                return;
             }
 
             lock(_setting._lock)
             {
                 // The changed property is read by reflection and copied only into a column whose
-                // name matches the property name. Properties with no such column, rows whose key
-                // is not in the table, and null values are ignored, so a value that becomes null
-                // leaves the old cell text in place.
-                object newValue = sender.GetType().GetProperty(e.PropertyName).GetValue(sender, null);
+                // name matches the property name. Unknown names, properties with no such column,
+                // rows whose key is not in the table, and null values are ignored, so a value that
+                // becomes null leaves the old cell text in place.
+                PropertyInfo property = string.IsNullOrEmpty(e.PropertyName) ? null : sender.GetType().GetProperty(e.PropertyName);
+                if (property == null)
+                    return;
+                object newValue = property.GetValue(sender, null);
                 var eventRow = this._dgvinventoryDataTable.Rows.Cast<DataRow>()
                     .Where(r => r[ROW_DATA_KEY].ToString().Equals(((InventoryState)sender).Key))
                     .FirstOrDefault();
@@ -340,7 +345,7 @@ namespace Core.Setting.Future.Forms
             this.dgvInventory.Columns[6].Width = 130;
             this.dgvInventory.Columns[7].Width = 100;
             this.dgvInventory.Columns[8].Width = 100;
-            this.dgvInventory.Columns[9].Width = 110;
+            this.dgvInventory.Columns[10].Width = 110;
 
             // Every column starts read-only. EditMode unlocks only Quantity, and only while
             // editing.
@@ -694,6 +699,9 @@ namespace Core.Setting.Future.Forms
             // visible again once the dialog returns.
             this.Visible = false;
             this.EditMode(true);
+            // Mono's ShowDialog also disables this hidden form, which is still in Application.OpenForms,
+            // so it is enabled again once the dialog runs.
+            this.BeginInvoke(new Action(() => this.Enabled = true));
             this.ShowDialog();
 
             this.Visible = true;
@@ -780,9 +788,10 @@ namespace Core.Setting.Future.Forms
             }
 
             // While in edit mode the per-state handlers are unsubscribed, so the table is rebuilt
-            // here to show the stored value in its display form.
+            // here to show the stored value in its display form. The rebuild is posted, because
+            // the grid still uses the current cell after this event.
             if (eventResult)
-                this.LoadInventoryList();
+                this.BeginInvoke(new Action(this.LoadInventoryList));
         }
 
         private void dgvInventory_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)

@@ -1,4 +1,5 @@
 using Core.BaseBroker;
+using Core.BaseImplMCTP.Tools;
 using Core.Setting.Inventory;
 using ExtLib.Enum;
 using ExtLib.PropertyChanged;
@@ -270,17 +271,13 @@ namespace Core.Setting.Stock.Forms
             dgvInventory.Columns[ROW_DATA_KEY].Visible = false;
 
             // Widths are set by position, so they follow the column order above. Indices 5 to 9
-            // are the hidden columns, including ROW_DATA_KEY.
+            // are the hidden columns, including ROW_DATA_KEY; they keep their width, because a
+            // width below MinimumWidth throws.
             dgvInventory.Columns[0].Width = 200;
             dgvInventory.Columns[1].Width = 180;
             dgvInventory.Columns[2].Width = 130;
             dgvInventory.Columns[3].Width = 110;
             dgvInventory.Columns[4].Width = 130;
-            dgvInventory.Columns[5].Width = 0;
-            dgvInventory.Columns[6].Width = 0;
-            dgvInventory.Columns[7].Width = 0;
-            dgvInventory.Columns[8].Width = 0;
-            dgvInventory.Columns[9].Width = 0;
 
             // Everything starts read-only. EditMode opens only Quantity.
             foreach (DataGridViewColumn column in dgvInventory.Columns)
@@ -539,9 +536,11 @@ namespace Core.Setting.Stock.Forms
                 foreach (var state in adds)
                 {
                     // Removing before adding keeps one subscription per state, even though
-                    // EditMode and Load pass the whole list again.
+                    // EditMode and Load pass the whole list again. States added or re-keyed in
+                    // edit mode stay unsubscribed until it ends.
                     state.PropertyChanged -= OnInventoryStatePropertyChanged;
-                    state.PropertyChanged += OnInventoryStatePropertyChanged;
+                    if (!_isEditMode)
+                        state.PropertyChanged += OnInventoryStatePropertyChanged;
                 }
                 foreach (var state in Removes)
                 {
@@ -568,15 +567,20 @@ namespace Core.Setting.Stock.Forms
                     {
                         BeginInvoke(new Action(() => { OnInventoryStatePropertyChanged(sender, e); }));
                     }
-                    return;
                 }
                 catch { }
+                return;
             }
             lock (_setting._lock)
             {
-                // Reads the changed property by reflection. A property with no column of the same
-                // name, or a null value, leaves the row unchanged.
-                var value = sender.GetType().GetProperty(e.PropertyName).GetValue(sender, null);
+                // Reads the changed property by reflection. An unknown name, a property with no
+                // column of the same name, or a null value, leaves the row unchanged.
+                var property = String.IsNullOrEmpty(e.PropertyName) ? null : sender.GetType().GetProperty(e.PropertyName);
+                if (property == null)
+                {
+                    return;
+                }
+                var value = property.GetValue(sender, null);
                 var row = _dgvinventoryDataTable.Rows.Cast<DataRow>().Where(
                     r => r[ROW_DATA_KEY].ToString().Equals(((InventoryState)sender).Key)).FirstOrDefault();
                 var col = _dgvinventoryDataTable.Columns.Cast<DataColumn>().Where(
@@ -658,8 +662,9 @@ namespace Core.Setting.Stock.Forms
             }
             if (isRefresh)
             {
-                // The reload replaces the typed text with the values the state now holds.
-                LoadInventoryList();
+                // The reload replaces the typed text with the values the state now holds. It is
+                // posted, because the grid still uses the current cell after this event.
+                BeginInvoke(new Action(LoadInventoryList));
             }
         }
 
@@ -718,13 +723,20 @@ namespace Core.Setting.Stock.Forms
         /// <param name="e"></param>
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            var acc = _model.Account;
-            Symbol symbolKey = new Symbol(_model.SymbolCode, null, MarketType.bcTAIEX, CommodityCategory._null);
-            var kind = _model.InventoryKind;
-            // A new position starts at quantity 0. The operator then sets the quantity in the
-            // grid.
-            _setting.SetInventory(acc, symbolKey, kind, 0);
-            CurrentToRow(acc.AccKey, symbolKey.M_Code, kind);
+            try
+            {
+                var acc = _model.Account;
+                Symbol symbolKey = new Symbol(_model.SymbolCode, null, MarketType.bcTAIEX, CommodityCategory._null);
+                var kind = _model.InventoryKind;
+                // A new position starts at quantity 0. The operator then sets the quantity in the
+                // grid.
+                _setting.SetInventory(acc, symbolKey, kind, 0);
+                CurrentToRow(acc.AccKey, symbolKey.M_Code, kind);
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show("錯誤的商品資訊:" + exc.Message);
+            }
         }
 
         /// <summary>
@@ -768,6 +780,9 @@ namespace Core.Setting.Stock.Forms
             // FormClosing, before the normal view is restored.
             this.Visible = false;
             EditMode(true);
+            // Mono's ShowDialog also disables this hidden form, which is still in Application.OpenForms,
+            // so it is enabled again once the dialog runs.
+            this.BeginInvoke(new Action(() => this.Enabled = true));
             this.ShowDialog();
             this.Visible = true;
             EditMode(false);
