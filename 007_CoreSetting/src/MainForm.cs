@@ -22,6 +22,8 @@ namespace Core.Setting
 
         private BrokerConnectStateForm _futureStateForm;
         private BrokerConnectStateForm _stockStateForm;
+        private Future.Forms.InventoryForm _futureInventoryForm;
+        private Stock.Forms.InventoryForm _stockInventoryForm;
 
         private MenuStrip menuMain;
         private ToolStripMenuItem menuFuture;
@@ -35,10 +37,12 @@ namespace Core.Setting
             InitializeComponent();
 
             AddEntry(menuFuture, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(future, brokerTypes)));
-            AddEntry(menuFuture, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _futureStateForm, future));
+            AddEntry(menuFuture, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowOnce(ref _futureStateForm, () => new BrokerConnectStateForm(future)));
+            AddEntry(menuFuture, "庫存部位 及 轉倉", Properties.Resources.InventoryRollOver, (s, e) => ShowOnce(ref _futureInventoryForm, () => new Future.Forms.InventoryForm(future)));
 
             AddEntry(menuStock, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(stock, brokerTypes)));
-            AddEntry(menuStock, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowStateForm(ref _stockStateForm, stock));
+            AddEntry(menuStock, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowOnce(ref _stockStateForm, () => new BrokerConnectStateForm(stock)));
+            AddEntry(menuStock, "庫存部位", Properties.Resources.InventoryRollOver, (s, e) => ShowOnce(ref _stockInventoryForm, () => new Stock.Forms.InventoryForm(stock)));
 
             menuLogUpload = AddEntry(menuHelp, "Log上傳", Properties.Resources.LogViewer, menuLogUpload_Click);
             AddEntry(menuHelp, "問題回報", null, (s, e) => new MailSender(LogFiles()).CallUploadDlg());
@@ -58,12 +62,12 @@ namespace Core.Setting
         }
 
         /// <summary>
-        /// 連線狀態視窗關閉時只是隱藏：每個模組一個實體，再開時顯示同一個。
+        /// 連線狀態與庫存視窗關閉時只是隱藏：每個模組一個實體，再開時顯示同一個。
         /// </summary>
-        private void ShowStateForm(ref BrokerConnectStateForm form, BaseSetting setting)
+        private void ShowOnce<T>(ref T form, Func<T> create) where T : Form
         {
             if (form == null)
-                form = new BrokerConnectStateForm(setting);
+                form = create();
             form.Show();
             form.Activate();
         }

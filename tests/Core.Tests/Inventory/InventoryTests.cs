@@ -11,7 +11,6 @@ using Core.Setting.Future.SwitchInventory;
 using Core.Setting.Future.SwitchMonth;
 using Core.Setting.Inventory;
 using Core.Setting.Stock;
-using Core.Tests.MileRen;
 using Core.Tests.Support;
 using CydaTo;
 using Xunit;
@@ -109,11 +108,8 @@ namespace Core.Tests.Inventory
             Form form = new Core.Setting.Future.Forms.InventoryForm(setting);
             form.Show();
             Assert.Equal("3", Row(form, "TXFA5")[4]);
-            SKComTests.QueryWithoutPause(com => Connect(setting, "B223456789", "5678"), () =>
-            {
-                Application.DoEvents();
-                return Row(form, "TXFL4") != null;
-            });
+            Connect(setting, "B223456789", "5678");
+            Assert.True(Dialogs.PumpUntil(() => Row(form, "TXFL4") != null, 20000));
 
             Assert.Equal(new[] { "F020000-2345678-", "TXFL4", "一般", "買", "2", "", "" }, Row(form, "TXFL4"));
             Assert.Equal("0", Row(form, "TXFA5")[4]);
@@ -257,11 +253,8 @@ namespace Core.Tests.Inventory
             StockSetting setting = new StockSetting();
             Form form = new Core.Setting.Stock.Forms.InventoryForm(setting);
             form.Show();
-            SKComTests.QueryWithoutPause(com => Connect(setting, "C323456789", "9012"), () =>
-            {
-                Application.DoEvents();
-                return Row(form, "2330") != null;
-            });
+            Connect(setting, "C323456789", "9012");
+            Assert.True(Dialogs.PumpUntil(() => Row(form, "2330") != null, 20000));
 
             Assert.Equal(new[] { "9A95-0054321-", "2330", "一般", "買", "1000", "", "" }, Row(form, "2330"));
         }

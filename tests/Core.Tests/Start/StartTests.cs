@@ -69,6 +69,10 @@ namespace Core.Tests.Start
                         Entry(main, module, "Broker連線狀態").PerformClick();
                         Assert.True(state.Visible);
                         Assert.Single(Application.OpenForms.OfType<BrokerConnectStateForm>(), f => f.Text == flag + "Broker連線狀態");
+
+                        string inventory = module == "期貨" ? "庫存部位 及 轉倉" : "庫存部位";
+                        Entry(main, module, inventory).PerformClick();
+                        Assert.Single(Application.OpenForms.Cast<Form>(), f => f.Visible && f.Text == flag + inventory);
                     }
 
                     Entry(main, "說明", "Log上傳", "Capital_20310103.log").PerformClick();
@@ -84,7 +88,7 @@ namespace Core.Tests.Start
             finally
             {
                 File.Delete(log);
-                foreach (Form f in Application.OpenForms.OfType<BrokerConnectStateForm>().ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is BrokerConnectStateForm || f.Name == "InventoryForm").ToList())
                     f.Dispose();
             }
         }

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Reflection;
+using MileRen;
 using Microsoft.Win32;
 
 namespace Core.Tests.Support
@@ -20,6 +22,9 @@ namespace Core.Tests.Support
             data.ApplicationRegPath = RegPath;
             data.LogDefaultPath = LogPath;
             Directory.CreateDirectory(LogPath);
+            // SKCom 每查一筆庫存後停 10 秒（券商 API 的查詢間隔），替代品不需要：
+            // 設定登入後查詢的庫存不會排到後面的測試。
+            typeof(SKCom).GetProperty("_queryFunctionWaitSeconds", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SKCom.GetInstance(), 0);
             // Mono 稍後才把沒關閉的機碼（如 CapitalBroker 建構時開的）寫回檔案，刪到一半可能又多出子機碼：再試。
             for (int i = 0; ; i++)
             {
