@@ -21,6 +21,12 @@ namespace Core.Tests.Support
 
         public bool Done { get { return _steps.Count == 0; } }
 
+        static Dialogs()
+        {
+            // Mono 的開檔、存檔對話盒先開在桌面資料夾；它不存在時會先跳出一個錯誤訊息盒。
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+        }
+
         public Dialogs(params Func<Form, bool>[] steps)
         {
             _steps = new Queue<Func<Form, bool>>(steps);
