@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Core.BaseBroker;
 using Core.BaseBroker.Attributes;
 using Core.Setting.Future;
+using Core.Setting.Future.Forms;
 using Core.Setting.LogUpload;
 using Core.Setting.Stock;
 
@@ -39,6 +40,7 @@ namespace Core.Setting
             AddEntry(menuFuture, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(future, brokerTypes)));
             AddEntry(menuFuture, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowOnce(ref _futureStateForm, () => new BrokerConnectStateForm(future)));
             AddEntry(menuFuture, "庫存部位 及 轉倉", Properties.Resources.InventoryRollOver, (s, e) => ShowOnce(ref _futureInventoryForm, () => new Future.Forms.InventoryForm(future)));
+            AddEntry(menuFuture, "下單設定", Properties.Resources.CommonSettings, (s, e) => OpenDialog(new OrderSettingForm(future)));
 
             AddEntry(menuStock, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(stock, brokerTypes)));
             AddEntry(menuStock, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowOnce(ref _stockStateForm, () => new BrokerConnectStateForm(stock)));
