@@ -3,7 +3,6 @@ using Core.Setting.Future.Forms;
 using Core.Setting.Future.StrikePrice;
 using Core.Setting.Future.SwitchInventory;
 using Core.Setting.Future.SwitchMonth;
-using Core.Setting.Inventory;
 using Core.Setting.OrderAccount;
 using Core.Setting.OrderGroupList;
 using Core.Setting.SymbolGroup;
@@ -14,7 +13,7 @@ namespace Core.Setting.Future
     /// <summary>
     /// 期貨模組的設定，存在登錄檔的 Future 之下。
     /// </summary>
-    public class FutureSetting : BaseSetting
+    public partial class FutureSetting : BaseSetting
     {
         /// <summary> 下單模組 </summary>
         public OrderGroupList.OrderGroupList OrderGroupList { get; } = new OrderGroupList.OrderGroupList();
@@ -28,8 +27,6 @@ namespace Core.Setting.Future
         public SwitchMonthGroupList SwitchMonthGroupList { get; } = new SwitchMonthGroupList();
         /// <summary> 轉倉設定 </summary>
         public SwitchInventoryGroup SwitchInventoryGroup { get; } = new SwitchInventoryGroup();
-        /// <summary> 庫存更新方式 </summary>
-        public InventoryCommonSetting InventoryCommonSetting { get; } = new InventoryCommonSetting();
 
         public FutureSetting()
             : base("Future", "期")
@@ -44,7 +41,6 @@ namespace Core.Setting.Future
             OrderAccountGroupList.FromString(GetValue(key, "OrderAccountGroupList", ""));
             SwitchMonthGroupList.FromString(GetValue(key, "SwitchMonthGroupList", ""));
             SwitchInventoryGroup.FromString(GetValue(key, "SwitchInventoryGroup", ""));
-            InventoryCommonSetting.FromString(GetValue(key, "InventoryCommonSetting", ""));
             UpdateCurrentOrderSettingSymbol();
         }
 
@@ -57,7 +53,6 @@ namespace Core.Setting.Future
             key.SetValue("OrderAccountGroupList", OrderAccountGroupList.ToSerialize());
             key.SetValue("SwitchMonthGroupList", SwitchMonthGroupList.ToSerialize());
             key.SetValue("SwitchInventoryGroup", SwitchInventoryGroup.ToSerialize());
-            key.SetValue("InventoryCommonSetting", InventoryCommonSetting.ToString());
         }
 
         /// <summary>

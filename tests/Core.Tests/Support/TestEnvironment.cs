@@ -1,4 +1,6 @@
 using System.IO;
+using System.Reflection;
+using MileRen;
 using Microsoft.Win32;
 
 namespace Core.Tests.Support
@@ -20,8 +22,9 @@ namespace Core.Tests.Support
             data.ApplicationRegPath = RegPath;
             data.LogDefaultPath = LogPath;
             Directory.CreateDirectory(LogPath);
-            // Mono 的開檔、存檔對話盒從上次的資料夾（不在時從桌面）開始，資料夾不在時按下確認會停住
-            Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
+            // SKCom 每查一筆庫存後停 10 秒（券商 API 的查詢間隔），替代品不需要：
+            // 設定登入後查詢的庫存不會排到後面的測試。
+            typeof(SKCom).GetProperty("_queryFunctionWaitSeconds", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SKCom.GetInstance(), 0);
             // Mono 稍後才把沒關閉的機碼（如 CapitalBroker 建構時開的）寫回檔案，刪到一半可能又多出子機碼：再試。
             for (int i = 0; ; i++)
             {
