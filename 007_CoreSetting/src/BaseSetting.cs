@@ -71,6 +71,7 @@ namespace Core.Setting
                 EnableClearOrder = GetValue(key, "EnableClearOrder", "False") == "True";
                 TimeToClearOrder = GetValue(key, "TimeToClearOrder", TimeToClearOrder);
                 LoadModules(key);
+                InventoryCommonSetting.FromString(GetValue(key, "InventoryCommonSetting", ""));
                 LoadInventoryState(GetValue(key, "InventoryState", ""));
             }
             LoadAccList();
@@ -108,6 +109,7 @@ namespace Core.Setting
                 key.SetValue("EnableClearOrder", EnableClearOrder.ToString());
                 key.SetValue("TimeToClearOrder", TimeToClearOrder ?? "");
                 SaveModules(key);
+                key.SetValue("InventoryCommonSetting", InventoryCommonSetting.ToString());
             }
         }
 

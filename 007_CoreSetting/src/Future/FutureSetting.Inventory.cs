@@ -13,20 +13,6 @@ namespace Core.Setting.Future
     /// </summary>
     public partial class FutureSetting
     {
-        #region 月份模組與轉倉設定（SwitchMonthForm 的成員只有宣告：它們的儲存與下單商品的重算屬另案）
-        public SwitchMonthGroupList SwitchMonthGroupList { get; } = new SwitchMonthGroupList();
-        public SwitchInventoryGroup SwitchInventoryGroup { get; } = new SwitchInventoryGroup();
-
-        public void ShowSwitchMonthFormDialog()
-        {
-            new Forms.SwitchMonthForm(this).ShowDialog();
-        }
-
-        public void UpdateCurrentOrderSettingSymbol()
-        {
-        }
-        #endregion
-
         internal override SwitchInventory.SwitchInventory FindSwitchInventory(InventoryState state)
         {
             return SwitchInventoryGroup.FirstOrDefault(r => r.Account == state.Account.AccKey && r.Symbol.Split('.')[0] == state.Symbol.SymbolID);
