@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -42,13 +41,7 @@ namespace Core.Tests.Broker
 
             public void WaitProcessed(int count)
             {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (true)
-                {
-                    lock (Processed) if (Processed.Count >= count) return;
-                    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(5), "等候逾時");
-                    Thread.Sleep(10);
-                }
+                Assert.True(Dialogs.PumpUntil(() => { lock (Processed) return Processed.Count >= count; }, 5000), "等候逾時");
             }
         }
 

@@ -47,14 +47,7 @@ namespace Core.Tests.Broker
 
             public void WaitFor(Func<bool> done, int seconds = 15)
             {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (true)
-                {
-                    lock (this)
-                        if (done()) return;
-                    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(seconds), "等候逾時");
-                    Thread.Sleep(20);
-                }
+                Assert.True(Dialogs.PumpUntil(() => { lock (this) return done(); }, seconds * 1000), "等候逾時");
             }
 
             public void LogOn()

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
 using CydaTo;
+using Core.Tests.Support;
 using MileRen;
 using Xunit;
 
@@ -25,12 +24,7 @@ namespace Core.Tests.MileRen
 
         static void WaitFor(Func<bool> done)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(15), "等候逾時");
-                Thread.Sleep(50);
-            }
+            Assert.True(Dialogs.PumpUntil(done, 15000), "等候逾時");
         }
 
         static SKFutureSymbolConverter LoadedFutureConverter()

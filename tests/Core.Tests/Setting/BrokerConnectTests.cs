@@ -7,6 +7,7 @@ using Core.Setting;
 using Core.Setting.BrokerConnect;
 using Core.Setting.Future;
 using Core.Tests.Support;
+using static Core.Tests.Support.Private;
 using Microsoft.Win32;
 using Xunit;
 
@@ -21,11 +22,6 @@ namespace Core.Tests.Setting
         const string Failure = "很抱歉! 您的連線測試失敗!";
         // CapitalBroker 的登入共用一把鎖，前一個測試留下的登入可能還佔著它。
         const int LoginMs = 40000;
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
 
         static int Column(Form form, string name)
         {

@@ -15,6 +15,7 @@ using Core.Setting.OrderGroupList;
 using Core.Setting.Stock;
 using Core.Setting.Stock.Forms;
 using Core.Tests.Support;
+using static Core.Tests.Support.Private;
 using FenviviaCryptography;
 using Xunit;
 
@@ -42,11 +43,6 @@ namespace Core.Tests.Setting
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is SwitchMonthForm || f is InventoryUpdateForm).ToList())
                 f.Dispose();
             File.Delete(_file);
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
         static void Click(Form form, string button)
