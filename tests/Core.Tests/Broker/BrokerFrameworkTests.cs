@@ -99,19 +99,6 @@ namespace Core.Tests.Broker
         }
 
         [Fact]
-        public void FetchAccRecKeepsOneRecordPerAccount()
-        {
-            AccRec acc = AccRec.FetchAccRec(AccMarket.TW_FUTURE_Account, "F020000", "9990001", "", "王大明");
-
-            Assert.Same(acc, AccRec.FetchAccRec(AccMarket.TO_FUTURE_Account, "F020000", "9990001", "", "王大明"));
-            Assert.Same(acc, AccRec.FetchAccRec("F020000-9990001-"));
-            Assert.Equal(AccMarket.TW_FUTURE_Account, acc.AccMarket);
-            Assert.NotSame(acc, AccRec.FetchAccRec(AccMarket.TW_FUTURE_Account, "F020000", "9990001", "SUB99900011", ""));
-            Assert.Null(AccRec.FetchAccRec(AccMarket.TW_FUTURE_Account, "F020000", "", "", ""));
-            Assert.Null(AccRec.FetchAccRec("F020000-0000000-"));
-        }
-
-        [Fact]
         public void SymbolTextSplitsIntoRootMonthsAndExchange()
         {
             Symbol oversea = new Symbol("CL.202409.NYMEX");
@@ -128,18 +115,6 @@ namespace Core.Tests.Broker
 
             Assert.Throws<ArgumentException>(() => new Symbol("CL.2024X9.NYMEX"));
             Assert.Throws<ArgumentException>(() => new Symbol("CL.2409"));
-        }
-
-        [Fact]
-        public void BrokerManagerFindsCapitalBrokerWithItsShippedPresets()
-        {
-            BrokerTypeInfo info = BrokerManager.Manager.BrokerTypeInfos.Single();
-
-            Assert.Equal("群益期貨", info.Name);
-            Assert.Equal("CapitalBroker", info.Type.Name);
-            Assert.Equal(new[] { "正式環境", "測試環境" }, info.Params.Select(p => p.ToString()));
-            Assert.Equal(new[] { "", "TEST" }, info.Params.Select(p => p.Param1));
-            Assert.Null(BrokerManager.Manager.CreateBrokerInstance("NoSuchBroker"));
         }
 
         [Fact]

@@ -175,11 +175,9 @@ namespace Core.Tests.Broker
                 s.Send(AccMarket.TW_FUTURE_Account, Txf(), 0, 2, OrderPType.Market);
                 s.Send(AccMarket.TO_FUTURE_Account, Es(), 0, -1, OrderPType.Market);
                 s.WaitFor(() => s.Deals.Count == 2);
-                SKComTests.QueryWithoutPause(com =>
-                {
-                    s.Broker.QueryInventory(s.Account(AccMarket.TW_FUTURE_Account));
-                    s.Broker.QueryInventory(s.Account(AccMarket.TO_FUTURE_Account));
-                }, () => { lock (s) return s.Inventories.Count == 2; });
+                s.Broker.QueryInventory(s.Account(AccMarket.TW_FUTURE_Account));
+                s.Broker.QueryInventory(s.Account(AccMarket.TO_FUTURE_Account));
+                s.WaitFor(() => { lock (s) return s.Inventories.Count == 2; });
 
                 RpInventory domestic = s.Inventories.Single(i => i.Market == MarketType.FUTURE);
                 Assert.Equal(new object[] { "F020000-1234567-", "TXFL4", BuySell.Buy, 2, 17500.0, CommodityCategory.FUTURE },
@@ -204,8 +202,8 @@ namespace Core.Tests.Broker
                     s.LogOn();
                     s.Send(AccMarket.TW_FUTURE_Account, Txf(), 0, 1, OrderPType.Market);
                     s.WaitFor(() => s.Deals.Count == 1);
-                    SKComTests.QueryWithoutPause(com => s.Broker.QueryInventory(s.Account(AccMarket.TW_FUTURE_Account)),
-                        () => { lock (s) return s.Inventories.Count == 1; });
+                    s.Broker.QueryInventory(s.Account(AccMarket.TW_FUTURE_Account));
+                    s.WaitFor(() => { lock (s) return s.Inventories.Count == 1; });
 
                     Assert.Equal("F020000-1234567-SUB12345678", s.Inventories[0].Account.AccKey);
                 }

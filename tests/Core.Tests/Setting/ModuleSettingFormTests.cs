@@ -16,6 +16,7 @@ using Core.Setting.Stock;
 using Core.Setting.Stock.Forms;
 using Core.Tests.Support;
 using static Core.Tests.Support.Private;
+using static Core.Tests.Support.Input;
 using FenviviaCryptography;
 using Xunit;
 
@@ -72,37 +73,12 @@ namespace Core.Tests.Setting
             return form;
         }
 
-        /// <summary> 如同使用者在格子中輸入文字並離開 </summary>
-        static void Type(DataGridView dgv, int row, int col, string text)
-        {
-            dgv.CurrentCell = dgv[col, row];
-            dgv.BeginEdit(true);
-            dgv.EditingControl.Text = text;
-            dgv.EndEdit();
-        }
-
         /// <summary> 表格的新增列：加入一列並回傳其索引 </summary>
         static int NewRow(Form form, string source)
         {
             BindingSource bs = Field<BindingSource>(form, source);
             bs.AddNew();
             return bs.Count - 1;
-        }
-
-        /// <summary> 新增模組，回答之後的訊息盒；回傳訊息盒的文字 </summary>
-        static string[] AddModule(SwitchMonthForm form, string name, params Func<Form, bool>[] then)
-        {
-            Func<Form, bool> input = Dialogs.Form<InputBox>(b =>
-            {
-                b.Controls.OfType<TextBox>().Single().Text = name;
-                // 按下確定之後才回答下一個視窗
-                b.BeginInvoke((Action)((Button)b.AcceptButton).PerformClick);
-            });
-            using (Dialogs d = new Dialogs(new[] { input }.Concat(then).ToArray()))
-            {
-                Click(form, "btnSmAdd");
-                return d.Messages.ToArray();
-            }
         }
 
         static string[] Answer(Form form, string button, params Func<Form, bool>[] steps)
@@ -119,14 +95,14 @@ namespace Core.Tests.Setting
         public void AddedModuleWithRowsAndSwitchTimeIsFoundInANewSetting()
         {
             SwitchMonthForm form = Open(new FutureSetting());
-            AddModule(form, "TX");
+            AddModule(form, "btnSmAdd", "TX");
             DataGridView dgv = Field<DataGridView>(form, "dgvSwitchMonth");
-            Type(dgv, 0, 1, "2031/01/15");
-            Type(dgv, 0, 2, "2031/02");
+            Type(dgv[1, 0], "2031/01/15");
+            Type(dgv[2, 0], "2031/02");
             int row = NewRow(form, "_dgvSwitchMonthGroupSource");
-            Type(dgv, row, 0, "2031/01/16");
-            Type(dgv, row, 1, "2031/02/19");
-            Type(dgv, row, 2, "2031/03");
+            Type(dgv[0, row], "2031/01/16");
+            Type(dgv[1, row], "2031/02/19");
+            Type(dgv[2, row], "2031/03");
             Field<TextBox>(form, "tbSwitchTime").Text = "13:45";
             Click(form, "btnSmSave");
 
@@ -161,7 +137,7 @@ namespace Core.Tests.Setting
             FutureSetting setting = Stored(TX);
             SwitchMonthForm form = Open(setting);
             DataGridView dgv = Field<DataGridView>(form, "dgvSwitchMonth");
-            Type(dgv, 0, 1, "2031/01/14");
+            Type(dgv[1, 0], "2031/01/14");
             Assert.True(Field<Button>(form, "btnSmSave").Enabled);
             Click(form, "btnSmCancel");
 
@@ -213,7 +189,7 @@ namespace Core.Tests.Setting
         public void DuplicateModuleNameIsRefused()
         {
             SwitchMonthForm form = Open(Stored(TX));
-            Assert.Equal(new[] { "模組名稱 \"TX\" 已存在" }, AddModule(form, "TX", Dialogs.Message(DialogResult.OK)));
+            Assert.Equal(new[] { "模組名稱 \"TX\" 已存在" }, AddModule(form, "btnSmAdd", "TX", Dialogs.Message(DialogResult.OK)));
             Click(form, "btnSmSave");
 
             Assert.Equal(TX, new FutureSetting().SwitchMonthGroupList.ToSerialize());
@@ -223,7 +199,7 @@ namespace Core.Tests.Setting
         public void SwitchTimeEditOfANewModuleAfterASaveIsAskedAtClose()
         {
             SwitchMonthForm form = Open(new FutureSetting());
-            AddModule(form, "MTX");
+            AddModule(form, "btnSmAdd", "MTX");
             Click(form, "btnSmSave");
             Field<TextBox>(form, "tbSwitchTime").Text = "08:45";
             using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.Yes)))
@@ -241,8 +217,8 @@ namespace Core.Tests.Setting
             SwitchMonthForm form = Open(Stored(TX));
             DataGridView dgv = Field<DataGridView>(form, "dgvSwitchMonth");
             int row = NewRow(form, "_dgvSwitchMonthGroupSource");
-            Type(dgv, row, 1, "2031/02/19-1");
-            Type(dgv, row, 2, "2031/03");
+            Type(dgv[1, row], "2031/02/19-1");
+            Type(dgv[2, row], "2031/03");
             Click(form, "btnSmSave");
 
             SwitchMonthGroup tx = new FutureSetting().SwitchMonthGroupList["TX"];
@@ -259,10 +235,10 @@ namespace Core.Tests.Setting
             group.Settings.Add(new OrderSetting { SymbolMod = new SymbolMod("MXF.%MTX%") });
             setting.OrderGroupList.Add("G", group);
             SwitchMonthForm form = Open(setting);
-            AddModule(form, "TX");
+            AddModule(form, "btnSmAdd", "TX");
             DataGridView dgv = Field<DataGridView>(form, "dgvSwitchMonth");
-            Type(dgv, 0, 1, "2000/01/19");
-            Type(dgv, 0, 2, "2031/02");
+            Type(dgv[1, 0], "2000/01/19");
+            Type(dgv[2, 0], "2031/02");
             Click(form, "btnSmSave");
 
             Assert.Equal("TXF.3102", group.Settings[0].SymbolMod.Symbol);
@@ -284,9 +260,9 @@ namespace Core.Tests.Setting
             int row = NewRow(form, "_dgvSwitchInventorySource");
             Pick(form, dgv, row, "dgvColumn_siAccount", "F020000-1234567-");
             Pick(form, dgv, row, "dgvColumn_siMonthMode", "MTX");
-            Type(dgv, row, 1, "TXF.3102");
+            Type(dgv[1, row], "TXF.3102");
             dgv[3, row].Value = SiSwitchMode.OneExitOntEntery;
-            Type(dgv, row, 5, "8:5");
+            Type(dgv[5, row], "8:5");
             Click(form, "btnSiSave");
 
             Assert.Equal(Rule + "Account=F020000-1234567-,Symbol=TXF.3102,MonthMode=MTX,SwitchMode=1,Market=0,SwitchTime=08:05|",
@@ -338,7 +314,7 @@ namespace Core.Tests.Setting
         public void LeavingSwitchMonthFormWithUnsavedChangesAsksAndSaves()
         {
             SwitchMonthForm form = Open(Stored(TX));
-            Type(Field<DataGridView>(form, "dgvSwitchMonth"), 0, 2, "2031/03");
+            Type(Field<DataGridView>(form, "dgvSwitchMonth")[2, 0], "2031/03");
             using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.Yes)))
             {
                 form.Close();

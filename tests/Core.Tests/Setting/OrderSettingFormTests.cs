@@ -11,6 +11,7 @@ using Core.Setting.Future.Forms;
 using Core.Setting.Future.StrikePrice;
 using Core.Setting.OrderGroupList;
 using Core.Tests.Support;
+using static Core.Tests.Support.Input;
 using Xunit;
 
 namespace Core.Tests.Setting
@@ -52,22 +53,6 @@ namespace Core.Tests.Setting
             Get<Button>(button).PerformClick();
         }
 
-        /// <summary> 在名稱對話盒輸入 name 並按確定；確定在步驟之後才按，讓它開出的訊息盒由下一個步驟回答 </summary>
-        private static Func<Form, bool> ModuleName(string name)
-        {
-            return Dialogs.Form<InputBox>(box =>
-            {
-                box.Controls.OfType<TextBox>().Single().Text = name;
-                box.BeginInvoke((Action)box.AcceptButton.PerformClick);
-            });
-        }
-
-        private void AddModule(string prefix, string name)
-        {
-            using (new Dialogs(ModuleName(name)))
-                Click(prefix + "ModeAdd");
-        }
-
         /// <summary> 加一列，經由表格資料來源的 AddNew（表單的 AddingNew）；回傳列號 </summary>
         private static int AddRow(DataGridView grid)
         {
@@ -78,16 +63,6 @@ namespace Core.Tests.Setting
             source.EndEdit();
             grid.AllowUserToAddRows = true;
             return source.Count - 1;
-        }
-
-        /// <summary> 如同使用者在儲存格輸入文字：開始編輯、輸入、結束編輯（經過表單的檢查） </summary>
-        private static void Type(DataGridView grid, int row, string column, string text)
-        {
-            grid.CurrentCell = grid.Rows[row].Cells[column];
-            grid.BeginEdit(true);
-            grid.EditingControl.Text = text;
-            grid.NotifyCurrentCellDirty(true);
-            grid.EndEdit();
         }
 
         private static string Text(IDictionary modules)
@@ -123,17 +98,17 @@ namespace Core.Tests.Setting
         public void OrderGroupModuleIsSavedReadBackDeletedExportedAndImported()
         {
             Open(0);
-            AddModule("btnOg", "期貨");
+            AddModule(_form, "btnOgModeAdd", "期貨");
             DataGridView grid = Get<DataGridView>("dgvOrderGroup");
             int row = AddRow(grid);
-            Type(grid, row, "dgvColumn_oSymbol", "TXF");
-            Type(grid, row, "dgvColumn_oOrderSymbol", "TXF%TX%");
-            Type(grid, row, "dgvColumn_oAollowance", "-2");
-            Type(grid, row, "dgvColumn_oWashTime", "845-1345");
+            Type(grid.Rows[row].Cells["dgvColumn_oSymbol"], "TXF");
+            Type(grid.Rows[row].Cells["dgvColumn_oOrderSymbol"], "TXF%TX%");
+            Type(grid.Rows[row].Cells["dgvColumn_oAollowance"], "-2");
+            Type(grid.Rows[row].Cells["dgvColumn_oWashTime"], "845-1345");
             grid.Rows[row].Cells["dgvColumn_oMarketOrder"].Value = MarketOrderType.OrderAllowance;
             grid.Rows[row].Cells["dgvColumn_oDayTrade"].Value = true;
-            Type(Get<DataGridView>("dgvDefaultSetting"), 0, "dgvDefaultColumn_oMultiplePrice", "2.5");
-            AddModule("btnOg", "選擇權");
+            Type(Get<DataGridView>("dgvDefaultSetting").Rows[0].Cells["dgvDefaultColumn_oMultiplePrice"], "2.5");
+            AddModule(_form, "btnOgModeAdd", "選擇權");
             Click("btnOgSave");
 
             global::OrderGroup group = new FutureSetting().OrderGroupList["期貨"];
@@ -154,12 +129,12 @@ namespace Core.Tests.Setting
         public void StrikePriceModuleIsSavedSortedWithItsMultipleDeletedExportedAndImported()
         {
             Open(1);
-            AddModule("btnSpg", "TXO");
+            AddModule(_form, "btnSpgModeAdd", "TXO");
             DataGridView grid = Get<DataGridView>("dgvStrikePrice");
             foreach (string strike in new[] { "17100", "17000", "17050" })
-                Type(grid, AddRow(grid), "dgvColumn_StrikePrice", strike);
+                Type(grid.Rows[AddRow(grid)].Cells["dgvColumn_StrikePrice"], strike);
             Get<NumericUpDown>("nExchMultiple").Value = 10;
-            AddModule("btnSpg", "MXO");
+            AddModule(_form, "btnSpgModeAdd", "MXO");
             Click("btnSpSave");
 
             StrikePriceMode mode = new FutureSetting().StrikePriceModeGroup["TXO"];
@@ -173,16 +148,16 @@ namespace Core.Tests.Setting
         public void SymbolModuleIsSavedReadBackDeletedExportedAndImported()
         {
             Open(2);
-            AddModule("btnSg", "多空");
+            AddModule(_form, "btnSgModeAdd", "多空");
             DataGridView buy = Get<DataGridView>("dgvSymbolBuy");
             int row = AddRow(buy);
-            Type(buy, row, "dgvColumn_BuySymbol", "TXO.$TXO+1$C");
-            Type(buy, row, "dgvColumn_BuyCount", "2");
+            Type(buy.Rows[row].Cells["dgvColumn_BuySymbol"], "TXO.$TXO+1$C");
+            Type(buy.Rows[row].Cells["dgvColumn_BuyCount"], "2");
             DataGridView sell = Get<DataGridView>("dgvSymbolSell");
             row = AddRow(sell);
-            Type(sell, row, "dgvColumn_SellSymbol", "MTX%TX%");
-            Type(sell, row, "dgvColumn_SellMultiplePrice", "0.5");
-            AddModule("btnSg", "其他");
+            Type(sell.Rows[row].Cells["dgvColumn_SellSymbol"], "MTX%TX%");
+            Type(sell.Rows[row].Cells["dgvColumn_SellMultiplePrice"], "0.5");
+            AddModule(_form, "btnSgModeAdd", "其他");
             Click("btnSySave");
 
             var group = new FutureSetting().SymbolGroupList["多空"];
@@ -198,12 +173,12 @@ namespace Core.Tests.Setting
         public void AccountModuleIsSavedReadBackDeletedExportedAndImported()
         {
             Open(3);
-            AddModule("btnAg", "主帳號");
+            AddModule(_form, "btnAgModeAdd", "主帳號");
             DataGridView grid = Get<DataGridView>("dgvAccountGroup");
             int row = AddRow(grid);
             grid.Rows[row].Cells["dgvColumn_alAccount"].Value = "F000-1234567-";
-            Type(grid, row, "dgvColumn_alQtyMultiple", "3");
-            AddModule("btnAg", "副帳號");
+            Type(grid.Rows[row].Cells["dgvColumn_alQtyMultiple"], "3");
+            AddModule(_form, "btnAgModeAdd", "副帳號");
             Click("btnOaSave");
 
             var info = new FutureSetting().OrderAccountGroupList["主帳號"].Values.Single();
@@ -217,9 +192,9 @@ namespace Core.Tests.Setting
         public void ModuleNameInUseIsRefusedAndDeletingTheLastUnbindsTheGrid()
         {
             Open(1);
-            AddModule("btnSpg", "TXO");
+            AddModule(_form, "btnSpgModeAdd", "TXO");
             DataGridView grid = Get<DataGridView>("dgvStrikePrice");
-            Type(grid, AddRow(grid), "dgvColumn_StrikePrice", "100");
+            Type(grid.Rows[AddRow(grid)].Cells["dgvColumn_StrikePrice"], "100");
             using (Dialogs d = new Dialogs(ModuleName("TXO"), Dialogs.Message(DialogResult.OK)))
             {
                 Click("btnSpgModeAdd");
@@ -239,14 +214,14 @@ namespace Core.Tests.Setting
         public void DuplicateMasterSymbolIsRefusedWithItsMessage()
         {
             Open(0);
-            AddModule("btnOg", "期貨");
+            AddModule(_form, "btnOgModeAdd", "期貨");
             DataGridView grid = Get<DataGridView>("dgvOrderGroup");
-            Type(grid, AddRow(grid), "dgvColumn_oSymbol", "TXF");
+            Type(grid.Rows[AddRow(grid)].Cells["dgvColumn_oSymbol"], "TXF");
             int second = AddRow(grid);
-            Type(grid, second, "dgvColumn_oSymbol", "MTX");
+            Type(grid.Rows[second].Cells["dgvColumn_oSymbol"], "MTX");
             using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.OK)))
             {
-                Type(grid, second, "dgvColumn_oSymbol", "TXF");
+                Type(grid.Rows[second].Cells["dgvColumn_oSymbol"], "TXF");
                 Assert.True(Dialogs.PumpUntil(() => d.Done));
                 Assert.Equal(new[] { "主圖代號 : [TXF] 已經存在!" }, d.Messages);
             }
@@ -262,13 +237,13 @@ namespace Core.Tests.Setting
         public void AutoMarketAndNoResponseOptionsAreSavedPerModule()
         {
             Open(0);
-            AddModule("btnOg", "A");
+            AddModule(_form, "btnOgModeAdd", "A");
             Get<CheckBox>("AutoMarketOrder_CheckBox").Checked = false;
             Get<NumericUpDown>("AutoMarketOrderTime_NumericUpDown").Value = 10;
             Get<ComboBox>("AutoMarketOrderMode_ComboBox").SelectedValue = EAutoMarketOrderMode.TurnCancel;
             Get<NumericUpDown>("NoResponse_NumericUpDown").Value = 7;
             // 新的模組有自己的選項，控制項跟著所選的模組。
-            AddModule("btnOg", "B");
+            AddModule(_form, "btnOgModeAdd", "B");
             Assert.True(Get<CheckBox>("AutoMarketOrder_CheckBox").Checked);
             Get<CheckBox>("NoResponse_CheckBox").Checked = false;
             Click("btnOgSave");
@@ -288,7 +263,7 @@ namespace Core.Tests.Setting
         public void StrikeTestShowsTheStrikeThatFindGives()
         {
             Open(1);
-            AddModule("btnSpg", "TXO");
+            AddModule(_form, "btnSpgModeAdd", "TXO");
             Get<TextBox>("testPrice").Text = "96.2";
             Get<NumericUpDown>("testStep").Value = 1;
             Click("btnSpTest");
@@ -296,7 +271,7 @@ namespace Core.Tests.Setting
 
             DataGridView grid = Get<DataGridView>("dgvStrikePrice");
             foreach (string text in new[] { "100", "105", "95.5" })
-                Type(grid, AddRow(grid), "dgvColumn_StrikePrice", text);
+                Type(grid.Rows[AddRow(grid)].Cells["dgvColumn_StrikePrice"], text);
             Get<NumericUpDown>("nExchMultiple").Value = 10;
             Click("btnSpTest");
 
@@ -315,7 +290,7 @@ namespace Core.Tests.Setting
             _setting.AccList.Add(AccRec.FetchAccRec(AccMarket.NONE, "F000", "2222222", "", null));
             _setting.SaveAccList();
             Open(3);
-            AddModule("btnAg", "主帳號");
+            AddModule(_form, "btnAgModeAdd", "主帳號");
             DataGridView grid = Get<DataGridView>("dgvAccountGroup");
             int row = AddRow(grid);
             // 表格的 CellContentClick：按標題列不開選單；按帳號儲存格開出 AccList 的帳號，選第二個。

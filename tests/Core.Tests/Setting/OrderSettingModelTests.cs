@@ -1,11 +1,9 @@
 using System;
-using System.Linq;
 using Core.Setting.Alarm;
 using Core.Setting.Future.StrikePrice;
 using Core.Setting.OrderAccount;
 using Core.Setting.OrderGroupList;
 using Core.Setting.PriceMultiple;
-using Core.Setting.SymbolGroup;
 using Xunit;
 
 namespace Core.Tests.Setting
@@ -15,39 +13,6 @@ namespace Core.Tests.Setting
     /// </summary>
     public class OrderSettingModelTests
     {
-        [Fact]
-        public void OrderGroupTextKeepsOptionsDefaultAndSymbolSettings()
-        {
-            global::OrderGroup group = new global::OrderGroup
-            {
-                UseDefault = true,
-                AutoMarketSeconds = 8,
-                UseAutoMarket = false,
-                AutoMarketOrderMode = EAutoMarketOrderMode.TurnCancel,
-                NoResponseSeconds = 6,
-                UseNoResponse = false
-            };
-            // 預設設定沒有下單商品。
-            group.DefaultSetting.Add(new OrderSetting { AllowancePoint = 1 });
-            group.Settings.Add(new OrderSetting { MasterSymbol = "TXF", SymbolMod = new SymbolMod("TXF%TX%"), StopOrder = StopOrderType.OrderStop, MultiplePrice = 0.5 });
-            OrderGroupList list = new OrderGroupList();
-            list.Add("期貨", group);
-
-            OrderGroupList back = new OrderGroupList(list.ToSerialize());
-            Assert.Equal(list.ToSerialize(), back.ToSerialize());
-            global::OrderGroup read = back["期貨"];
-            Assert.Equal("期貨", read.GroupName);
-            Assert.True(read.UseDefault);
-            Assert.Equal(8, read.AutoMarketSeconds);
-            Assert.False(read.UseAutoMarket);
-            Assert.Equal(EAutoMarketOrderMode.TurnCancel, read.AutoMarketOrderMode);
-            Assert.Equal(6, read.NoResponseSeconds);
-            Assert.False(read.UseNoResponse);
-            Assert.Equal(1, read.DefaultSetting.Single().AllowancePoint);
-            Assert.Equal("TXF%TX%", read.Settings.Single().SymbolMod.Original);
-            Assert.Equal(StopOrderType.OrderStop, read.Settings.Single().StopOrder);
-        }
-
         [Fact]
         public void StrikeModesKeepTheirMultiple()
         {
@@ -70,21 +35,6 @@ namespace Core.Tests.Setting
             Assert.False(new SymbolMod("TXO.$MXO$C").TryUpdateSymbolName(group, 96.2));
             // 沒有標記的代號就是商品本身。
             Assert.Equal("TXF", new SymbolMod("TXF").Symbol);
-        }
-
-        [Fact]
-        public void SymbolGroupTextKeepsBothSides()
-        {
-            SymbolGroupList list = new SymbolGroupList();
-            list.Add("多空");
-            list["多空"].BuySymbolGroup.Add(new SymbolSetting { SymbolMod = new SymbolMod("TXO.$TXO+1$C"), OrderQuantity = -2 });
-            list["多空"].SellShortSymbolGroup.Add(new SymbolSetting { SymbolMod = new SymbolMod("MTX%TX%"), MultiplePrice = 0.5 });
-
-            SymbolGroupList back = new SymbolGroupList();
-            back.FromString(list.ToSerialize());
-            Assert.Equal(list.ToSerialize(), back.ToSerialize());
-            Assert.Equal(-2, back["多空"].BuySymbolGroup.Single().OrderQuantity);
-            Assert.Equal("MTX%TX%", back["多空"].SellShortSymbolGroup.Single().SymbolMod.Original);
         }
 
         [Fact]

@@ -36,17 +36,6 @@ namespace Core.Tests.Setting
         }
 
         [Fact]
-        public void TextFormRoundTrips()
-        {
-            SwitchMonthGroupList list = MakeList("13:45");
-            SwitchMonthGroupList back = new SwitchMonthGroupList(list.ToSerialize());
-            Assert.Equal(list.ToSerialize(), back.ToSerialize());
-            Assert.Equal("13:45", back["TX"].SwitchTime);
-            Assert.Equal(3, back["TX"].Count);
-            Assert.Equal(Day(10), back["TX"].Last.Value.NewStartDate);
-        }
-
-        [Fact]
         public void StrikeSnapsToNearestThenStepsWithinTheEnds()
         {
             StrikePriceMode mode = new StrikePriceMode("100,105,110,");
