@@ -21,6 +21,8 @@ namespace Core.Setting.LogUpload
         private readonly IEnumerable<string> _logFiles;
         private readonly LogUploadSetting _setting = new LogUploadSetting();
         private SmtpClient _client;
+        // Mono 的 SmtpClient 取消後不設 e.Cancelled（當作傳送成功），取消與否自己記
+        private bool _cancelled;
 
         /// <param name="logFiles">附在回報內容中的Log檔名</param>
         public MailSender(IEnumerable<string> logFiles)
@@ -29,12 +31,12 @@ namespace Core.Setting.LogUpload
         }
 
         /// <summary>
-        /// 開啟填寫視窗；確定後組成郵件並預覽，預覽按「傳送」即寄出，按「修改」回到填寫視窗
+        /// 開啟填寫視窗；確定後組成郵件並預覽，預覽按「傳送」即寄出，按「修改」回到填寫視窗並帶入已寫的文字
         /// </summary>
-        public void CallUploadDlg()
+        public void CallUploadDlg(string written = "")
         {
             string text = null;
-            using (InputBox dlg = new InputBox(TITLE, "請描述遇到的問題"))
+            using (InputBox dlg = new InputBox(TITLE, "請描述遇到的問題", written))
             {
                 dlg.TopMost = true;
                 dlg.OnOK += (s) => text = s;
@@ -55,7 +57,7 @@ namespace Core.Setting.LogUpload
             if (send)
                 sendMail();
             else
-                CallUploadDlg();
+                CallUploadDlg(text);
         }
 
         /// <summary>
@@ -78,7 +80,7 @@ namespace Core.Setting.LogUpload
                     return;
                 form.InvokeExt(() =>
                 {
-                    if (e.Cancelled)
+                    if (e.Cancelled || _cancelled)
                         form.setState(enuMailState.Cancel);
                     else if (e.Error != null)
                         form.setState(enuMailState.Error, e.Error.InnerException?.Message ?? e.Error.Message);
@@ -87,6 +89,7 @@ namespace Core.Setting.LogUpload
                 });
             };
             _client = client;
+            _cancelled = false;
             client.SendAsync(message, null);
         }
 
@@ -95,6 +98,7 @@ namespace Core.Setting.LogUpload
         /// </summary>
         public void sendCancel()
         {
+            _cancelled = true;
             _client?.SendAsyncCancel();
         }
     }

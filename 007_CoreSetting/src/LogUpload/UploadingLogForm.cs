@@ -46,6 +46,7 @@ namespace Core.Setting.LogUpload
             {
                 if (showForm)
                     this.InvokeExt(() => MessageBox.Show("找不到要上傳的Log檔", "Log上傳"));
+                this.InvokeExt(() => this.Close());
                 return;
             }
 
@@ -116,6 +117,7 @@ namespace Core.Setting.LogUpload
             {
                 if (showForm)
                     this.InvokeExt(() => MessageBox.Show(ex.GetSimplifiedStackTrace().ToString()));
+                this.InvokeExt(() => this.Close());
             }
             finally
             {

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -44,7 +46,7 @@ namespace Core.Tests.LogUpload
             return path;
         }
 
-        // 如同主視窗的Log上傳：上傳一個檔，回答途中的訊息盒，回傳訊息盒的文字。
+        // 如同主視窗的Log上傳：上傳一個檔，回答途中的訊息盒，回傳訊息盒的文字；上傳結束後進度視窗已關閉。
         static string[] Upload(string logName)
         {
             using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.OK)))
@@ -52,6 +54,7 @@ namespace Core.Tests.LogUpload
             {
                 Task upload = form.StartUpload();
                 Assert.True(Dialogs.PumpUntil(() => upload.IsCompleted));
+                Assert.DoesNotContain(form, Application.OpenForms.Cast<Form>());
                 return d.Messages.ToArray();
             }
         }
@@ -96,13 +99,22 @@ namespace Core.Tests.LogUpload
                 Assert.Empty(Directory.GetFiles(ftp.Folder));
             }
         }
-            // 如同主視窗的問題回報：填寫、預覽後按「傳送」。
+
+        static Func<Form, bool> Write(string text)
+        {
+            return Dialogs.Form<InputBox>(f => { f.Controls.OfType<TextBox>().Single().Text = text; f.AcceptButton.PerformClick(); });
+        }
+
+        static Func<Form, bool> Preview(string button)
+        {
+            return Dialogs.Form<ShowMailForm>(f => f.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick());
+        }
+
+        // 如同主視窗的問題回報：填寫、預覽後按「傳送」。
         static MailSender Report(string text)
         {
             MailSender ms = new MailSender(new[] { "Capital_20310101.log" });
-            using (new Dialogs(
-                Dialogs.Form<InputBox>(f => { f.Controls.OfType<TextBox>().Single().Text = text; f.AcceptButton.PerformClick(); }),
-                Dialogs.Form<ShowMailForm>(f => f.Controls.OfType<Button>().Single(b => b.Text == "傳送").PerformClick())))
+            using (new Dialogs(Write(text), Preview("傳送")))
                 ms.CallUploadDlg();
             return ms;
         }
@@ -149,6 +161,40 @@ namespace Core.Tests.LogUpload
                 Application.OpenForms.OfType<SendingMailForm>().Single().Controls.OfType<Button>().Single(b => b.Text == "重新傳送").PerformClick();
                 Assert.True(Dialogs.PumpUntil(() => SendingText().StartsWith("傳送成功")), SendingText());
                 Assert.Contains("報價停住", ReceivedMail(smtp)[1]);
+            }
+        }
+
+        [Fact]
+        public void EditInThePreviewReopensTheInputWithTheTextWritten()
+        {
+            string reopened = null;
+            using (new Dialogs(Write("下單後沒有回報"), Preview("修改"),
+                Dialogs.Form<InputBox>(f => { reopened = f.Controls.OfType<TextBox>().Single().Text; f.CancelButton.PerformClick(); })))
+                new MailSender(new string[0]).CallUploadDlg();
+            Assert.Equal("下單後沒有回報", reopened);
+        }
+
+        [Fact]
+        public void CancelBeforeTheServerGreetsEndsCancelled()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            SetSettings("SmtpHost", "127.0.0.1", "SmtpPort", ((IPEndPoint)server.LocalEndpoint).Port);
+            try
+            {
+                MailSender ms = Report("報價停住");
+                Assert.True(Dialogs.PumpUntil(server.Pending));
+                using (TcpClient client = server.AcceptTcpClient())
+                {
+                    Application.OpenForms.OfType<SendingMailForm>().Single().Controls.OfType<Button>().Single(b => b.Text == "取消").PerformClick();
+                    byte[] greeting = Encoding.ASCII.GetBytes("220 late\r\n");
+                    client.GetStream().Write(greeting, 0, greeting.Length);
+                    Assert.True(Dialogs.PumpUntil(() => SendingText() == "[" + ms.mailID + "] 取消傳送"), SendingText());
+                }
+            }
+            finally
+            {
+                server.Stop();
             }
         }
     }
