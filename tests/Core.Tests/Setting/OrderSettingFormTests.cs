@@ -10,6 +10,7 @@ using Core.Setting.Future;
 using Core.Setting.Future.Forms;
 using Core.Setting.Future.StrikePrice;
 using Core.Setting.OrderGroupList;
+using Core.Setting.SymbolGroup;
 using Core.Tests.Support;
 using static Core.Tests.Support.Input;
 using Xunit;
@@ -305,5 +306,160 @@ namespace Core.Tests.Setting
 
             Assert.Equal("F000-2222222-", new FutureSetting().OrderAccountGroupList["主帳號"].Keys.Single());
         }
-    }
+    
+        /// <summary> 在表格的新增列輸入，如同使用者點新增列的儲存格再打字 </summary>
+        private static void TypeNew(DataGridView grid, string column, string text)
+        {
+            Type(grid.Rows[grid.NewRowIndex].Cells[column], text);
+        }
+
+        [Fact]
+        public void OrderTypeColumnsShowAndStoreTheChosenDescription()
+        {
+            Open(0);
+            AddModule(_form, "btnOgModeAdd", "期貨");
+            DataGridView grid = Get<DataGridView>("dgvOrderGroup");
+            TypeNew(grid, "dgvColumn_oSymbol", "TXF");
+            Type(grid.Rows[0].Cells["dgvColumn_oMarketOrder"], "委託-讓價");
+            Type(Get<DataGridView>("dgvDefaultSetting").Rows[0].Cells["dgvDefaultColumn_oStopOrder"], "委託-停止");
+            Assert.Equal("委託-讓價", grid.Rows[0].Cells["dgvColumn_oMarketOrder"].FormattedValue);
+            Assert.Equal("委託-限價", grid.Rows[0].Cells["dgvColumn_oLimitOrder"].FormattedValue);
+            Click("btnOgSave");
+
+            global::OrderGroup group = new FutureSetting().OrderGroupList["期貨"];
+            Assert.Equal(MarketOrderType.OrderAllowance, group.Settings.Single().MarketOrder);
+            Assert.Equal(StopOrderType.OrderStop, group.DefaultSetting.Single().StopOrder);
+        }
+
+        [Fact]
+        public void RefusedEntriesShowTheColumnMessageAndAreNotKept()
+        {
+            Open(0);
+            AddModule(_form, "btnOgModeAdd", "期貨");
+            DataGridView grid = Get<DataGridView>("dgvOrderGroup");
+            TypeNew(grid, "dgvColumn_oSymbol", "TXF");
+            using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.OK), Dialogs.Message(DialogResult.OK)))
+            {
+                foreach (var entry in new[] { new[] { "dgvColumn_oAollowance", "abc" }, new[] { "dgvColumn_oAutoSpliteOrder", "-3" } })
+                {
+                    Type(grid.Rows[0].Cells[entry[0]], entry[1]);
+                    Assert.True(grid.IsCurrentCellInEditMode);
+                    grid.CancelEdit();
+                }
+                Assert.True(Dialogs.PumpUntil(() => d.Done));
+                Assert.Equal(new[] { "讓價點數輸入格式錯誤，請輸入整數", "自動拆單輸入格式錯誤，請輸入正整數" }, d.Messages);
+            }
+            Click("btnOgSave");
+            Assert.Equal(0, new FutureSetting().OrderGroupList["期貨"].Settings.Single().AutoSpliteOrder);
+        }
+
+        [Fact]
+        public void RowsAreTypedIntoTheNewRowLineAlsoOfALaterModule()
+        {
+            Open(0);
+            AddModule(_form, "btnOgModeAdd", "A");
+            DataGridView grid = Get<DataGridView>("dgvOrderGroup");
+            TypeNew(grid, "dgvColumn_oSymbol", "TXF");
+            TypeNew(grid, "dgvColumn_oSymbol", "MTX");
+            AddModule(_form, "btnOgModeAdd", "B");
+            Assert.Equal(0, grid.NewRowIndex);
+            TypeNew(grid, "dgvColumn_oSymbol", "TXO");
+            Click("btnOgSave");
+
+            OrderGroupList list = new FutureSetting().OrderGroupList;
+            Assert.Equal(new[] { "TXF", "MTX" }, list["A"].Settings.Select(s => s.MasterSymbol));
+            Assert.Equal("TXO", list["B"].Settings.Single().MasterSymbol);
+        }
+
+        [Fact]
+        public void RowDeletedWithTheDeleteKeyIsAChangeToSave()
+        {
+            _setting.SymbolGroupList.Add("多空");
+            _setting.SymbolGroupList["多空"].BuySymbolGroup.Add(new SymbolSetting { SymbolMod = new SymbolMod("TXF") });
+            _setting.SaveRegistry();
+            Open(2);
+            DataGridView grid = Get<DataGridView>("dgvSymbolBuy");
+            grid.Rows[0].Selected = true;
+            typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { Keys.Delete });
+            Assert.True(Get<Button>("btnSySave").Enabled);
+            Click("btnSySave");
+            Assert.Empty(new FutureSetting().SymbolGroupList["多空"].BuySymbolGroup);
+        }
+
+        [Fact]
+        public void WindowOpensOnTheFirstModuleOfEachTabAndBrowsingChangesNothing()
+        {
+            _setting.OrderGroupList.Add("A", new global::OrderGroup());
+            _setting.StrikePriceModeGroup.FromString("TXO:Multiple=3,100,|MXO:Multiple=1,200,|");
+            _setting.SymbolGroupList.Add("S");
+            _setting.OrderAccountGroupList.Add("G");
+            _setting.SaveRegistry();
+            Open(0);
+            var texts = new[] { "cbOrderSettingGroup", "cbStrikePriceGroup", "cbSymbolGroup", "cbAccountGroup" }.Select((n, i) => { Get<TabControl>("tabControl1").SelectedIndex = i; Application.DoEvents(); return Get<ComboBox>(n).Text; }).ToList();
+            Assert.Equal(new[] { "A", "TXO", "S", "G" }, texts);
+            Get<TabControl>("tabControl1").SelectedIndex = 1;
+            Assert.Equal(100.0, Get<DataGridView>("dgvStrikePrice").Rows[0].Cells[0].Value);
+
+            ComboBox strikes = Get<ComboBox>("cbStrikePriceGroup");
+            strikes.SelectedIndex = 1;
+            strikes.SelectedIndex = 0;
+            Assert.Equal(3, Get<NumericUpDown>("nExchMultiple").Value);
+            Assert.False(Get<Button>("btnSpSave").Enabled);
+        }
+
+        [Fact]
+        public void StrikeRowsLeftBlankAreNeitherTestedNorStored()
+        {
+            Open(1);
+            AddModule(_form, "btnSpgModeAdd", "SP1");
+            DataGridView grid = Get<DataGridView>("dgvStrikePrice");
+            TypeNew(grid, "dgvColumn_StrikePrice", "97.5");
+            TypeNew(grid, "dgvColumn_StrikePrice", "100");
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
+            Get<TextBox>("testPrice").Text = "90";
+            Get<NumericUpDown>("testStep").Value = -1;
+            Click("btnSpTest");
+            Assert.Contains("實際使用的履約價 = 97.5\n", Get<Label>("testResult").Text);
+            Click("btnSpSave");
+            Assert.Equal(new[] { 97.5, 100 }, new FutureSetting().StrikePriceModeGroup["SP1"]);
+        }
+
+        [Fact]
+        public void CancelledImportKeepsTheUnsavedEdits()
+        {
+            _setting.StrikePriceModeGroup.FromString("TXO:Multiple=1,100,|");
+            _setting.SaveRegistry();
+            Open(1);
+            Get<NumericUpDown>("nExchMultiple").Value = 3;
+            using (Dialogs d = new Dialogs(f => f.GetType().Name == "DialogForm" && (f.CancelButton as Button) != null && Do(((Button)f.CancelButton).PerformClick)))
+            {
+                Click("btnSpgModeInput");
+                Assert.True(d.Done);
+            }
+            Assert.Equal(3, Get<NumericUpDown>("nExchMultiple").Value);
+            Assert.True(Get<Button>("btnSpSave").Enabled);
+            Assert.Equal(1, new FutureSetting().StrikePriceModeGroup["TXO"].Multiple);
+        }
+
+        private static bool Do(Action act)
+        {
+            act();
+            return true;
+        }
+
+        [Fact]
+        public void SavedOrderModuleKeepsStockModeAndItsMonthSymbol()
+        {
+            string day = DateTime.Today.ToString("yyyy/MM/dd");
+            _setting.SwitchMonthGroupList.FromString("TX[00:00-NewStartDate=,RollOverDate=" + day + ",NewMonth=2031/02|]");
+            _setting.OrderGroupList.FromString("A[UseDefault=False|Setting:MasterSymbol=TXF,SymbolMod=TXF.%TX%,StockMode=1|]");
+            _setting.SaveRegistry();
+            Open(0);
+            Get<CheckBox>("NoResponse_CheckBox").Checked = false;
+            Click("btnOgSave");
+
+            Assert.Equal("TXF.3102", _setting.OrderGroupList["A"].Settings.Single().SymbolMod.Symbol);
+            Assert.Equal(StockInOutMode.資券波段, new FutureSetting().OrderGroupList["A"].Settings.Single().StockMode);
+        }
+}
 }

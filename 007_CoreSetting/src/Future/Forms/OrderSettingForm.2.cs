@@ -23,7 +23,8 @@ namespace Core.Setting.Future.Forms
 
 		private void btnAgModeInput_Click(object sender, EventArgs e)
 		{
-			ImportData("帳號模組", this._orderAccountGroupList, "agMod");
+			if (!ImportData("帳號模組", this._orderAccountGroupList, "agMod"))
+				return;
 			// Imported groups are reloaded into the view before saving.
 			this.LoadOrderAccountGroupSetting();
 			this.SaveSetting();
@@ -78,6 +79,7 @@ namespace Core.Setting.Future.Forms
 				if (!double.TryParse(e.FormattedValue.ToString(), out num) || num <= 0.0)
 				{
 					MessageBox.Show("數量倍數輸入格式錯誤，請輸入大於0的數");
+					e.Cancel = true;
 					// Reverts to the value held before the edit when it parses as a number;
 					// otherwise the cell falls back to 1.
 					if (double.TryParse(this.editOldValue.ToString(), out num))

@@ -4,6 +4,7 @@ using Core.Setting.OrderGroupList;
 using ExtLib.DataObject;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -56,21 +57,25 @@ namespace Core.Setting.Future.Forms
                 get { return _market; }
                 set { _market = value; OnPropertyChanged("Market"); }
             }
+            [TypeConverter(typeof(EnumDescriptionConverter))]
             public MarketOrderType MarketOrder
             {
                 get { return _marketOrder; }
                 set { _marketOrder = value; OnPropertyChanged("MarketOrder"); }
             }
+            [TypeConverter(typeof(EnumDescriptionConverter))]
             public LimitOrderType LimitOrder
             {
                 get { return _limitOrder; }
                 set { _limitOrder = value; OnPropertyChanged("LimitOrder"); }
             }
+            [TypeConverter(typeof(EnumDescriptionConverter))]
             public StopOrderType StopOrder
             {
                 get { return _stopOrder; }
                 set { _stopOrder = value; OnPropertyChanged("StopOrder"); }
             }
+            [TypeConverter(typeof(EnumDescriptionConverter))]
             public StopLimitOrderType StopLimitOrder
             {
                 get { return _stopLimitOrder; }
@@ -107,6 +112,8 @@ namespace Core.Setting.Future.Forms
                 get { return _multiplePrice; }
                 set { _multiplePrice = value;OnPropertyChanged("MultiplePrice"); }
             }
+            /// <summary> 沒有欄位，只把存著的值帶回儲存 </summary>
+            public StockInOutMode StockMode { get; set; }
         }
         class OrderGroupViewModel : AViewModelBase
         {
@@ -167,7 +174,8 @@ namespace Core.Setting.Future.Forms
             public int Multiple
             {
                 get { return _multiple; }
-                set { _multiple = value; OnPropertyChanged("Multiple"); }
+                // 價格倍數的繫結在每次換模組時把顯示的值寫回：值沒變時不是異動。
+                set { if (_multiple == value) return; _multiple = value; OnPropertyChanged("Multiple"); }
             }
             public List<StructContent<double>> StrikePrices
             {

@@ -34,7 +34,7 @@ namespace Core.Setting.Future.Forms
             this.dgvColumn_oAutoSpliteOrder = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvColumn_oDayTrade = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.dgvColumn_oMultiplePrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvOrderGroup = new System.Windows.Forms.DataGridView();
+            this.dgvOrderGroup = new Core.Setting.BindingDataGridView();
             this.label2 = new System.Windows.Forms.Label();
             this.dgvDefaultColumn_oSymbol = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvDefaultColumn_oOrderSymbol = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -66,7 +66,7 @@ namespace Core.Setting.Future.Forms
             this.btnSpgModeInput = new System.Windows.Forms.Button();
             this.btnSpgModeOutput = new System.Windows.Forms.Button();
             this.dgvColumn_StrikePrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvStrikePrice = new System.Windows.Forms.DataGridView();
+            this.dgvStrikePrice = new Core.Setting.BindingDataGridView();
             this.label4 = new System.Windows.Forms.Label();
             this.nExchMultiple = new System.Windows.Forms.NumericUpDown();
             this.label5 = new System.Windows.Forms.Label();
@@ -88,13 +88,13 @@ namespace Core.Setting.Future.Forms
             this.dgvColumn_BuyMarket = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.dgvColumn_BuyMultiplePrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvColumn_BuyCount = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvSymbolBuy = new System.Windows.Forms.DataGridView();
+            this.dgvSymbolBuy = new Core.Setting.BindingDataGridView();
             this.label9 = new System.Windows.Forms.Label();
             this.dgvColumn_SellSymbol = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvColumn_SellMarket = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.dgvColumn_SellMultiplePrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvColumn_SellCount = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvSymbolSell = new System.Windows.Forms.DataGridView();
+            this.dgvSymbolSell = new Core.Setting.BindingDataGridView();
             this.btnSySave = new System.Windows.Forms.Button();
             this.btnSyCancel = new System.Windows.Forms.Button();
             this.label10 = new System.Windows.Forms.Label();
@@ -106,7 +106,7 @@ namespace Core.Setting.Future.Forms
             this.dgvColumn_alAccount = new System.Windows.Forms.DataGridViewButtonColumn();
             this.dgvColumn_alMarket = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.dgvColumn_alQtyMultiple = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvAccountGroup = new System.Windows.Forms.DataGridView();
+            this.dgvAccountGroup = new Core.Setting.BindingDataGridView();
             this.btnOaSave = new System.Windows.Forms.Button();
             this.btnOaCancel = new System.Windows.Forms.Button();
             this.tabControl1.SuspendLayout();
@@ -1122,7 +1122,7 @@ namespace Core.Setting.Future.Forms
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_oAutoSpliteOrder;
         private System.Windows.Forms.DataGridViewCheckBoxColumn dgvColumn_oDayTrade;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_oMultiplePrice;
-        private System.Windows.Forms.DataGridView dgvOrderGroup;
+        private Core.Setting.BindingDataGridView dgvOrderGroup;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvDefaultColumn_oSymbol;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvDefaultColumn_oOrderSymbol;
@@ -1154,7 +1154,7 @@ namespace Core.Setting.Future.Forms
         private System.Windows.Forms.Button btnSpgModeInput;
         private System.Windows.Forms.Button btnSpgModeOutput;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_StrikePrice;
-        private System.Windows.Forms.DataGridView dgvStrikePrice;
+        private Core.Setting.BindingDataGridView dgvStrikePrice;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.NumericUpDown nExchMultiple;
         private System.Windows.Forms.Label label5;
@@ -1176,13 +1176,13 @@ namespace Core.Setting.Future.Forms
         private System.Windows.Forms.DataGridViewComboBoxColumn dgvColumn_BuyMarket;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_BuyMultiplePrice;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_BuyCount;
-        private System.Windows.Forms.DataGridView dgvSymbolBuy;
+        private Core.Setting.BindingDataGridView dgvSymbolBuy;
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_SellSymbol;
         private System.Windows.Forms.DataGridViewComboBoxColumn dgvColumn_SellMarket;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_SellMultiplePrice;
         private System.Windows.Forms.DataGridViewTextBoxColumn dgvColumn_SellCount;
-        private System.Windows.Forms.DataGridView dgvSymbolSell;
+        private Core.Setting.BindingDataGridView dgvSymbolSell;
         private System.Windows.Forms.Button btnSySave;
         private System.Windows.Forms.Button btnSyCancel;
         private System.Windows.Forms.Label label10;
@@ -1191,7 +1191,7 @@ namespace Core.Setting.Future.Forms
         private System.Windows.Forms.Button btnAgModeInput;
         private System.Windows.Forms.Button btnAgModeOutput;
         private System.Windows.Forms.DataGridViewComboBoxColumn dgvColumn_alMarket;
-        private System.Windows.Forms.DataGridView dgvAccountGroup;
+        private Core.Setting.BindingDataGridView dgvAccountGroup;
         private System.Windows.Forms.Button btnOaSave;
         private System.Windows.Forms.Button btnOaCancel;
     }

@@ -1,10 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Core.BaseBroker;
 using Core.GlobalData;
@@ -138,8 +140,33 @@ namespace Core.Setting.Future.Forms
             source.DataSource = typeof(T);
             grid.AutoGenerateColumns = false;
             grid.DataSource = source;
+            grid.DataError += OnGridDataError;
+            // Mono 關閉對話盒（新增模組、訊息）後，點表格只把它設為作用中而不給它鍵盤焦點，表格看來可用，打字卻沒有作用。
+            grid.MouseDown += (s, e) => { if (!grid.ContainsFocus) grid.Focus(); };
+            // Mono 以 Delete 鍵刪列時只經由資料來源刪除，不發出 UserDeletedRow：資料來源刪除項目時補發。
+            source.ListChanged += (s, e) => { if (e.ListChangedType == ListChangedType.ItemDeleted) Raise(grid, "OnUserDeletedRow", new DataGridViewRowEventArgs(new DataGridViewRow())); };
             if (addingNew != null)
                 source.AddingNew += addingNew;
+        }
+
+        /// <summary>
+        /// Mono 在 CellValidating 之前先把輸入轉成欄位的型別，轉不成（數字欄位輸入文字）時只發出 DataError：
+        /// 以輸入的文字補發 CellValidating，表單的檢查顯示該欄的訊息。
+        /// </summary>
+        private static void OnGridDataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            var grid = (DataGridView)sender;
+            if ((e.Context & DataGridViewDataErrorContexts.Commit) != 0 && grid.IsCurrentCellInEditMode)
+            {
+                Raise(grid, "OnCellValidating", (EventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                    BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { e.ColumnIndex, e.RowIndex, grid.CurrentCell.EditedFormattedValue }, null));
+            }
+        }
+
+        /// <summary> 呼叫表格的 On事件 方法，讓表單的處理常式收到 Mono 沒有發出的事件 </summary>
+        private static void Raise(DataGridView grid, string method, EventArgs e)
+        {
+            typeof(DataGridView).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
         }
 
         /// <summary>
@@ -202,6 +229,8 @@ namespace Core.Setting.Future.Forms
 
         private void SaveSetting()
         {
+            // 重建的下單模組（儲存、匯入）以交易月份模組重新取得 %模組% 商品目前的下單商品，如同啟動時。
+            _setting.UpdateCurrentOrderSettingSymbol();
             _setting.SaveRegistry();
         }
 
@@ -238,9 +267,21 @@ namespace Core.Setting.Future.Forms
             SwitchMonthForm.DeleteMode(modName, action);
         }
 
-        private void ImportData(string title, ISettingItemSerializable cup, string subName)
+        /// <summary> 如同 SwitchMonthForm：匯入到新的清單，成功時才取代 list 的模組；回傳是否匯入 </summary>
+        private static bool ImportData<T>(string title, T list, string subName) where T : IDictionary, ISettingItemSerializable, new()
         {
-            SwitchMonthForm.ImportData(title, cup, subName);
+            T imported = new T();
+            if (!SwitchMonthForm.ImportData(title, imported, subName))
+            {
+                return false;
+            }
+
+            list.Clear();
+            foreach (DictionaryEntry entry in imported)
+            {
+                list.Add(entry.Key, entry.Value);
+            }
+            return true;
         }
 
         private void ExportData(string title, ISettingItemSerializable cup, string subName)
@@ -337,6 +378,7 @@ namespace Core.Setting.Future.Forms
                 model.AutoSpliteOrder = setting.AutoSpliteOrder;
                 model.DayTrade = setting.DayTrade;
                 model.MultiplePrice = setting.MultiplePrice;
+                model.StockMode = setting.StockMode;
             }
 
             // Subscribe only after the stored values are copied in.
@@ -369,7 +411,8 @@ namespace Core.Setting.Future.Forms
                 PreDeal = model.PreDeal,
                 AutoSpliteOrder = model.AutoSpliteOrder,
                 DayTrade = model.DayTrade,
-                MultiplePrice = model.MultiplePrice
+                MultiplePrice = model.MultiplePrice,
+                StockMode = model.StockMode
             };
         }
 
@@ -503,7 +546,8 @@ namespace Core.Setting.Future.Forms
 
         private void btnOgModeInput_Click(object sender, EventArgs e)
         {
-            ImportData("下單模組", _orderGroupList, "ogMod");
+            if (!ImportData("下單模組", _orderGroupList, "ogMod"))
+                return;
             LoadOrderGroupSetting();
             this.SaveSetting();
         }
@@ -614,6 +658,7 @@ namespace Core.Setting.Future.Forms
                 if (!int.TryParse(e.FormattedValue.ToString(), out iOut))
                 {
                     MessageBox.Show("讓價點數輸入格式錯誤，請輸入整數");
+                    e.Cancel = true;
                     if (int.TryParse(editOldValue.ToString(), out iOut))
                     {
                         ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
@@ -631,6 +676,7 @@ namespace Core.Setting.Future.Forms
                 if (!int.TryParse(e.FormattedValue.ToString(), out iOut) || iOut < 0)
                 {
                     MessageBox.Show("自動拆單輸入格式錯誤，請輸入正整數");
+                    e.Cancel = true;
                     if (int.TryParse(editOldValue.ToString(), out iOut))
                     {
                         ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
@@ -649,6 +695,7 @@ namespace Core.Setting.Future.Forms
                 if (!double.TryParse(e.FormattedValue.ToString(), out iOut) || iOut < 0)
                 {
                     MessageBox.Show("價格倍數輸入格式錯誤，請輸入正數");
+                    e.Cancel = true;
                     if (double.TryParse(editOldValue.ToString(), out iOut))
                     {
                         ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
@@ -780,7 +827,8 @@ namespace Core.Setting.Future.Forms
                 _strikePriceModeList.Add(group.Name);
                 StrikePriceMode i = _strikePriceModeList[group.Name];
                 i.Multiple = group.Multiple;
-                i.AddRange(group.StrikePrices.Select(o => o.Value));
+                // 進入新增列而沒有輸入的項目是 0（履約價為正數），不存。
+                i.AddRange(group.StrikePrices.Select(o => o.Value).Where(v => v != 0));
                 i.Sort();
             }
 
@@ -824,6 +872,8 @@ namespace Core.Setting.Future.Forms
                 _strikeGroupModels.Add(model);
             }
 
+            // Mono 的下拉選單在模組清單清空再加入後沒有選取（價格倍數也繫結在這個清單上）：選第一個模組，如同使用者選它。
+            cbStrikePriceGroup.SelectedIndex = _strikeGroupModels.Count > 0 ? 0 : -1;
             // Rebinding the grid and the multiple box can raise property changes on the new
             // models, so the dirty flag is reset after this call and not before.
             ReadStrikePriceSetting();
@@ -888,7 +938,9 @@ namespace Core.Setting.Future.Forms
 
             foreach (StructContent<double> stri in _dgvStrikePriceSource)
             {
-                mode.Add(stri.Value);
+                // 新增列沒有輸入的 0 不是履約價（儲存時也不存）。
+                if (stri.Value != 0)
+                    mode.Add(stri.Value);
             }
             mode.Sort();
 
@@ -958,7 +1010,8 @@ namespace Core.Setting.Future.Forms
         {
             // Importing replaces the stored groups. The view models are then rebuilt from them,
             // dropping any unsaved edits on this tab, and the result is saved at once.
-            ImportData("履約價模組", _strikePriceModeList, "spgMod");
+            if (!ImportData("履約價模組", _strikePriceModeList, "spgMod"))
+                return;
             LoadStrikePriceGroupSetting();
             this.SaveSetting();
         }
@@ -1030,6 +1083,7 @@ namespace Core.Setting.Future.Forms
                 if (!double.TryParse(e.FormattedValue.ToString(), out iOut) || iOut < 0)
                 {
                     MessageBox.Show("履約價輸入格式錯誤，請輸入正數");
+                    e.Cancel = true;
                     if (double.TryParse(editOldValue.ToString(), out iOut))
                     {
                         ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
@@ -1253,7 +1307,8 @@ namespace Core.Setting.Future.Forms
         {
             // Importing replaces the stored groups, discards unsaved edits here, and saves at
             // once.
-            ImportData("商品模組", _symbolGroupList, "sgMod");
+            if (!ImportData("商品模組", _symbolGroupList, "sgMod"))
+                return;
             LoadSymbolGroupSetting();
             this.SaveSetting();
         }
@@ -1290,6 +1345,7 @@ namespace Core.Setting.Future.Forms
                 if (!int.TryParse(e.FormattedValue.ToString(), out iOut))
                 {
                     MessageBox.Show("下單數量輸入格式錯誤，請輸入整數");
+                    e.Cancel = true;
                     if (int.TryParse(editOldValue.ToString(), out iOut))
                     {
                         ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
