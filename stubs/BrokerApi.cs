@@ -60,6 +60,8 @@ namespace CydaTo
             public string Kind, Code, ExchangeCode, Name, Exchange, YearMonth, Line;
             public int Denominator = 1;
             public decimal Price;
+            /// <summary>國內期貨價差的兩隻腳（近月、遠月）；單一商品為 null。</summary>
+            public Product[] Legs;
             public string AccountMarket { get { return Kind == "TO" ? "TF" : Kind; } }
         }
 
@@ -221,7 +223,7 @@ namespace CydaTo
                 order = null;
                 int code = CheckLogin(id);
                 if (code != Success) return code;
-                Product product = _products.FirstOrDefault(p => p.Kind == kind && isProduct(p));
+                Product product = _products.Concat(Spreads()).FirstOrDefault(p => p.Kind == kind && isProduct(p));
                 Account account = _accounts.FirstOrDefault(a => a.Id == id && a.Full == fullAccount && product != null && a.Market == product.AccountMarket);
                 if (product == null) return UnknownProduct;
                 if (account == null) return NotYourAccount;
@@ -241,12 +243,7 @@ namespace CydaTo
                     SmartKey = strategy ? "S" + n.ToString("00000000") : null,
                 };
                 if (!strategy && order.Marketable)
-                {
-                    var key = Tuple.Create(account, product);
-                    int held;
-                    _positions.TryGetValue(key, out held);
-                    _positions[key] = held + (order.Buy ? qty : -qty);
-                }
+                    Move(account, product, order.Buy ? qty : -qty);
                 else
                     _resting.Add(order);
                 return Success;
@@ -296,6 +293,41 @@ namespace CydaTo
         internal static string Text(decimal value)
         {
             return value.ToString(CultureInfo.InvariantCulture);
+        }
+        #endregion
+
+        #region 價差
+        /// <summary>
+        /// 國內期貨價差「根MM/MM」或「根YYMM/YYMM」：資料檔中同一商品根、月份位數相同的兩個期貨組成，
+        /// 參考價是第二隻腳減第一隻腳。
+        /// </summary>
+        static IEnumerable<Product> Spreads()
+        {
+            var legs = _products.Where(p => p.Kind == "TF").Select(p => new { Product = p, Root = p.Code.TrimEnd("0123456789".ToCharArray()) })
+                .Where(l => l.Product.Code.Length - l.Root.Length == 2 || l.Product.Code.Length - l.Root.Length == 4).ToList();
+            return from a in legs
+                   from b in legs
+                   where a.Product != b.Product && a.Root == b.Root && a.Product.Code.Length == b.Product.Code.Length
+                   select new Product
+                   {
+                       Kind = "TF", Code = a.Product.Code + "/" + b.Product.Code.Substring(b.Root.Length), Name = a.Product.Name + "/" + b.Product.Name,
+                       Exchange = a.Product.Exchange, Price = b.Product.Price - a.Product.Price, Legs = new[] { a.Product, b.Product },
+                   };
+        }
+
+        /// <summary>成交記入庫存；價差的買進是賣出第一隻腳、買進第二隻腳。</summary>
+        static void Move(Account account, Product product, int qty)
+        {
+            if (product.Legs != null)
+            {
+                Move(account, product.Legs[0], -qty);
+                Move(account, product.Legs[1], qty);
+                return;
+            }
+            var key = Tuple.Create(account, product);
+            int held;
+            _positions.TryGetValue(key, out held);
+            _positions[key] = held + qty;
         }
         #endregion
 

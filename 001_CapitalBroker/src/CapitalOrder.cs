@@ -23,9 +23,15 @@ namespace CapitalBroker
             {
                 string ret = Symbol.O_SymbolCode;
 
-                // Futures use the SKFutureSymbolConverter code when one exists; an empty or null
-                // result keeps the original symbol code.
-                if (Symbol.Market == MarketType.Future)
+                // Futures with a contract month (e.g. "TXF.202412") use the plug-in's symbol table
+                // (TX12, or MTX12/01 for a spread); exchange codes with no month (e.g. "TXFL4") use
+                // the SKFutureSymbolConverter code when one exists, an empty or null result keeping
+                // the original symbol code.
+                if (Symbol.Market == MarketType.Future && Symbol.YYYYMM > 0 && SymbolConverter != null)
+                {
+                    ret = SymbolConverter.GetSymbolString_FenviviaToCaptial(Symbol.SymbolID, Symbol.YYYYMM.ToString(), Symbol.YYYYMM2 > 0 ? Symbol.YYYYMM2.ToString() : "");
+                }
+                else if (Symbol.Market == MarketType.Future)
                 {
                     string capitalcode = SKFutureSymbolConverter.Instance.GetCapitalCode(ret);
                     if (!string.IsNullOrEmpty(capitalcode))

@@ -127,7 +127,7 @@ namespace Core.Tests.Broker
             Assert.Equal(new object[] { "2330", 0, "2330", "2330" }, new object[] { stock.SymbolID, stock.YYYYMM, stock.O_SymbolCode, stock.M_Code });
 
             Assert.Throws<ArgumentException>(() => new Symbol("CL.2024X9.NYMEX"));
-            Assert.Throws<ArgumentException>(() => new Symbol("CL.2409"));
+            Assert.Equal(202409, new Symbol("CL.2409").YYYYMM);
         }
 
         [Fact]

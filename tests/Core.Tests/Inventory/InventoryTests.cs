@@ -178,15 +178,16 @@ namespace Core.Tests.Inventory
         }
 
         /// <summary>
-        /// 半自動的期貨設定：輕原油的轉倉設定（帳號、方式 SiSwitchMode 的整數）與月份模組 CL，
+        /// 半自動的期貨設定：商品根 root（預設輕原油）的轉倉設定（帳號、方式 SiSwitchMode 的整數）與月份模組 root，
         /// 模組中持有的 2025/01 之後一列的強迫轉倉日是 today 天後。
         /// </summary>
-        static FutureSetting RolloverSetting(string account, int switchMode, int today, string monthMode = "CL")
+        static FutureSetting RolloverSetting(string account, int switchMode, int today, string monthMode = "CL", string root = "CL")
         {
             FutureSetting setting = new FutureSetting();
             setting.InventoryCommonSetting.UpdateMode = InventoryUpdate.HalfAuto;
-            setting.SwitchInventoryGroup.Add(new SwitchInventory("Account=" + account + ",Symbol=CL.YYMM,MonthMode=" + monthMode + ",SwitchMode=" + switchMode + ",Market=1,SwitchTime="));
-            setting.SwitchMonthGroupList.Add("CL", new SwitchMonthGroup("13:26-NewStartDate=,RollOverDate=" + Day(today - 30) + ",NewMonth=2025/01|" +
+            setting.SwitchInventoryGroup.Add(new SwitchInventory("Account=" + account + ",Symbol=" + root + ".YYMM,MonthMode=" + monthMode + ",SwitchMode=" + switchMode +
+                ",Market=" + (account == OverseaAccount ? 1 : 0) + ",SwitchTime="));
+            setting.SwitchMonthGroupList.Add(root, new SwitchMonthGroup("13:26-NewStartDate=,RollOverDate=" + Day(today - 30) + ",NewMonth=2025/01|" +
                 "NewStartDate=" + Day(today - 5) + ",RollOverDate=" + Day(today) + ",NewMonth=2025/02|"));
             return setting;
         }
@@ -228,6 +229,26 @@ namespace Core.Tests.Inventory
 
             ClickMessage(form, "CL.202501");
             Assert.True(Dialogs.PumpUntil(() => Row(form, "CL.202501")[6] == ""));
+        }
+
+        [Theory]
+        [InlineData(SiSwitchMode.OneExitOntEntery, "TXF", "TXF.202501")]
+        [InlineData(SiSwitchMode.OverMonth, "MXF", "MXF.2501")]
+        public void DomesticRolloverMovesThePositionToTheNewMonth(SiSwitchMode mode, string root, string typed)
+        {
+            FutureSetting setting = RolloverSetting(FutureAccount, (int)mode, 0, root, root);
+            setting.SetInventory(Account(FutureAccount), new Symbol(typed), InventoryKind.Normal, 2);
+            Form form = new Core.Setting.Future.Forms.InventoryForm(setting);
+            form.Show();
+            Connect(setting, "A123456789", "1234");
+            Assert.True(Dialogs.PumpUntil(() => LoggedOn(setting), 20000));
+            string old = root + ".202501", next = root + ".202502";
+            Assert.Equal(new[] { FutureAccount, old, "一般", "買", "2", "今日為轉倉日", "轉倉" }, Row(form, old));
+
+            ClickMessage(form, old);
+            Assert.True(Dialogs.PumpUntil(() => Row(form, old)[6] == "轉倉:處理完畢!"));
+            Assert.Equal("0", Row(form, old)[4]);
+            Assert.Equal(new[] { FutureAccount, next, "一般", "買", "2" }, Row(form, next).Take(5));
         }
 
         [Fact]

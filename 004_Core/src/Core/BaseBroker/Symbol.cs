@@ -3,7 +3,7 @@ using System;
 namespace Core.BaseBroker
 {
     /// <summary>
-    /// 商品。代碼寫成 "商品根.年月[/第二隻腳年月]"（例 "CL.202409"、"TXO.202409/202410"）時拆出根與月份，
+    /// 商品。代碼寫成 "商品根.年月[/第二隻腳年月]"（例 "CL.202409"、"TXO.202409/202410"；年月也可寫成 YYMM，例 "TXF.2412"）時拆出根與月份，
     /// 其他代碼（例現股 "2330"）原樣保留、沒有月份。
     /// </summary>
     public class Symbol
@@ -93,9 +93,9 @@ namespace Core.BaseBroker
         private static int ParseMonth(string text, string code)
         {
             int month;
-            if (text.Length != 6 || !int.TryParse(text, out month))
+            if ((text.Length != 6 && text.Length != 4) || !int.TryParse(text, out month))
                 throw new ArgumentException("無法解析商品年月: " + code);
-            return month;
+            return text.Length == 4 ? 200000 + month : month;
         }
 
         private string OrderMonth(int yyyymm)
