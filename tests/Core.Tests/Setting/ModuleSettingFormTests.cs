@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -190,6 +190,7 @@ namespace Core.Tests.Setting
         {
             SwitchMonthForm form = Open(Stored(TX));
             Assert.Equal(new[] { "模組名稱 \"TX\" 已存在" }, AddModule(form, "btnSmAdd", "TX", Dialogs.Message(DialogResult.OK)));
+            Assert.Equal(new[] { "模組名稱 \"TX[near]\" 不能含有 [ 或 ]" }, AddModule(form, "btnSmAdd", "TX[near]", Dialogs.Message(DialogResult.OK)));
             Click(form, "btnSmSave");
 
             Assert.Equal(TX, new FutureSetting().SwitchMonthGroupList.ToSerialize());
@@ -209,6 +210,45 @@ namespace Core.Tests.Setting
             }
 
             Assert.Equal("08:45", new FutureSetting().SwitchMonthGroupList["MTX"].SwitchTime);
+        }
+
+        [Fact]
+        public void LookingAtModulesIsNoChangeAndSavingKeepsEachModulesTime()
+        {
+            SwitchMonthForm form = Open(Stored(TX.Replace("13:26", "23:59"), MTX));
+            ComboBox modules = Field<ComboBox>(form, "cbSwitchMonthGroup");
+            modules.SelectedIndex = 1;
+            modules.SelectedIndex = 0;
+            Assert.False(Field<Button>(form, "btnSmSave").Enabled);
+            Type(Field<DataGridView>(form, "dgvSwitchMonth")[2, 0], "2031/03");
+            Click(form, "btnSmSave");
+
+            Assert.Equal("23:59", new FutureSetting().SwitchMonthGroupList["TX"].SwitchTime);
+            Assert.Equal("08:45", new FutureSetting().SwitchMonthGroupList["MTX"].SwitchTime);
+        }
+
+        [Fact]
+        public void AddedModuleIsTheOneShownAndEdited()
+        {
+            SwitchMonthForm form = Open(Stored(TX));
+            AddModule(form, "btnSmAdd", "MTX");
+            Assert.Equal("MTX", Field<ComboBox>(form, "cbSwitchMonthGroup").Text);
+            Field<TextBox>(form, "tbSwitchTime").Text = "08:45";
+            Click(form, "btnSmSave");
+
+            Assert.Equal("13:26", new FutureSetting().SwitchMonthGroupList["TX"].SwitchTime);
+            Assert.Equal("08:45", new FutureSetting().SwitchMonthGroupList["MTX"].SwitchTime);
+        }
+
+        [Fact]
+        public void ChoosingAShorterModuleWithTheCurrentRowBelowItsRowsShowsIt()
+        {
+            SwitchMonthForm form = Open(Stored(TX.Replace("|]", "|NewStartDate=,RollOverDate=2031/02/19,NewMonth=2031/03|NewStartDate=,RollOverDate=2031/03/18,NewMonth=2031/04|]"), MTX));
+            DataGridView dgv = Field<DataGridView>(form, "dgvSwitchMonth");
+            dgv.CurrentCell = dgv[1, 2];
+            Field<ComboBox>(form, "cbSwitchMonthGroup").SelectedIndex = 1;
+
+            Assert.Equal("2031/02/19", dgv[1, 0].Value);
         }
 
         [Fact]
@@ -261,7 +301,8 @@ namespace Core.Tests.Setting
             Pick(form, dgv, row, "dgvColumn_siAccount", "F020000-1234567-");
             Pick(form, dgv, row, "dgvColumn_siMonthMode", "MTX");
             Type(dgv[1, row], "TXF.3102");
-            dgv[3, row].Value = SiSwitchMode.OneExitOntEntery;
+            Assert.Equal("台灣期貨", dgv[4, row].FormattedValue);
+            Type(dgv[3, row], "一平倉一新倉");
             Type(dgv[5, row], "8:5");
             Click(form, "btnSiSave");
 

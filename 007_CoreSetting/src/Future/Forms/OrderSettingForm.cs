@@ -146,10 +146,12 @@ namespace Core.Setting.Future.Forms
         /// 表格換上所選模組的清單；沒有選模組時只留列的型別（見 BindGrid）。換的時候先收起新增列：
         /// Mono 的 DataGridView 在新增列還在時換清單，會把目前儲存格移到不存在的列而丟出例外。
         /// </summary>
-        private static void SetGridList<T>(DataGridView grid, BindingSource source, List<T> list)
+        internal static void SetGridList<T>(DataGridView grid, BindingSource source, List<T> list)
         {
             bool allowUserToAddRows = grid.AllowUserToAddRows;
             grid.AllowUserToAddRows = false;
+            // 先換成空的型別清單：Mono 的 CurrencyManager 換清單時不修正位置，位置超過新清單的列數就丟出例外
+            source.DataSource = typeof(T);
             source.DataSource = (object)list ?? typeof(T);
             grid.AllowUserToAddRows = allowUserToAddRows;
         }

@@ -1,4 +1,4 @@
-using Core.BaseBroker;
+﻿using Core.BaseBroker;
 using Core.Setting.Future.SwitchInventory;
 using Core.Setting.Future.SwitchMonth;
 using Core.Setting.Inventory;
@@ -153,6 +153,7 @@ namespace Core.Setting.Future.Forms
                 }
             }
 
+            [TypeConverter(typeof(EnumDescriptionConverter))]
             public SiSwitchMode SwitchMode
             {
                 get { return _siSwitchMode; }
@@ -163,6 +164,7 @@ namespace Core.Setting.Future.Forms
                 }
             }
 
+            [TypeConverter(typeof(EnumDescriptionConverter))]
             public SiMarket SiMarket
             {
                 get { return _siMarket; }
@@ -360,8 +362,8 @@ namespace Core.Setting.Future.Forms
             dgvSwitchMonth.DataSource = _dgvSwitchMonthGroupSource;
 
             _dgvSwitchMonthGroupSource.AddingNew += OnSwitchMonthGroupSourceAddingNew;
-            // Any change to the module rows marks the month page as changed, including the reset
-            // raised when another module is bound.
+            // Any change to the module rows marks the month page as changed; choosing another module
+            // keeps the flag (smGroupSelect_SelectedIndexChanged).
             _dgvSwitchMonthGroupSource.ListChanged += OnDgvSwitchInventorySourceChanged;
 
 
@@ -591,7 +593,7 @@ namespace Core.Setting.Future.Forms
             dgvSwitchMonth.Enabled = selectedGroup != null;
             // The grid is bound directly to the selected module's Settings list, so grid edits
             // change that list in place.
-            _dgvSwitchMonthGroupSource.DataSource = selectedGroup?.Settings;
+            OrderSettingForm.SetGridList(dgvSwitchMonth, _dgvSwitchMonthGroupSource, selectedGroup?.Settings);
             dgvSwitchMonth.DataSource = _dgvSwitchMonthGroupSource;
 
             // OnPropertyChanged writes every keystroke into SwitchTime, and each write flags the
@@ -603,11 +605,14 @@ namespace Core.Setting.Future.Forms
             tbSwitchTime.DataBindings.Add(bind);
         }
 
-        /// <summary> 解除時間欄的繫結：Mono 移除的繫結仍會把文字寫入原模組，所以先停止寫入 </summary>
+        /// <summary> 解除時間欄的繫結：Mono 移除的繫結仍會在文字與原模組之間互相寫入，所以先停止兩個方向 </summary>
         private void ClearSwitchTimeBinding()
         {
             foreach (System.Windows.Forms.Binding old in tbSwitchTime.DataBindings)
+            {
                 old.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                old.ControlUpdateMode = ControlUpdateMode.Never;
+            }
             tbSwitchTime.DataBindings.Clear();
         }
 
@@ -618,6 +623,12 @@ namespace Core.Setting.Future.Forms
             if (_switchMonthGroupModels.Any(g => g.Name == name))
             {
                 MessageBox.Show("模組名稱 \"" + name + "\" 已存在", "新增");
+                return;
+            }
+            // 設定以 [ ] 分隔模組（SwitchMonthGroupList.FromString），名稱含有它們就讀不回來
+            if (name.IndexOfAny(new[] { '[', ']' }) >= 0)
+            {
+                MessageBox.Show("模組名稱 \"" + name + "\" 不能含有 [ 或 ]", "新增");
                 return;
             }
 
@@ -631,6 +642,7 @@ namespace Core.Setting.Future.Forms
             group.Settings.Add(model);
 
             _switchMonthGroupModels.Add(group);
+            cbSwitchMonthGroup.SelectedItem = group;
             ReadSwitchMonthSetting();
             SwitchMonthChanged();
         }
@@ -700,7 +712,10 @@ namespace Core.Setting.Future.Forms
         }
         private void smGroupSelect_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // 只是看另一個模組不算異動：重新繫結表格與時間欄引發的事件不改變異動旗標
+            bool changed = _IsSwitchMonthChanged;
             ReadSwitchMonthSetting();
+            _IsSwitchMonthChanged = changed;
         }
         #endregion
 
