@@ -247,8 +247,13 @@ namespace Core.Tests.Setting
             DataGridView dgv = Field<DataGridView>(form, "dgvSwitchMonth");
             dgv.CurrentCell = dgv[1, 2];
             Field<ComboBox>(form, "cbSwitchMonthGroup").SelectedIndex = 1;
-
             Assert.Equal("2031/02/19", dgv[1, 0].Value);
+            dgv.CurrentCell = dgv[1, dgv.NewRowIndex];
+            Type(dgv.CurrentCell, "2031/03/18");
+            Type(dgv[2, 1], "2031/04");
+            Click(form, "btnSmSave");
+
+            Assert.Equal("2031/03/18", new FutureSetting().SwitchMonthGroupList["MTX"].Last().RollOverDate);
         }
 
         [Fact]
@@ -297,10 +302,11 @@ namespace Core.Tests.Setting
             SwitchMonthForm form = Open(setting);
             Field<TabControl>(form, "tabControl1").SelectedIndex = 1;
             DataGridView dgv = Field<DataGridView>(form, "dgvSwitchInventory");
-            int row = NewRow(form, "_dgvSwitchInventorySource");
+            dgv.CurrentCell = dgv[1, dgv.NewRowIndex];
+            int row = dgv.CurrentCell.RowIndex;
+            Type(dgv.CurrentCell, "TXF.3102");
             Pick(form, dgv, row, "dgvColumn_siAccount", "F020000-1234567-");
             Pick(form, dgv, row, "dgvColumn_siMonthMode", "MTX");
-            Type(dgv[1, row], "TXF.3102");
             Assert.Equal("台灣期貨", dgv[4, row].FormattedValue);
             Type(dgv[3, row], "一平倉一新倉");
             Type(dgv[5, row], "8:5");

@@ -33,7 +33,7 @@ namespace Core.Setting.Future.Forms
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tbSwitchTime = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.dgvSwitchMonth = new System.Windows.Forms.DataGridView();
+            this.dgvSwitchMonth = new Core.Setting.BindingDataGridView();
             this.dgvColumn_smBeginDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvColumn_smBeforeMonthSwitchDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvColumn_smNewSymbolYearMonth = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -49,7 +49,7 @@ namespace Core.Setting.Future.Forms
             this.label2 = new System.Windows.Forms.Label();
             this.btnSiCancel = new System.Windows.Forms.Button();
             this.btnSiSave = new System.Windows.Forms.Button();
-            this.dgvSwitchInventory = new System.Windows.Forms.DataGridView();
+            this.dgvSwitchInventory = new Core.Setting.BindingDataGridView();
             this.dgvColumn_siAccount = new System.Windows.Forms.DataGridViewButtonColumn();
             this.dgvColumn_siSymbol = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvColumn_siMonthMode = new System.Windows.Forms.DataGridViewButtonColumn();
@@ -498,12 +498,12 @@ namespace Core.Setting.Future.Forms
         private System.Windows.Forms.Button btnSmAdd;
         private System.Windows.Forms.Button btnSmDelete;
         private System.Windows.Forms.Label label28;
-        private System.Windows.Forms.DataGridView dgvSwitchMonth;
+        private Core.Setting.BindingDataGridView dgvSwitchMonth;
         private System.Windows.Forms.Button btnSmCancel;
         private System.Windows.Forms.Button btnSmSave;
         private System.Windows.Forms.Button btnSiCancel;
         private System.Windows.Forms.Button btnSiSave;
-        private System.Windows.Forms.DataGridView dgvSwitchInventory;
+        private Core.Setting.BindingDataGridView dgvSwitchInventory;
         private System.Windows.Forms.RadioButton rbInventoryUpdateHalfAuto;
         private System.Windows.Forms.RadioButton rbInventoryUpdateAuto;
         private System.Windows.Forms.Button btnCsCancel;

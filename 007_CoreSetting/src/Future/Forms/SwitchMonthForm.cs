@@ -316,6 +316,10 @@ namespace Core.Setting.Future.Forms
             InitializeSwitchForm();
             InitializeSwitchInventoryForm();
             InitializeInventoryCommonSettingForm();
+
+            // Mono：關閉對話盒（新增的模組名稱、訊息盒）後表單中沒有控制項持有焦點，點表格也不給它，輸入的字就不見了
+            foreach (DataGridView grid in new[] { dgvSwitchMonth, dgvSwitchInventory })
+                grid.MouseDown += (s, e) => { if (!grid.ContainsFocus) grid.Focus(); };
         }
 
         /// <summary> 初始化 ComboBoxModelExt Item </summary>
