@@ -1533,13 +1533,13 @@ namespace CapitalBroker
             if (nCode == 0)
             {
                 // The message returned by a synchronous send is used as the pending key. It is
-                // registered with the pool and added to the unmapped list that the ack watchdog
-                // times.
-                this._orderPool.OnOrderSend(bstrMessage, corder);
+                // added to the unmapped list that the ack watchdog times before it is registered
+                // with the pool, which may hand on an ack that is already waiting at once.
                 lock (CapitalBroker._SENDINGKEY_LOCK)
                 {
                     this._unMappedSendingKey.Add(bstrMessage);
                 }
+                this._orderPool.OnOrderSend(bstrMessage, corder);
                 return true;
             }
             else
@@ -1619,11 +1619,11 @@ namespace CapitalBroker
             this.InfoLog(string.Format("送單 Result: {0}, ResultCode={1}, Msg={2}, ResultMsg={3}", "FUTUREORDER", nCode, resultMsg, bstrMessage));
             if (nCode == 0)
             {
-                this._orderPool.OnOrderSend(bstrMessage, corder);
                 lock (CapitalBroker._SENDINGKEY_LOCK)
                 {
                     this._unMappedSendingKey.Add(bstrMessage);
                 }
+                this._orderPool.OnOrderSend(bstrMessage, corder);
                 return true;
             }
             else
@@ -1732,11 +1732,11 @@ namespace CapitalBroker
                             + string.Format(" sTradeType={0},", order.sTradeType));
             if (nCode == 0)
             {
-                this._orderPool.OnOrderSend(bstrMessage, corder);
                 lock (CapitalBroker._SENDINGKEY_LOCK)
                 {
                     this._unMappedSendingKey.Add(bstrMessage);
                 }
+                this._orderPool.OnOrderSend(bstrMessage, corder);
                 return true;
             }
             else

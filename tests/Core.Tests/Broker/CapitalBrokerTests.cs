@@ -149,6 +149,31 @@ namespace Core.Tests.Broker
         }
 
         [Fact]
+        public void ManyOrdersInARowAreAcknowledgedWithoutTheAckWatchdogDisconnecting()
+        {
+            using (Session s = new Session())
+            {
+                s.LogOn();
+                List<string> unacknowledged = Private.Field<List<string>>(s.Broker, "_unMappedSendingKey");
+                Order first = s.Broker.CreateOrder(s.Account(AccMarket.TW_FUTURE_Account), Txf(), 0, 1, OrderPType.Market, OrderEType.New, TimeInForce.ROD);
+                bool listedAtAck = false;
+                s.Broker.OnOrderReply += (flag, order, msg, qty) => { if (order == first && flag == OrderReplyFlag.SendOK) listedAtAck = unacknowledged.Count > 0; };
+                // 第一張送單停在 Ack 檢測清單的鎖前，回報先到委託池：送單鍵此時必須已在清單中。
+                lock (s.Broker.GetType().GetField("_SENDINGKEY_LOCK", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
+                {
+                    new Thread(() => s.Broker.SendOrder(first)).Start();
+                    Dialogs.PumpUntil(() => s.RepliesOf(first).Length > 0, 1000);
+                }
+                Order[] orders = Enumerable.Range(1, 29).Select(i => s.Send(AccMarket.TW_FUTURE_Account, Txf(), 0, 1, OrderPType.Market)).ToArray();
+                s.WaitFor(() => orders.Concat(new[] { first }).All(o => s.RepliesOf(o).Contains(OrderReplyFlag.SendOK)));
+
+                Assert.True(listedAtAck);
+                Assert.True(Dialogs.PumpUntil(() => unacknowledged.Count == 0, 2000), string.Join(",", unacknowledged));
+                Assert.DoesNotContain(StateFlag.CS_DISCONNECTED, s.States);
+            }
+        }
+
+        [Fact]
         public void StockAndOverseaFuturesOrdersAreAcknowledged()
         {
             using (Session s = new Session())
