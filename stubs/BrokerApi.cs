@@ -160,6 +160,12 @@ namespace CydaTo
             }
         }
 
+        /// <summary>登出：再登入前，這個 ID 的委託、刪單與查詢都以 NotLoggedIn 拒絕。</summary>
+        internal static void SignOut(string id)
+        {
+            lock (Sync) { Ready(); _loggedIn.Remove(id); }
+        }
+
         /// <summary>傳入 null 時只問是否有任何 ID 已登入。</summary>
         internal static int CheckLogin(string id)
         {

@@ -308,13 +308,19 @@ namespace CydaTo
                 BrokerApi.Raise(() => { foreach (SKReplyLibClass reply in All()) reply.OnSolaceReplyDisconnect?.Invoke(bstrUserID, 0); });
         }
 
-        /// <summary>只有開著的回報連線關掉時才有 OnSolaceReplyDisconnect（代碼 0）。</summary>
+        /// <summary>
+        /// 只有開著的回報連線關掉時才有 OnSolaceReplyDisconnect（代碼 0），並登出這個 ID，如同主機：
+        /// 程式關掉連線後，它的委託以 NotLoggedIn 拒絕，直到再登入。
+        /// </summary>
         public int SKReplyLib_SolaceCloseByID(string bstrUserID)
         {
             lock (BrokerApi.Sync)
             {
                 if (BrokerApi.ReplyConnection(bstrUserID, false))
+                {
+                    BrokerApi.SignOut(bstrUserID);
                     BrokerApi.Raise(() => OnSolaceReplyDisconnect?.Invoke(bstrUserID, 0));
+                }
                 return BrokerApi.Success;
             }
         }

@@ -242,13 +242,23 @@ namespace Core.Tests.Broker
         }
 
         [Fact]
-        public void DisconnectEndsDisconnected()
+        public void DisconnectEndsDisconnectedAndOrdersAreRefusedUntilTheIdLogsInAgain()
         {
             using (Session s = new Session())
             {
                 s.LogOn();
+                AccRec account = s.Account(AccMarket.TW_FUTURE_Account);
                 s.Broker.Disconnect();
                 s.WaitFor(() => s.States.Last() == StateFlag.CS_DISCONNECTED);
+                Order refused = s.Broker.CreateOrder(account, Txf(), 0, 1, OrderPType.Market, OrderEType.New, TimeInForce.ROD);
+
+                Assert.False(s.Broker.SendOrder(refused));
+                Assert.Equal(new[] { OrderReplyFlag.SendFailed }, s.RepliesOf(refused));
+                s.Broker.Connect(new BrokerConnectParam { ConnectID = Id, ConnectPwd = "1234", ConnectHost = "", ConnectParam_1 = "", ConnectParam_2 = "" });
+                s.WaitFor(() => s.States.Last() == StateFlag.CS_LOGON);
+                Order filled = s.Send(AccMarket.TW_FUTURE_Account, Txf(), 0, 1, OrderPType.Market);
+                s.WaitFor(() => s.Deals.Count > 0);
+                Assert.Equal(new[] { filled }, s.Deals.Select(d => d.Item2));
             }
         }
 
