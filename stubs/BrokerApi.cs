@@ -86,6 +86,8 @@ namespace CydaTo
         static string _lastLogin;
         static bool _quoteConnected;
         static HashSet<string> _replyConnected;
+        /// <summary>回報連線開著時又登入的 ID：關掉那條舊連線不登出新的登入。</summary>
+        static HashSet<string> _loggedInAgain;
         static List<Order> _resting;
         static Dictionary<Tuple<Account, Product>, int> _positions;
 
@@ -134,6 +136,7 @@ namespace CydaTo
             _lastLogin = null;
             _quoteConnected = false;
             _replyConnected = new HashSet<string>();
+            _loggedInAgain = new HashSet<string>();
             _resting = new List<Order>();
             _positions = new Dictionary<Tuple<Account, Product>, int>();
             _loaded = true;
@@ -155,6 +158,7 @@ namespace CydaTo
                 if (id == null || !_passwords.TryGetValue(id, out known) || known != password)
                     return BadLogin;
                 _loggedIn.Add(id);
+                if (_replyConnected.Contains(id)) _loggedInAgain.Add(id);
                 _lastLogin = id;
                 return Success;
             }
@@ -163,7 +167,7 @@ namespace CydaTo
         /// <summary>登出：再登入前，這個 ID 的委託、刪單與查詢都以 NotLoggedIn 拒絕。</summary>
         internal static void SignOut(string id)
         {
-            lock (Sync) { Ready(); _loggedIn.Remove(id); }
+            lock (Sync) { Ready(); if (!_loggedInAgain.Remove(id)) _loggedIn.Remove(id); }
         }
 
         /// <summary>傳入 null 時只問是否有任何 ID 已登入。</summary>
@@ -191,7 +195,7 @@ namespace CydaTo
             {
                 Ready();
                 bool wasOpen = _replyConnected.Contains(id);
-                if (open) _replyConnected.Add(id);
+                if (open) { _replyConnected.Add(id); _loggedInAgain.Remove(id); }
                 else _replyConnected.Remove(id);
                 return wasOpen;
             }
