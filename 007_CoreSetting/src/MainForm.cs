@@ -9,6 +9,7 @@ using Core.BaseBroker;
 using Core.BaseBroker.Attributes;
 using Core.Setting.Future;
 using Core.Setting.Future.Forms;
+using Core.Setting.Inventory;
 using Core.Setting.LogUpload;
 using Core.Setting.Stock;
 
@@ -41,7 +42,7 @@ namespace Core.Setting
             AddEntry(menuFuture, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowOnce(ref _futureStateForm, () => new BrokerConnectStateForm(future)));
             AddEntry(menuFuture, "庫存部位 及 轉倉", Properties.Resources.InventoryRollOver, (s, e) => ShowOnce(ref _futureInventoryForm, () => new Future.Forms.InventoryForm(future)));
             AddEntry(menuFuture, "下單設定", Properties.Resources.CommonSettings, (s, e) => OpenDialog(new OrderSettingForm(future)));
-            AddEntry(menuFuture, "轉倉 及 庫存更新 設定", Properties.Resources.InventoryRollOver, (s, e) => future.ShowSwitchMonthFormDialog());
+            AddEntry(menuFuture, "轉倉 及 庫存更新 設定", Properties.Resources.InventoryRollOver, (s, e) => ShowSwitchMonthFormDialog(future));
 
             AddEntry(menuStock, "連線參數設定", Properties.Resources.ConnParams, (s, e) => OpenDialog(new BrokerConnectForm(stock, brokerTypes)));
             AddEntry(menuStock, "Broker連線狀態", Properties.Resources.Disconnect, (s, e) => ShowOnce(ref _stockStateForm, () => new BrokerConnectStateForm(stock)));
@@ -74,6 +75,18 @@ namespace Core.Setting
                 form = create();
             form.Show();
             form.Activate();
+        }
+
+        /// <summary>
+        /// 如同期貨庫存視窗的「修改設定...」：設定後各部位重新取得轉倉設定，開過的庫存視窗重新顯示庫存更新方式。
+        /// </summary>
+        private void ShowSwitchMonthFormDialog(FutureSetting future)
+        {
+            future.ShowSwitchMonthFormDialog();
+            lock (future._lock)
+                foreach (InventoryState state in future.InventoryGroup.InventoryList)
+                    state.ReloadSwitchMod();
+            _futureInventoryForm?.LoadInventoryCommonSetting();
         }
 
         /// <summary>

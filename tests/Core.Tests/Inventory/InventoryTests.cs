@@ -231,6 +231,26 @@ namespace Core.Tests.Inventory
         }
 
         [Fact]
+        public void RuleSavedFromTheMainMenuReachesTheOpenPositionWindow()
+        {
+            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOntEntery, 0);
+            SwitchInventory rule = setting.SwitchInventoryGroup.Single();
+            setting.SwitchInventoryGroup.Clear();
+            setting.SetInventory(Account(OverseaAccount), new Symbol("CL.202501.NYMEX"), InventoryKind.Normal, 1);
+            MainForm main = new MainForm(setting, new StockSetting(), new BrokerTypeInfo[0]);
+            main.Show();
+            Start.StartTests.Entry(main, "期貨", "庫存部位 及 轉倉").PerformClick();
+            Form form = Application.OpenForms.OfType<Core.Setting.Future.Forms.InventoryForm>().Single();
+            Assert.Equal("", Row(form, "CL.202501")[5]);
+            using (Dialogs dialogs = new Dialogs(Dialogs.Form<Core.Setting.Future.Forms.SwitchMonthForm>(f => { setting.SwitchInventoryGroup.Add(rule); f.Close(); })))
+            {
+                Start.StartTests.Entry(main, "期貨", "轉倉 及 庫存更新 設定").PerformClick();
+                Assert.True(dialogs.Done);
+            }
+            Assert.Equal(new[] { "CL", "今日為轉倉日" }, new[] { Grid(form).Rows[0].Cells["MonthModel"].Value, Row(form, "CL.202501")[5] });
+        }
+
+        [Fact]
         public void ClearingRemovesTheRowsOfQuantityZero()
         {
             FutureSetting setting = new FutureSetting();
@@ -257,6 +277,26 @@ namespace Core.Tests.Inventory
             Assert.True(Dialogs.PumpUntil(() => Row(form, "2330") != null, 20000));
 
             Assert.Equal(new[] { "9A95-0054321-", "2330", "一般", "買", "1000", "", "" }, Row(form, "2330"));
+        }
+
+        [Fact]
+        public void GridsKeepTheirColumnSetupWhenShownAndRefilled()
+        {
+            FutureSetting future = new FutureSetting();
+            StockSetting stock = new StockSetting();
+            foreach (BaseSetting setting in new BaseSetting[] { future, stock })
+            {
+                Form form = setting == future ? (Form)new Core.Setting.Future.Forms.InventoryForm(future) : new Core.Setting.Stock.Forms.InventoryForm(stock);
+                form.Show();
+                // 新的部位使表格清空重填
+                foreach (string symbol in new[] { "TXFL4", "MXFL4" })
+                {
+                    setting.SetInventory(Account(FutureAccount), new Symbol(symbol, "TAIFEX", MarketType.FUTURE, CommodityCategory.FUTURE), InventoryKind.Normal, 1);
+                    Assert.True(Dialogs.PumpUntil(() => Row(form, symbol) != null));
+                    DataGridView grid = Grid(form);
+                    Assert.Equal(new object[] { "帳戶", false, true }, new object[] { grid.Columns["Account"].HeaderText, grid.Columns["#RowDataKey"].Visible, grid.Rows[0].Cells["Quantity"].ReadOnly });
+                }
+            }
         }
 
         /// <summary>部位的 狀態|作業/訊息。</summary>

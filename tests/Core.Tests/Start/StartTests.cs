@@ -18,7 +18,7 @@ namespace Core.Tests.Start
         }
 
         /// <summary>主選單中依文字一層層找到的項目。</summary>
-        static ToolStripMenuItem Entry(Form main, params string[] path)
+        internal static ToolStripMenuItem Entry(Form main, params string[] path)
         {
             ToolStripItemCollection items = main.MainMenuStrip.Items;
             ToolStripMenuItem item = null;

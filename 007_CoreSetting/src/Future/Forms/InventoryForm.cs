@@ -311,7 +311,26 @@ namespace Core.Setting.Future.Forms
             this.dgvInventory.Columns.Clear();
 
             this.dgvInventory.DataSource = this._dgvinventoryDataTable;
+            this.dgvInventory.DataBindingComplete += dgvInventory_DataBindingComplete;
+            this.PresetColumns();
+        }
 
+        /// <summary>
+        /// Mono's DataGridView generates the table's columns again, visible, when the window is
+        /// shown and when the table is cleared. It keeps the button column in front and generates
+        /// no Message column, as the button column binds it; named Message, the button column is
+        /// replaced as the generated one was, and the columns are set up again.
+        /// </summary>
+        private void dgvInventory_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            if (!this.dgvInventory.Columns[ROW_DATA_KEY].Visible)
+                return;
+            this.dgvInventory.Columns.OfType<DataGridViewDisableButtonColumn>().Single().Name = "Message";
+            this.PresetColumns();
+        }
+
+        private void PresetColumns()
+        {
             // #Role: Column Header
             this.dgvInventory.Columns["Account"].HeaderText = "帳戶";
             this.dgvInventory.Columns["SymbolCode"].HeaderText = "商品ID";
@@ -353,6 +372,7 @@ namespace Core.Setting.Future.Forms
             {
                 item.ReadOnly = true;
             }
+            this.dgvInventory.Columns["Quantity"].ReadOnly = !this._isEditMode;
         }
 
         private void LoadInventoryList()
@@ -488,7 +508,7 @@ namespace Core.Setting.Future.Forms
             }
         }
 
-        private void LoadInventoryCommonSetting()
+        internal void LoadInventoryCommonSetting()
         {
             lock(_setting._lock)
             {

@@ -243,6 +243,28 @@ namespace Core.Setting.Stock.Forms
             // instead.
             dgvInventory.Columns.Clear();
             dgvInventory.DataSource = _dgvinventoryDataTable;
+            dgvInventory.DataBindingComplete += dgvInventory_DataBindingComplete;
+            PresetColumns();
+        }
+
+        /// <summary>
+        /// Mono's DataGridView generates the table's columns again, visible, when the window is
+        /// shown and when the table is cleared. It keeps the button column in front and generates
+        /// no Message column, as the button column binds it; named Message, the button column is
+        /// replaced as the generated one was, and the columns are set up again.
+        /// </summary>
+        private void dgvInventory_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            if (!dgvInventory.Columns[ROW_DATA_KEY].Visible)
+            {
+                return;
+            }
+            dgvInventory.Columns.OfType<DataGridViewDisableButtonColumn>().Single().Name = "Message";
+            PresetColumns();
+        }
+
+        private void PresetColumns()
+        {
             dgvInventory.Columns["Account"].HeaderText = "帳戶";
             dgvInventory.Columns["SymbolCode"].HeaderText = "商品ID";
             dgvInventory.Columns["KindText"].HeaderText = "庫存種類";
@@ -284,6 +306,7 @@ namespace Core.Setting.Stock.Forms
             {
                 column.ReadOnly = true;
             }
+            dgvInventory.Columns["Quantity"].ReadOnly = !_isEditMode;
         }
 
         /// <summary>
