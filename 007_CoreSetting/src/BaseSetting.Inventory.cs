@@ -110,17 +110,27 @@ namespace Core.Setting
 
         #region 券商的庫存與成交
 
+        /// <summary>這個設定的帳號市場：期貨設定是國內與海外期貨，證券設定是證券。</summary>
+        protected abstract AccMarket AccMarkets { get; }
+
+        /// <summary>帳號的市場是這個設定的；券商還沒回報市場的帳號（NONE）也算。</summary>
+        internal bool IsOwnAccount(AccRec account)
+        {
+            return account.AccMarket == AccMarket.NONE || (account.AccMarket & AccMarkets) != AccMarket.NONE;
+        }
+
+        /// <summary>連線的帳號可能屬於各個市場：只取這個設定的帳號的庫存與成交。</summary>
         private void HookInventory(Connection conn)
         {
             conn.Broker.OnQueryInventoryReply += invs =>
             {
                 if (!conn.Stopped)
-                    foreach (RpInventory inv in invs)
+                    foreach (RpInventory inv in invs.Where(i => IsOwnAccount(i.Account)))
                         SetInventory(inv.Account, inv.Symbol, InventoryKind.Normal, inv.BuySell == BuySell.Sell ? -inv.Quantity : inv.Quantity);
             };
             conn.Broker.OnDealReply += (flag, order, deal, msg) =>
             {
-                if (conn.Stopped)
+                if (conn.Stopped || !IsOwnAccount(order.AccRec))
                     return;
                 lock (_lock)
                 {
@@ -138,7 +148,7 @@ namespace Core.Setting
         }
 
         /// <summary>
-        /// 全自動：連線登入後依序查詢它每個帳號的庫存，查詢前把該帳號的一般部位歸零。
+        /// 全自動：連線登入後依序查詢它這個設定的每個帳號的庫存，查詢前把該帳號的一般部位歸零。
         /// 查詢可能等待券商的查詢間隔，所以不在券商的執行緒上進行。
         /// </summary>
         private void QueryInventory(Connection conn)
@@ -147,7 +157,7 @@ namespace Core.Setting
                 return;
             Task.Run(() =>
             {
-                foreach (AccRec acc in conn.Broker.AccRecs)
+                foreach (AccRec acc in conn.Broker.AccRecs.Where(IsOwnAccount))
                 {
                     if (conn.Stopped)
                         return;

@@ -13,6 +13,11 @@ namespace Core.Setting.Future
     /// </summary>
     public partial class FutureSetting
     {
+        protected override AccMarket AccMarkets
+        {
+            get { return AccMarket.TW_FUTURE_Account | AccMarket.TO_FUTURE_Account; }
+        }
+
         internal override SwitchInventory.SwitchInventory FindSwitchInventory(InventoryState state)
         {
             return SwitchInventoryGroup.FirstOrDefault(r => r.Account == state.Account.AccKey && r.Symbol.Split('.')[0] == state.Symbol.SymbolID);

@@ -1,3 +1,4 @@
+using Core.BaseBroker;
 using Microsoft.Win32;
 
 namespace Core.Setting.Stock
@@ -10,6 +11,11 @@ namespace Core.Setting.Stock
         public StockSetting()
             : base("Stock", "證")
         { }
+
+        protected override AccMarket AccMarkets
+        {
+            get { return AccMarket.TW_STOCK_Account | AccMarket.US_STOCK_Account; }
+        }
 
         public void ShowInventoryUpdateFormDialog()
         {

@@ -280,6 +280,38 @@ namespace Core.Tests.Inventory
         }
 
         [Fact]
+        public void EachSettingKeepsToTheAccountsOfItsMarket()
+        {
+            Hold("A123456789", "1234", "SendFutureOrder", "FUTUREORDER", "F0200001234567", "TX12", 1);
+            Hold("A123456789", "1234", "SendStockOrder", "STOCKORDER", "9A950012345", "2330", 1000);
+            StockSetting stock = Connect(new StockSetting(), "A123456789", "1234");
+            Assert.True(Dialogs.PumpUntil(() => LoggedOn(stock), 20000));
+            Form stockForm = new Core.Setting.Stock.Forms.InventoryForm(stock);
+            stockForm.Show();
+            Assert.True(Dialogs.PumpUntil(() => Row(stockForm, "2330") != null, 20000));
+
+            // 證券設定的連線上期貨帳號的成交
+            BaseBroker.BaseBroker broker = BrokerOf(stock, FutureAccount);
+            bool dealt = false;
+            broker.OnDealReply += (flag, order, deal, msg) => dealt = true;
+            broker.SendOrder(broker.CreateOrder(Account(FutureAccount), new Symbol("MXFL4", "TAIFEX", MarketType.FUTURE, CommodityCategory.FUTURE),
+                0, 1, OrderPType.Market, OrderEType.New, TimeInForce.IOC));
+            Assert.True(Dialogs.PumpUntil(() => dealt));
+            Application.DoEvents();
+            Assert.Equal(new object[] { "2330" }, Grid(stockForm).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["SymbolCode"].Value));
+
+            // 帳號清單：證券視窗只有證券帳號，期貨視窗只有期貨與海外期貨帳號
+            FutureSetting future = new FutureSetting();
+            future.AccList.AddRange(stock.AccList);
+            future.SaveAccList();
+            Form futureForm = new Core.Setting.Future.Forms.InventoryForm(future);
+            futureForm.Show();
+            Func<Form, IEnumerable<string>> accounts = f => Control<ComboBox>(f, "cbAccRec").Items.Cast<object>().Select(Control<ComboBox>(f, "cbAccRec").GetItemText);
+            Assert.Equal(new[] { "9A95-0012345-" }, accounts(stockForm));
+            Assert.Equal(new[] { FutureAccount, OverseaAccount }, accounts(futureForm));
+        }
+
+        [Fact]
         public void GridsKeepTheirColumnSetupWhenShownAndRefilled()
         {
             FutureSetting future = new FutureSetting();

@@ -416,7 +416,7 @@ namespace Core.Setting.Future.Forms
                 // itself.
                 this._accList.Clear();
                 this._setting.LoadAccList();
-                foreach (var item in this._setting.AccList)
+                foreach (var item in this._setting.AccList.Where(this._setting.IsOwnAccount))
                 {
                     this._accList.Add(new ComboBoxModelExt<AccRec>(item));
                 }

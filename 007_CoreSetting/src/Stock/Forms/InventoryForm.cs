@@ -353,7 +353,7 @@ namespace Core.Setting.Stock.Forms
             {
                 _accList.Clear();
                 _setting.LoadAccList();
-                foreach (var acc in _setting.AccList)
+                foreach (var acc in _setting.AccList.Where(_setting.IsOwnAccount))
                 {
                     _accList.Add(new ComboBoxModelExt<AccRec>(acc));
                 }
