@@ -154,7 +154,9 @@ namespace Core.Setting.Future.Forms
                 // UI::ComboBox::cbAccRec
                 this.cbAccRec.DisplayMember = "Display";
                 this.cbAccRec.ValueMember = "Value";
-                this.cbAccRec.DataBindings.Add("SelectedValue", _model, "Account", false, DataSourceUpdateMode.OnPropertyChanged);
+                // Formatting-enabled: under Mono a list of one account has no selection when the combo
+                // box is created, and the null it then writes back is skipped instead of thrown.
+                this.cbAccRec.DataBindings.Add("SelectedValue", _model, "Account", true, DataSourceUpdateMode.OnPropertyChanged);
                 this.cbAccRec.DataSource = this._accList;
 
                 // UI::ComboBox::cbInvKind

@@ -186,11 +186,13 @@ namespace Core.Setting.Stock.Forms
             //設定副格下拉選單
             cbAccRec.DisplayMember = "Display";
             cbAccRec.ValueMember = "Value";
+            // Formatting-enabled: under Mono a list of one account has no selection when the combo
+            // box is created, and the null it then writes back is skipped instead of thrown.
             cbAccRec.DataBindings.Add(
                 "SelectedValue",
                 _model,
                 "Account",
-                false,
+                true,
                 DataSourceUpdateMode.OnPropertyChanged
                 );
             cbAccRec.DataSource = _accList;
