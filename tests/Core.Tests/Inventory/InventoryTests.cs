@@ -252,6 +252,26 @@ namespace Core.Tests.Inventory
         }
 
         [Fact]
+        public void RuleSavedFromTheMainMenuReachesTheOpenPositionWindow()
+        {
+            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOntEntery, 0);
+            SwitchInventory rule = setting.SwitchInventoryGroup.Single();
+            setting.SwitchInventoryGroup.Clear();
+            setting.SetInventory(Account(OverseaAccount), new Symbol("CL.202501.NYMEX"), InventoryKind.Normal, 1);
+            MainForm main = new MainForm(setting, new StockSetting(), new BrokerTypeInfo[0]);
+            main.Show();
+            Start.StartTests.Entry(main, "期貨", "庫存部位 及 轉倉").PerformClick();
+            Form form = Application.OpenForms.OfType<Core.Setting.Future.Forms.InventoryForm>().Single();
+            Assert.Equal("", Row(form, "CL.202501")[5]);
+            using (Dialogs dialogs = new Dialogs(Dialogs.Form<Core.Setting.Future.Forms.SwitchMonthForm>(f => { setting.SwitchInventoryGroup.Add(rule); f.Close(); })))
+            {
+                Start.StartTests.Entry(main, "期貨", "轉倉 及 庫存更新 設定").PerformClick();
+                Assert.True(dialogs.Done);
+            }
+            Assert.Equal(new[] { "CL", "今日為轉倉日" }, new[] { Grid(form).Rows[0].Cells["MonthModel"].Value, Row(form, "CL.202501")[5] });
+        }
+
+        [Fact]
         public void ClearingRemovesTheRowsOfQuantityZero()
         {
             FutureSetting setting = new FutureSetting();
@@ -278,6 +298,58 @@ namespace Core.Tests.Inventory
             Assert.True(Dialogs.PumpUntil(() => Row(form, "2330") != null, 20000));
 
             Assert.Equal(new[] { "9A95-0054321-", "2330", "一般", "買", "1000", "", "" }, Row(form, "2330"));
+        }
+
+        [Fact]
+        public void EachSettingKeepsToTheAccountsOfItsMarket()
+        {
+            Hold("A123456789", "1234", "SendFutureOrder", "FUTUREORDER", "F0200001234567", "TX12", 1);
+            Hold("A123456789", "1234", "SendStockOrder", "STOCKORDER", "9A950012345", "2330", 1000);
+            StockSetting stock = Connect(new StockSetting(), "A123456789", "1234");
+            Assert.True(Dialogs.PumpUntil(() => LoggedOn(stock), 20000));
+            Form stockForm = new Core.Setting.Stock.Forms.InventoryForm(stock);
+            stockForm.Show();
+            Assert.True(Dialogs.PumpUntil(() => Row(stockForm, "2330") != null, 20000));
+
+            // 證券設定的連線上期貨帳號的成交
+            BaseBroker.BaseBroker broker = BrokerOf(stock, FutureAccount);
+            bool dealt = false;
+            broker.OnDealReply += (flag, order, deal, msg) => dealt = true;
+            broker.SendOrder(broker.CreateOrder(Account(FutureAccount), new Symbol("MXFL4", "TAIFEX", MarketType.FUTURE, CommodityCategory.FUTURE),
+                0, 1, OrderPType.Market, OrderEType.New, TimeInForce.IOC));
+            Assert.True(Dialogs.PumpUntil(() => dealt));
+            Application.DoEvents();
+            Assert.Equal(new object[] { "2330" }, Grid(stockForm).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["SymbolCode"].Value));
+
+            // 帳號清單：證券視窗只有證券帳號，期貨視窗只有期貨與海外期貨帳號
+            FutureSetting future = new FutureSetting();
+            future.AccList.AddRange(stock.AccList);
+            future.SaveAccList();
+            Form futureForm = new Core.Setting.Future.Forms.InventoryForm(future);
+            futureForm.Show();
+            Func<Form, IEnumerable<string>> accounts = f => Control<ComboBox>(f, "cbAccRec").Items.Cast<object>().Select(Control<ComboBox>(f, "cbAccRec").GetItemText);
+            Assert.Equal(new[] { "9A95-0012345-" }, accounts(stockForm));
+            Assert.Equal(new[] { FutureAccount, OverseaAccount }, accounts(futureForm));
+        }
+
+        [Fact]
+        public void GridsKeepTheirColumnSetupWhenShownAndRefilled()
+        {
+            FutureSetting future = new FutureSetting();
+            StockSetting stock = new StockSetting();
+            foreach (BaseSetting setting in new BaseSetting[] { future, stock })
+            {
+                Form form = setting == future ? (Form)new Core.Setting.Future.Forms.InventoryForm(future) : new Core.Setting.Stock.Forms.InventoryForm(stock);
+                form.Show();
+                // 新的部位使表格清空重填
+                foreach (string symbol in new[] { "TXFL4", "MXFL4" })
+                {
+                    setting.SetInventory(Account(FutureAccount), new Symbol(symbol, "TAIFEX", MarketType.FUTURE, CommodityCategory.FUTURE), InventoryKind.Normal, 1);
+                    Assert.True(Dialogs.PumpUntil(() => Row(form, symbol) != null));
+                    DataGridView grid = Grid(form);
+                    Assert.Equal(new object[] { "帳戶", false, true }, new object[] { grid.Columns["Account"].HeaderText, grid.Columns["#RowDataKey"].Visible, grid.Rows[0].Cells["Quantity"].ReadOnly });
+                }
+            }
         }
 
         /// <summary>部位的 狀態|作業/訊息。</summary>

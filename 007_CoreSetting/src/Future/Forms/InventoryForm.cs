@@ -154,7 +154,9 @@ namespace Core.Setting.Future.Forms
                 // UI::ComboBox::cbAccRec
                 this.cbAccRec.DisplayMember = "Display";
                 this.cbAccRec.ValueMember = "Value";
-                this.cbAccRec.DataBindings.Add("SelectedValue", _model, "Account", false, DataSourceUpdateMode.OnPropertyChanged);
+                // Formatting-enabled: under Mono a list of one account has no selection when the combo
+                // box is created, and the null it then writes back is skipped instead of thrown.
+                this.cbAccRec.DataBindings.Add("SelectedValue", _model, "Account", true, DataSourceUpdateMode.OnPropertyChanged);
                 this.cbAccRec.DataSource = this._accList;
 
                 // UI::ComboBox::cbInvKind
@@ -311,7 +313,26 @@ namespace Core.Setting.Future.Forms
             this.dgvInventory.Columns.Clear();
 
             this.dgvInventory.DataSource = this._dgvinventoryDataTable;
+            this.dgvInventory.DataBindingComplete += dgvInventory_DataBindingComplete;
+            this.PresetColumns();
+        }
 
+        /// <summary>
+        /// Mono's DataGridView generates the table's columns again, visible, when the window is
+        /// shown and when the table is cleared. It keeps the button column in front and generates
+        /// no Message column, as the button column binds it; named Message, the button column is
+        /// replaced as the generated one was, and the columns are set up again.
+        /// </summary>
+        private void dgvInventory_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            if (!this.dgvInventory.Columns[ROW_DATA_KEY].Visible)
+                return;
+            this.dgvInventory.Columns.OfType<DataGridViewDisableButtonColumn>().Single().Name = "Message";
+            this.PresetColumns();
+        }
+
+        private void PresetColumns()
+        {
             // #Role: Column Header
             this.dgvInventory.Columns["Account"].HeaderText = "帳戶";
             this.dgvInventory.Columns["SymbolCode"].HeaderText = "商品ID";
@@ -353,6 +374,7 @@ namespace Core.Setting.Future.Forms
             {
                 item.ReadOnly = true;
             }
+            this.dgvInventory.Columns["Quantity"].ReadOnly = !this._isEditMode;
         }
 
         private void LoadInventoryList()
@@ -396,7 +418,7 @@ namespace Core.Setting.Future.Forms
                 // itself.
                 this._accList.Clear();
                 this._setting.LoadAccList();
-                foreach (var item in this._setting.AccList)
+                foreach (var item in this._setting.AccList.Where(this._setting.IsOwnAccount))
                 {
                     this._accList.Add(new ComboBoxModelExt<AccRec>(item));
                 }
@@ -488,7 +510,7 @@ namespace Core.Setting.Future.Forms
             }
         }
 
-        private void LoadInventoryCommonSetting()
+        internal void LoadInventoryCommonSetting()
         {
             lock(_setting._lock)
             {

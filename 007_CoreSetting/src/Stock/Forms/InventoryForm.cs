@@ -186,11 +186,13 @@ namespace Core.Setting.Stock.Forms
             //設定副格下拉選單
             cbAccRec.DisplayMember = "Display";
             cbAccRec.ValueMember = "Value";
+            // Formatting-enabled: under Mono a list of one account has no selection when the combo
+            // box is created, and the null it then writes back is skipped instead of thrown.
             cbAccRec.DataBindings.Add(
                 "SelectedValue",
                 _model,
                 "Account",
-                false,
+                true,
                 DataSourceUpdateMode.OnPropertyChanged
                 );
             cbAccRec.DataSource = _accList;
@@ -243,6 +245,28 @@ namespace Core.Setting.Stock.Forms
             // instead.
             dgvInventory.Columns.Clear();
             dgvInventory.DataSource = _dgvinventoryDataTable;
+            dgvInventory.DataBindingComplete += dgvInventory_DataBindingComplete;
+            PresetColumns();
+        }
+
+        /// <summary>
+        /// Mono's DataGridView generates the table's columns again, visible, when the window is
+        /// shown and when the table is cleared. It keeps the button column in front and generates
+        /// no Message column, as the button column binds it; named Message, the button column is
+        /// replaced as the generated one was, and the columns are set up again.
+        /// </summary>
+        private void dgvInventory_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            if (!dgvInventory.Columns[ROW_DATA_KEY].Visible)
+            {
+                return;
+            }
+            dgvInventory.Columns.OfType<DataGridViewDisableButtonColumn>().Single().Name = "Message";
+            PresetColumns();
+        }
+
+        private void PresetColumns()
+        {
             dgvInventory.Columns["Account"].HeaderText = "帳戶";
             dgvInventory.Columns["SymbolCode"].HeaderText = "商品ID";
             dgvInventory.Columns["KindText"].HeaderText = "庫存種類";
@@ -284,6 +308,7 @@ namespace Core.Setting.Stock.Forms
             {
                 column.ReadOnly = true;
             }
+            dgvInventory.Columns["Quantity"].ReadOnly = !_isEditMode;
         }
 
         /// <summary>
@@ -330,7 +355,7 @@ namespace Core.Setting.Stock.Forms
             {
                 _accList.Clear();
                 _setting.LoadAccList();
-                foreach (var acc in _setting.AccList)
+                foreach (var acc in _setting.AccList.Where(_setting.IsOwnAccount))
                 {
                     _accList.Add(new ComboBoxModelExt<AccRec>(acc));
                 }
