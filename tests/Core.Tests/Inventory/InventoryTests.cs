@@ -154,6 +154,22 @@ namespace Core.Tests.Inventory
             Assert.Equal(new object[] { FutureAccount, "MXFL4", InventoryKind.DayTrade, -3 }, new object[] { state.Account.AccKey, state.SymbolCode, state.Kind, state.RealQuantity });
         }
 
+        [Fact]
+        public void OpenWindowsAreEnabledAgainAfterModifyingPositions()
+        {
+            MainForm main = new MainForm(new FutureSetting(), new StockSetting(), new BrokerTypeInfo[0]);
+            main.Show();
+            foreach (string[] entry in new[] { new[] { "期貨", "庫存部位 及 轉倉" }, new[] { "證券", "庫存部位" } })
+                // 修改庫存 以視窗的關閉結束
+                using (Dialogs dialogs = new Dialogs(f => { if (!f.Modal || !f.Text.EndsWith(entry[1])) return false; f.Close(); return true; }))
+                {
+                    Start.StartTests.Entry(main, entry).PerformClick();
+                    Control<Button>(Application.OpenForms.Cast<Form>().Single(f => f.Text.EndsWith(entry[1])), "btn_ModifyInventory").PerformClick();
+                    Assert.True(dialogs.Done);
+                    Assert.All(Application.OpenForms.Cast<Form>(), f => Assert.True(f.Enabled, f.Text));
+                }
+        }
+
         // 新增 TXFL4、數量改為 -3、改為當沖的 MXFL4，然後儲存修改。
         static bool Edit(Form form)
         {

@@ -805,10 +805,14 @@ namespace Core.Setting.Stock.Forms
             // FormClosing, before the normal view is restored.
             this.Visible = false;
             EditMode(true);
-            // Mono's ShowDialog also disables this hidden form, which is still in Application.OpenForms,
-            // so it is enabled again once the dialog runs.
+            // Mono's ShowDialog disables every enabled form in Application.OpenForms (this hidden form and
+            // the main window too) and enables them again only in OnFormClosed, which this form never
+            // reaches because closing only hides it. So this form is enabled once the dialog runs, and
+            // the others once it ends.
             this.BeginInvoke(new Action(() => this.Enabled = true));
+            var enabledForms = Application.OpenForms.Cast<Form>().Where(f => f.Enabled).ToList();
             this.ShowDialog();
+            enabledForms.ForEach(f => f.Enabled = true);
             this.Visible = true;
             EditMode(false);
         }
