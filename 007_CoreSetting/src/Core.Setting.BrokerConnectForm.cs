@@ -133,6 +133,7 @@ namespace Core.Setting
             dgvConnections.DragOver += DgvConnections_DragOver;
             dgvConnections.DragDrop += DgvConnections_DragDrop;
             dgvConnections.ColumnHeaderMouseClick += DgvConnections_ColumnHeaderMouseClick;
+            dgvConnections.RowLeave += (s, e) => BeginInvoke(new Action(RemoveUnfilledRows));
 
         }
 
@@ -160,6 +161,19 @@ namespace Core.Setting
                 // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
                 // soon as a bound row appears.
                 SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
+            }
+        }
+
+        /// <summary>
+        /// 進入新增列時就加入的一列(見 ConnectionGridView)，離開時還沒填任何欄位就拿掉。
+        /// </summary>
+        private void RemoveUnfilledRows()
+        {
+            var current = dgvConnections.CurrentRow?.DataBoundItem;
+            foreach (var viewModel in _brokerConnectViewModels.Where(x => x != current && !x.IsEnable &&
+                string.Concat(x.BrokerName, x.Account, x.Password, x.Host, x.Other, x.Other2, x.TimeJobs) == "").ToList())
+            {
+                _brokerConnectViewModels.Remove(viewModel);
             }
         }
 
@@ -466,6 +480,11 @@ namespace Core.Setting
                 return;
             }
 
+            // Mono 的核取方塊儲存格勾選時不引發 CurrentCellDirtyStateChanged，在這裡提交勾選
+            if (e.ColumnIndex == dgvColumn_Enabled.Index)
+            {
+                dgvConnections.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            }
 
             if (e.ColumnIndex == dgvColumn_Enabled.Index && _setting.MultiChartsKind == MCKind.SIM)
             {
@@ -693,6 +712,8 @@ namespace Core.Setting
             {
                 var draggedRow = _brokerConnectViewModels[_rowIndexFromMouseDown];
 
+                // Mono 的表格逐項跟著移除與插入時，目前儲存格會移到新增列而加入一列：移好後才一次重新整理
+                _brokerConnectViewModels.RaiseListChangedEvents = false;
                 // Remove from original position
                 _brokerConnectViewModels.RemoveAt(_rowIndexFromMouseDown);
 
@@ -706,6 +727,8 @@ namespace Core.Setting
                 rowIndex = Math.Min(_brokerConnectViewModels.Count, rowIndex);
 
                 _brokerConnectViewModels.Insert(rowIndex, draggedRow);
+                _brokerConnectViewModels.RaiseListChangedEvents = true;
+                _brokerConnectViewModels.ResetBindings();
 
                 dgvConnections.ClearSelection();
                 if (rowIndex < dgvConnections.Rows.Count)
@@ -914,7 +937,7 @@ namespace Core.Setting
             this.edReconnInterval = new NumericUpDown();
             this.label1 = new Label();
             this.button1 = new Button();
-            this.dgvConnections = new DataGridView();
+            this.dgvConnections = new ConnectionGridView();
             this.dgvColumn_Enabled = new DataGridViewCheckBoxColumn();
             this.dgvColumn_SelBroker = new DataGridViewButtonColumn();
             this.dgvColumn_UserID = new DataGridViewTextBoxColumn();
@@ -1199,6 +1222,24 @@ namespace Core.Setting
             ((ISupportInitialize)(this.dgvConnections)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>
+        /// 進入新增列(*)時先在清單加入一筆新項目並移到它上面，新增列留在下方。
+        /// Mono 繫結的表格原本在這裡移除新增列再 AddNew：移除含目前儲存格的列會取消它自己的新增狀態，
+        /// 隨後的位置變動又把目前儲存格移回最後一列而再 AddNew 一次；離開這列的儲存格時又把它當成新增列提交，
+        /// 目前儲存格留在已移除的列上，失去焦點時丟出 ArgumentException。
+        /// </summary>
+        private class ConnectionGridView : DataGridView
+        {
+            protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+            {
+                var source = (BindingSource)DataSource;
+                int column = CurrentCell.ColumnIndex;
+                source.AddNew();
+                source.EndEdit();
+                CurrentCell = this[column, NewRowIndex - 1];
+            }
         }
 
         /// <summary>

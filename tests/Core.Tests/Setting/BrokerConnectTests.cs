@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -65,21 +66,38 @@ namespace Core.Tests.Setting
                 form.Dispose();
         }
 
+        /// <summary>如同使用者在表格中按下一個鍵。</summary>
+        static void Key(DataGridView dgv, Keys key)
+        {
+            typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { key });
+        }
+
+        static void ChoosePreset(Form form, int index)
+        {
+            Field<ContextMenuStrip>(form, "_cellMenu").Items.Cast<ToolStripMenuItem>().Single(i => i.Text == "群益期貨").DropDownItems[index].PerformClick();
+        }
+
         [Fact]
         public void AddedConnectionWithBrokerPresetIsSavedAndReadBack()
         {
             FutureSetting setting = Saved(s => { });
             BrokerConnectForm form = ShowForm(setting);
             DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
+            int id = Column(form, "dgvColumn_UserID");
 
-            // 在新增列輸入登入代號，再由選單選券商與預設連線設定。
-            dgv.CurrentCell = dgv[Column(form, "dgvColumn_UserID"), dgv.NewRowIndex];
-            dgv.BeginEdit(false);
-            dgv[Column(form, "dgvColumn_UserID"), 0].Value = "A123456789";
+            // 點進新增列的登入代號格，輸入代號按 Tab、輸入密碼按 Tab，再離開表格；之後由選單選券商與預設連線設定。
+            dgv.CurrentCell = dgv[id, dgv.NewRowIndex];
+            foreach (string text in new[] { "A123456789", "1234" })
+            {
+                dgv.BeginEdit(true);
+                dgv.EditingControl.Text = text;
+                Key(dgv, Keys.Tab);
+            }
+            typeof(Control).GetMethod("OnLostFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { EventArgs.Empty });
+            Assert.Equal(id + 2, dgv.CurrentCell.ColumnIndex);
             ClickCell(dgv, Column(form, "dgvColumn_SelBroker"), 0);
-            ToolStripMenuItem broker = Field<ContextMenuStrip>(form, "_cellMenu").Items.Cast<ToolStripMenuItem>().Single(i => i.Text == "群益期貨");
             BrokerConnectPreset preset = BrokerManager.Manager.BrokerTypeInfos.Single(i => i.Name == "群益期貨").Params[0];
-            broker.DropDownItems[0].PerformClick();
+            ChoosePreset(form, 0);
             Field<CheckBox>(form, "cbReconn").Checked = true;
             Field<Button>(form, "btnSave").PerformClick();
             Close(form);
@@ -89,25 +107,101 @@ namespace Core.Tests.Setting
             Assert.Equal("CapitalBroker", info.Broker);
             Assert.Equal("群益期貨", info.BrokerName);
             Assert.Equal("A123456789", info.ID);
+            Assert.Equal("1234", info.Password);
             Assert.Equal(preset.Domain, info.Host);
             Assert.True(back.ReconnectEnable);
         }
 
         [Fact]
-        public void RevertRestoresTheSavedConnection()
+        public void PresetsChosenTwiceOnTheNewLineLandOnTheirLinesAndAnUnfilledLineGoes()
+        {
+            FutureSetting setting = Saved(s => { });
+            BrokerConnectForm form = ShowForm(setting);
+            DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
+            int broker = Column(form, "dgvColumn_SelBroker");
+            // 兩次在新增列按券商格選預設連線設定，再點進新增列後離開。
+            for (int i = 0; i < 2; i++)
+            {
+                int row = dgv.NewRowIndex;
+                dgv.CurrentCell = dgv[broker, row];
+                ClickCell(dgv, broker, row);
+                ChoosePreset(form, i);
+            }
+            dgv.CurrentCell = dgv[broker, dgv.NewRowIndex];
+            dgv.CurrentCell = dgv[broker, 0];
+            Application.DoEvents();
+            Assert.Equal(3, dgv.Rows.Count);
+            Field<Button>(form, "btnSave").PerformClick();
+            Close(form);
+
+            Assert.Equal(BrokerManager.Manager.BrokerTypeInfos.Single(i => i.Name == "群益期貨").Params.Select(p => p.Param1),
+                new FutureSetting().BrokerConnectInformations.Select(i => i.Param1));
+        }
+
+        static FutureSetting SavedTwo()
+        {
+            return Saved(s =>
+            {
+                s.BrokerConnectInformations.Add(Capital("A123456789", "1234"));
+                s.BrokerConnectInformations.Add(Capital("B223456789", "5678"));
+            });
+        }
+
+        [Fact]
+        public void RevertRestoresTheSavedConnections()
+        {
+            BrokerConnectForm form = ShowForm(SavedTwo());
+            DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
+            int id = Column(form, "dgvColumn_UserID");
+
+            dgv.CurrentCell = dgv[id, dgv.NewRowIndex];
+            dgv[id, 0].Value = "C123456789";
+            Assert.True(Field<Button>(form, "btnCancel").Enabled);
+            Field<Button>(form, "btnCancel").PerformClick();
+
+            Assert.Equal(new object[] { "A123456789", "B223456789", null }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[id].Value));
+            Assert.Equal(2, dgv.NewRowIndex);
+            Assert.False(Field<Button>(form, "btnSave").Enabled);
+            Close(form);
+        }
+
+        [Fact]
+        public void DraggedLineIsSavedInItsNewPlaceAndRevertShowsTheSavedLines()
+        {
+            BrokerConnectForm form = ShowForm(SavedTwo());
+            DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
+            int id = Column(form, "dgvColumn_UserID");
+
+            // 在第二列按下滑鼠，拖到第一列放開。
+            Rectangle from = dgv.GetCellDisplayRectangle(id, 1, false), to = dgv.GetCellDisplayRectangle(id, 0, false);
+            typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(dgv, new object[] { new MouseEventArgs(MouseButtons.Left, 1, from.X + 5, from.Y + 5, 0) });
+            Point drop = dgv.PointToScreen(new Point(to.X + 5, to.Y + 5));
+            typeof(BrokerConnectForm).GetMethod("DgvConnections_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { dgv, new DragEventArgs(null, 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move) });
+            Field<Button>(form, "btnSave").PerformClick();
+            Assert.Equal(new[] { "B223456789", "A123456789" }, new FutureSetting().BrokerConnectInformations.Select(i => i.ID));
+
+            dgv[id, 0].Value = "C123456789";
+            Field<Button>(form, "btnCancel").PerformClick();
+            Assert.Equal(new object[] { "B223456789", "A123456789", null }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[id].Value));
+            Close(form);
+        }
+
+        [Fact]
+        public void UntickingEnableAloneCanBeSaved()
         {
             FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "1234")));
             BrokerConnectForm form = ShowForm(setting);
             DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
-            int id = Column(form, "dgvColumn_UserID");
+            int enabled = Column(form, "dgvColumn_Enabled");
 
-            dgv[id, 0].Value = "B223456789";
-            Assert.True(Field<Button>(form, "btnCancel").Enabled);
-            Field<Button>(form, "btnCancel").PerformClick();
-
-            Assert.Equal("A123456789", dgv[id, 0].Value);
-            Assert.False(Field<Button>(form, "btnSave").Enabled);
+            dgv.CurrentCell = dgv[enabled, 0];
+            ClickCell(dgv, enabled, 0);
+            Assert.True(Field<Button>(form, "btnSave").Enabled);
+            Field<Button>(form, "btnSave").PerformClick();
             Close(form);
+            Assert.False(new FutureSetting().BrokerConnectInformations.Single().Enable);
         }
 
         [Fact]
