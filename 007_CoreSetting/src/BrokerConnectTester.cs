@@ -135,6 +135,8 @@ namespace Core.Setting
         /// <summary>
         /// Any exception from creating, initialising or connecting shows the failure text and the
         /// exception message.
+        /// 在 Shown 才連線：Mono 在建立視窗代碼途中就引發 Load，那時 InvokeRequired 仍為 false，
+        /// 很快到的回報(例如密碼錯誤)會在券商的執行緒上直接改控制項而偶爾丟出 NullReferenceException。
         /// </summary>
         private void BrokerConnectTester_Load(object sender, EventArgs e)
         {

@@ -250,7 +250,7 @@ namespace Core.Tests.Setting
         {
             FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "wrong")));
             BrokerConnectTester tester = TestConnection(setting, Failure);
-            Assert.NotEqual("", Field<TextBox>(tester, "tbNote").Text);
+            Assert.Contains("錯誤代碼=1001", Field<TextBox>(tester, "tbNote").Text);
             tester.Close();
             Assert.Empty(setting.AccList);
         }
