@@ -48,7 +48,12 @@ namespace Core.Setting
             public DateTime TimeJobAt;
             /// <summary>已切斷或已由新的連線取代：之後的回報不再處理。</summary>
             public volatile bool Stopped;
+            /// <summary>券商回報過的委託單，清除未成交委託時由此找出還在委託中的。</summary>
+            public readonly HashSet<Order> Orders = new HashSet<Order>();
         }
+
+        /// <summary>清除未成交委託的計時器；沒有勾選時為 null。</summary>
+        private Timer _clearOrderJob;
 
         /// <summary>
         /// 衍生類別的欄位初始值在此建構子之前就已設定，所以 LoadModules 可以直接讀入模組。
@@ -165,6 +170,7 @@ namespace Core.Setting
             DisconnectBroker(keys.Except(enabled.Select(info => info.BrokerKey)).ToArray());
             foreach (BrokerConnectInformation info in enabled)
                 Connect(info, DateTime.MinValue);
+            ArmClearOrderJob(DateTime.MinValue);
         }
 
         /// <summary>
@@ -188,6 +194,7 @@ namespace Core.Setting
                     throw new Exception("找不到下單元件 " + info.Broker);
                 conn.Broker.OnConnectionState += (flag, message) => OnConnectionState(conn, flag, message);
                 conn.Broker.OnCanTradeAccList += (accs, errmsg) => JoinAccList(conn, accs);
+                conn.Broker.OnOrderReply += (flag, order, msg, qty) => { lock (conn.Orders) conn.Orders.Add(order); };
                 HookInventory(conn);
                 conn.Broker.Init(info.BrokerName);
                 conn.Broker.Connect(info.CloneConnectParam());
@@ -331,6 +338,41 @@ namespace Core.Setting
             }
             DisconnectBroker(new string[] { conn.Info.BrokerKey });
             Connect(conn.Info, conn.TimeJobAt);
+        }
+
+        /// <summary>
+        /// 勾選「在 [時間] 清除未成交委託」時，設定 after 之後下一個 TimeToClearOrder 的計時器。
+        /// </summary>
+        private void ArmClearOrderJob(DateTime after)
+        {
+            lock (_connections)
+            {
+                _clearOrderJob?.Dispose();
+                _clearOrderJob = null;
+                DateTime now = DateTime.Now;
+                DateTime? next = new BrokerConnectTimeJobs(TimeToClearOrder).NextTime(after > now ? after : now);
+                if (EnableClearOrder && next != null)
+                    _clearOrderJob = new Timer(state => ClearOrders(next.Value), null, next.Value - now, Timeout.InfiniteTimeSpan);
+            }
+        }
+
+        /// <summary>
+        /// 經由各自的下單元件刪除連線中的連線還在委託中（已送出或已委託、還沒全部成交）的委託單，再等明天的同一時間。
+        /// </summary>
+        private void ClearOrders(DateTime at)
+        {
+            Connection[] live;
+            lock (_connections)
+                live = _connections.Values.Where(c => !c.Stopped && c.State.IsLive).ToArray();
+            foreach (Connection conn in live)
+            {
+                Order[] working;
+                lock (conn.Orders)
+                    working = conn.Orders.Where(o => o.State == OrderState.Sending || o.State == OrderState.SendOK || o.State == OrderState.OrderOK || o.State == OrderState.ParFilled).ToArray();
+                foreach (Order order in working)
+                    conn.Broker.CancelOrder(order);
+            }
+            ArmClearOrderJob(at);
         }
 
         #endregion

@@ -339,6 +339,33 @@ namespace Core.Tests.Setting
         }
 
         [Fact]
+        public void WorkingOrdersAreCancelledAtTheClearTimeAndFilledOnesLeftAlone()
+        {
+            FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "1234")));
+            setting.ConnectBrokers();
+            BrokerConnectState state = State(setting, "A123456789");
+            Assert.True(Dialogs.PumpUntil(() => state.IsLive && setting.AccList.Count > 0, LoginMs));
+            AccRec account = setting.AccList.First(a => a.AccMarket.HasFlag(AccMarket.TW_FUTURE_Account));
+            BaseBroker.BaseBroker broker = (BaseBroker.BaseBroker)typeof(BaseSetting).GetMethod("FindBroker", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(setting, new object[] { account });
+            Symbol txf = new Symbol("TXFL4", "TAIFEX", MarketType.FUTURE, CommodityCategory.FUTURE);
+            Order resting = broker.CreateOrder(account, txf, 17000, 1, OrderPType.Limit, OrderEType.New, TimeInForce.ROD);
+            Order filled = broker.CreateOrder(account, txf, 0, 1, OrderPType.Market, OrderEType.New, TimeInForce.IOC);
+            broker.SendOrder(resting);
+            broker.SendOrder(filled);
+            Assert.True(Dialogs.PumpUntil(() => resting.State == OrderState.OrderOK && filled.State == OrderState.AllFilled));
+
+            // 勾選「在 [時間] 清除未成交委託」，時間在兩秒後，如同在連線設定視窗儲存。
+            DateTime at = DateTime.Now.AddSeconds(2);
+            setting.EnableClearOrder = true;
+            setting.TimeToClearOrder = at.ToString("HH:mm:ss");
+            setting.ConnectBrokers();
+            Assert.True(Dialogs.PumpUntil(() => resting.State == OrderState.Canceled));
+            Assert.True(DateTime.Now >= at.AddMilliseconds(-at.Millisecond));
+            Assert.False(Dialogs.PumpUntil(() => filled.State != OrderState.AllFilled, 1000));
+            setting.DisconnectBroker(new[] { state.BrokerKey });
+        }
+
+        [Fact]
         public void ConnectionTextKeepsSeparatorsInValues()
         {
             BrokerConnectInformationList list = new BrokerConnectInformationList();
