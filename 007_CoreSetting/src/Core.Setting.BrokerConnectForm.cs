@@ -165,7 +165,7 @@ namespace Core.Setting
         }
 
         /// <summary>
-        /// 進入新增列時就加入的一列(見 ConnectionGridView)，離開時還沒填任何欄位就拿掉。
+        /// 進入新增列時就加入的一列(見 BindingDataGridView)，離開時還沒填任何欄位就拿掉。
         /// </summary>
         private void RemoveUnfilledRows()
         {
@@ -937,7 +937,7 @@ namespace Core.Setting
             this.edReconnInterval = new NumericUpDown();
             this.label1 = new Label();
             this.button1 = new Button();
-            this.dgvConnections = new ConnectionGridView();
+            this.dgvConnections = new BindingDataGridView();
             this.dgvColumn_Enabled = new DataGridViewCheckBoxColumn();
             this.dgvColumn_SelBroker = new DataGridViewButtonColumn();
             this.dgvColumn_UserID = new DataGridViewTextBoxColumn();
@@ -1222,24 +1222,6 @@ namespace Core.Setting
             ((ISupportInitialize)(this.dgvConnections)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
-        }
-
-        /// <summary>
-        /// 進入新增列(*)時先在清單加入一筆新項目並移到它上面，新增列留在下方。
-        /// Mono 繫結的表格原本在這裡移除新增列再 AddNew：移除含目前儲存格的列會取消它自己的新增狀態，
-        /// 隨後的位置變動又把目前儲存格移回最後一列而再 AddNew 一次；離開這列的儲存格時又把它當成新增列提交，
-        /// 目前儲存格留在已移除的列上，失去焦點時丟出 ArgumentException。
-        /// </summary>
-        private class ConnectionGridView : DataGridView
-        {
-            protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
-            {
-                var source = (BindingSource)DataSource;
-                int column = CurrentCell.ColumnIndex;
-                source.AddNew();
-                source.EndEdit();
-                CurrentCell = this[column, NewRowIndex - 1];
-            }
         }
 
         /// <summary>
