@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -17,12 +18,20 @@ namespace Core.Tests.Setting
     /// <summary>
     /// 連線設定視窗、連線測試與連線狀態視窗，經由 CapitalBroker 與券商 API 替代品。
     /// </summary>
-    public class BrokerConnectTests
+    public class BrokerConnectTests : IDisposable
     {
         const string Success = "恭喜! 您的連線測試成功!";
         const string Failure = "很抱歉! 您的連線測試失敗!";
         // CapitalBroker 的登入共用一把鎖，前一個測試留下的登入可能還佔著它。
         const int LoginMs = 40000;
+        readonly List<BaseSetting> _settings = new List<BaseSetting>();
+
+        /// <summary>切斷測試建立的設定的連線：留著的登入會關掉下一個測試同一 ID 的回報連線。</summary>
+        public void Dispose()
+        {
+            foreach (BaseSetting s in _settings)
+                s.DisconnectBroker(s.BrokerConnectInformations.Select(i => i.BrokerKey).ToArray());
+        }
 
         static int Column(Form form, string name)
         {
@@ -42,13 +51,14 @@ namespace Core.Tests.Setting
         }
 
         /// <summary>清掉登錄值，存入這些連線，再如程式一樣由登錄檔建立設定。</summary>
-        static FutureSetting Saved(Action<FutureSetting> change)
+        FutureSetting Saved(Action<FutureSetting> change)
         {
             TestEnvironment.Reset();
             FutureSetting setting = new FutureSetting();
             change(setting);
             setting.SaveRegistry();
-            return new FutureSetting();
+            _settings.Add(setting = new FutureSetting());
+            return setting;
         }
 
         static BrokerConnectForm ShowForm(BaseSetting setting)
@@ -138,7 +148,7 @@ namespace Core.Tests.Setting
                 new FutureSetting().BrokerConnectInformations.Select(i => i.Param1));
         }
 
-        static FutureSetting SavedTwo()
+        FutureSetting SavedTwo()
         {
             return Saved(s =>
             {
