@@ -346,6 +346,9 @@ namespace Core.Tests.Inventory
             Func<Form, IEnumerable<string>> accounts = f => Control<ComboBox>(f, "cbAccRec").Items.Cast<object>().Select(Control<ComboBox>(f, "cbAccRec").GetItemText);
             Assert.Equal(new[] { "9A95-0012345-" }, accounts(stockForm));
             Assert.Equal(new[] { FutureAccount, OverseaAccount }, accounts(futureForm));
+            Form rules = new Core.Setting.Future.Forms.SwitchMonthForm(future);
+            rules.Show();
+            Assert.Equal(new[] { FutureAccount, OverseaAccount }, Private.Field<System.ComponentModel.BindingList<string>>(rules, "_accountList"));
         }
 
         [Fact]

@@ -731,7 +731,7 @@ namespace Core.Setting.Future.Forms
             _setting.LoadAccList();
 
             _accountList.Clear();
-            foreach (AccRec rec in _setting.AccList)
+            foreach (AccRec rec in _setting.AccList.Where(_setting.IsOwnAccount))
             {
                 _accountList.Add(rec.AccKey);
             }
