@@ -1,4 +1,4 @@
-﻿using Core.BaseBroker;
+using Core.BaseBroker;
 using Core.Setting.Future.SwitchInventory;
 using Core.Setting.Future.SwitchMonth;
 using Core.Setting.Inventory;
