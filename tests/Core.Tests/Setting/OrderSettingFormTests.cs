@@ -105,7 +105,7 @@ namespace Core.Tests.Setting
             Type(grid.Rows[row].Cells["dgvColumn_oSymbol"], "TXF");
             Type(grid.Rows[row].Cells["dgvColumn_oOrderSymbol"], "TXF%TX%");
             Type(grid.Rows[row].Cells["dgvColumn_oAollowance"], "-2");
-            Type(grid.Rows[row].Cells["dgvColumn_oWashTime"], "845-1345");
+            Type(grid.Rows[row].Cells["dgvColumn_oWashTime"], "08:45-13:45");
             grid.Rows[row].Cells["dgvColumn_oMarketOrder"].Value = MarketOrderType.OrderAllowance;
             grid.Rows[row].Cells["dgvColumn_oDayTrade"].Value = true;
             Type(Get<DataGridView>("dgvDefaultSetting").Rows[0].Cells["dgvDefaultColumn_oMultiplePrice"], "2.5");
@@ -124,6 +124,9 @@ namespace Core.Tests.Setting
             Assert.Equal(2.5, group.DefaultSetting.Single().MultiplePrice);
 
             ExportDeleteImport("btnOg", "btnOgSave", "ogMod", "選擇權", s => s.OrderGroupList);
+            _form.Dispose();
+            Open(0);
+            Assert.Equal("845-1345", Get<DataGridView>("dgvOrderGroup").Rows[0].Cells["dgvColumn_oWashTime"].Value);
         }
 
         [Fact]
@@ -389,16 +392,16 @@ namespace Core.Tests.Setting
         [Fact]
         public void WindowOpensOnTheFirstModuleOfEachTabAndBrowsingChangesNothing()
         {
-            _setting.OrderGroupList.Add("A", new global::OrderGroup());
+            _setting.OrderGroupList.FromString("A[UseDefault=False|Setting:MasterSymbol=TXF|]B[UseDefault=False|]");
             _setting.StrikePriceModeGroup.FromString("TXO:Multiple=3,100,|MXO:Multiple=1,200,|");
-            _setting.SymbolGroupList.Add("S");
-            _setting.OrderAccountGroupList.Add("G");
+            _setting.SymbolGroupList.FromString("S[Buy:Symbol=MTX|]S2[]");
+            _setting.OrderAccountGroupList.FromString("G[Account=F-1-1|]G2[]");
             _setting.SaveRegistry();
             Open(0);
             var texts = new[] { "cbOrderSettingGroup", "cbStrikePriceGroup", "cbSymbolGroup", "cbAccountGroup" }.Select((n, i) => { Get<TabControl>("tabControl1").SelectedIndex = i; Application.DoEvents(); return Get<ComboBox>(n).Text; }).ToList();
             Assert.Equal(new[] { "A", "TXO", "S", "G" }, texts);
+            Assert.Equal(new object[] { "TXF", 100.0, "MTX", "F-1-1" }, new[] { "dgvOrderGroup", "dgvStrikePrice", "dgvSymbolBuy", "dgvAccountGroup" }.Select(n => Get<DataGridView>(n).Rows[0].Cells[0].Value));
             Get<TabControl>("tabControl1").SelectedIndex = 1;
-            Assert.Equal(100.0, Get<DataGridView>("dgvStrikePrice").Rows[0].Cells[0].Value);
 
             ComboBox strikes = Get<ComboBox>("cbStrikePriceGroup");
             strikes.SelectedIndex = 1;

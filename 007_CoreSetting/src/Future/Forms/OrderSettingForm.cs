@@ -332,6 +332,7 @@ namespace Core.Setting.Future.Forms
                 _orderGroupModels.Add(CreateOrderGroupViewModel(group.Key, group.Value));
             }
 
+            cbOrderSettingGroup.SelectedIndex = _orderGroupModels.Count > 0 ? 0 : -1;
             // Rebinding the grids can mark the tab dirty, so the flag is reset after this call.
             ReadOrderGroupSetting();
             ResetOrderSettingChanged();
@@ -390,8 +391,8 @@ namespace Core.Setting.Future.Forms
 
         private static OrderSetting ToOrderSetting(OrderSettingViewModel model)
         {
-            // 洗價時間不是 "起-迄" 兩個整數時，視為沒有設定。
-            string[] wash = (model.WashTime ?? "").Split('-');
+            // 洗價時間不是 "起-迄" 兩個整數時，視為沒有設定；HH:mm 讀作同一個數（08:45 為 845）。
+            string[] wash = (model.WashTime ?? "").Replace(":", "").Split('-');
             int start = 0, end = 0;
             if (wash.Length != 2 || !int.TryParse(wash[0], out start) || !int.TryParse(wash[1], out end))
             {
@@ -1158,6 +1159,7 @@ namespace Core.Setting.Future.Forms
                 _symbolGroupModels.Add(viewModel);
             }
 
+            cbSymbolGroup.SelectedIndex = _symbolGroupModels.Count > 0 ? 0 : -1;
             ReadSymbolSetting();
 
             ResetSymbolGroupSettingChanged();
@@ -1452,6 +1454,7 @@ namespace Core.Setting.Future.Forms
                     Settings = models
                 });
             }
+            cbAccountGroup.SelectedIndex = _accountGroupModels.Count > 0 ? 0 : -1;
             ReadAccountSetting();
 
 
