@@ -286,13 +286,13 @@ namespace Core.Setting
         }
 
         /// <summary>
-        /// 把儲存的定時作業套用到執行中的連線。
+        /// 把儲存的定時作業套用到執行中的連線；同一個 ID 有多列時，如同 ConnectBrokers，連線取第一個啟用的列。
         /// </summary>
         public static void SyncConnectInformationTimeJobs(BaseSetting setting)
         {
             lock (setting._connections)
             {
-                foreach (BrokerConnectInformation info in setting.BrokerConnectInformations)
+                foreach (BrokerConnectInformation info in setting.BrokerConnectInformations.Where(line => line.Enable).GroupBy(line => line.BrokerKey).Select(lines => lines.First()))
                 {
                     Connection conn;
                     if (setting._connections.TryGetValue(info.BrokerKey, out conn))

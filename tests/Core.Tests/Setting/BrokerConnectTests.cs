@@ -319,7 +319,8 @@ namespace Core.Tests.Setting
         [Fact]
         public void TimeJobReconnectsAtItsTime()
         {
-            FutureSetting setting = Saved(s => s.BrokerConnectInformations.Add(Capital("A123456789", "1234")));
+            // 同一個 ID 有兩列，定時作業只在第一列：連線是第一列的，儲存後仍依它的作業。
+            FutureSetting setting = Saved(s => s.BrokerConnectInformations.AddRange(new[] { Capital("A123456789", "1234"), Capital("A123456789", "1234") }));
             setting.ConnectBrokers();
             BrokerConnectState state = State(setting, "A123456789");
             Assert.True(Dialogs.PumpUntil(() => state.IsLive, LoginMs));
