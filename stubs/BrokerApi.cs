@@ -396,9 +396,14 @@ namespace CydaTo
             dispatcher.Start();
         }
 
+        /// <summary>
+        /// 在 finally 中加入：CapitalBroker 斷線時以 Abort 中止正在呼叫這裡的連線執行緒，
+        /// Abort 等 finally 做完，佇列不會只加一半（Mono 在 Add 中途中止時，事件進了佇列卻沒計數，之後每個事件都晚一個才送出）。
+        /// </summary>
         internal static void Raise(Action raise)
         {
-            _events.Add(raise);
+            try { }
+            finally { _events.Add(raise); }
         }
         #endregion
     }
