@@ -283,13 +283,15 @@ namespace Core.Tests.Setting
             form.Show();
             DataGridView dgv = Field<DataGridView>(form, "dgvConnectState");
             Assert.True(Dialogs.PumpUntil(() => State(setting, "A123456789").IsLive, LoginMs), State(setting, "A123456789").State);
-            Application.DoEvents();
+            // 視窗的列由 BeginInvoke 更新：等到列上的狀態也可切斷，如同使用者看到按鈕可按。
+            int disconnect = Field<DataGridViewColumn>(form, "csDisconnect").Index;
+            Assert.True(Dialogs.PumpUntil(() => dgv.Rows.Count == 1 && (bool)dgv.Rows[0].DataBoundItem.GetType().GetProperty("EnableDisconnectBtn").GetValue(dgv.Rows[0].DataBoundItem)));
             Assert.Equal("A123456789", dgv.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
 
             // 按到欄位標題（列 -1）不做事。
             typeof(BrokerConnectStateForm).GetMethod("dgvConnectState_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form, new object[] { dgv, new DataGridViewCellEventArgs(Field<DataGridViewColumn>(form, "csDisconnect").Index, -1) });
-            ClickCell(dgv, Field<DataGridViewColumn>(form, "csDisconnect").Index, 0);
+                .Invoke(form, new object[] { dgv, new DataGridViewCellEventArgs(disconnect, -1) });
+            ClickCell(dgv, disconnect, 0);
             Assert.True(Dialogs.PumpUntil(() => (string)dgv[2, 0].Value == "已切斷連線"), (string)dgv[2, 0].Value);
             Assert.False(State(setting, "A123456789").IsLive);
             form.Dispose();
