@@ -322,7 +322,8 @@ namespace Core.Tests.Inventory
             Hold("A123456789", "1234", "SendFutureOrder", "FUTUREORDER", "F0200001234567", "TX12", 1);
             Hold("A123456789", "1234", "SendStockOrder", "STOCKORDER", "9A950012345", "2330", 1000);
             StockSetting stock = Connect(new StockSetting(), "A123456789", "1234");
-            Assert.True(Dialogs.PumpUntil(() => LoggedOn(stock), 20000));
+            // 查回的部位到了才開視窗：不與視窗建立途中從別的執行緒到的部位賽跑。
+            Assert.True(Dialogs.PumpUntil(() => { lock (stock._lock) return LoggedOn(stock) && stock.InventoryGroup.InventoryList.Any(s => s.SymbolCode == "2330"); }, 20000));
             Form stockForm = new Core.Setting.Stock.Forms.InventoryForm(stock);
             stockForm.Show();
             Assert.True(Dialogs.PumpUntil(() => Row(stockForm, "2330") != null, 20000));
