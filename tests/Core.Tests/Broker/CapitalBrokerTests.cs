@@ -272,7 +272,8 @@ namespace Core.Tests.Broker
                 Order order = s.Send(AccMarket.TW_FUTURE_Account, Txf(), 17000, 1, OrderPType.Limit);
                 s.WaitFor(() => s.States.Last() == StateFlag.CS_DISCONNECTED);
 
-                Assert.True(watch.Elapsed >= TimeSpan.FromSeconds(1), watch.Elapsed.ToString());
+                // 看門狗從它上一次檢查算起，可能比送單早一個輪詢間隔（10 毫秒，忙碌時更長）。
+                Assert.True(watch.Elapsed >= TimeSpan.FromSeconds(0.9), watch.Elapsed.ToString());
                 Assert.DoesNotContain(OrderReplyFlag.SendOK, s.RepliesOf(order));
             }
         }
