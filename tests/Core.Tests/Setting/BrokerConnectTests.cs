@@ -347,7 +347,8 @@ namespace Core.Tests.Setting
             Assert.Equal(at.ToString("HH:mm:ss"), new FutureSetting().BrokerConnectInformations[0].TimeJobs.ToString());
 
             Assert.True(Dialogs.PumpUntil(() => disconnected != DateTime.MinValue && state.IsLive, LoginMs));
-            Assert.True(disconnected >= at.AddMilliseconds(-at.Millisecond));
+            // 計時器可能比設定的秒稍早幾毫秒觸發（見 ArmTimeJob）；儲存時就斷線則早了兩秒以上。
+            Assert.True(disconnected >= at.AddMilliseconds(-at.Millisecond - 500), disconnected.ToString("HH:mm:ss.fff") + " < " + at.ToString("HH:mm:ss"));
             setting.DisconnectBroker(new[] { state.BrokerKey });
         }
 
