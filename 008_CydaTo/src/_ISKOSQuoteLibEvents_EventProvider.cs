@@ -1065,5 +1065,29 @@ namespace CydaTo
             System.GC.SuppressFinalize(this);
         }
 
+        /// <summary>
+        /// Unadvises every helper still in the list and releases the connection point. Dispose runs
+        /// it at once; otherwise the garbage collector does.
+        /// </summary>
+        ~_ISKOSQuoteLibEvents_EventProvider()
+        {
+            lock(this)
+            {
+                try
+                {
+                    if (this.m_ConnectionPoint != null)
+                    {
+                        for (int i = 0; i < this.m_aEventSinkHelpers.Count; i++)
+                            this.m_ConnectionPoint.Unadvise(((_ISKOSQuoteLibEvents_SinkHelper)this.m_aEventSinkHelpers[i]).m_dwCookie);
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    }
+                }
+                catch (System.Exception)
+                {
+                    // A finalizer must not throw; a connection point that is already gone is left.
+                }
+            }
+        }
+
     }
 }

@@ -51,6 +51,30 @@ namespace CydaTo
 			// not repeat it.
 			System.GC.SuppressFinalize(this);
 		}
+
+		/// <summary>
+		/// Unadvises every sink still in the list and releases the connection point. Dispose runs it
+		/// at once; otherwise the garbage collector does.
+		/// </summary>
+		~_ISKOrderLibEvents_EventProvider()
+		{
+			lock(this)
+			{
+				try
+				{
+					if (null != m_ConnectionPoint)
+					{
+						for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
+							m_ConnectionPoint.Unadvise(((_ISKOrderLibEvents_SinkHelper)m_aEventSinkHelpers[i]).m_dwCookie);
+						Marshal.ReleaseComObject(m_ConnectionPoint);
+					}
+				}
+				catch (Exception)
+				{
+					// A finalizer must not throw; a connection point that is already gone is left.
+				}
+			}
+		}
 		#endregion
 		
 		/// <summary>

@@ -2040,6 +2040,34 @@ namespace CydaTo
         }
 
         /// <summary>
+        /// The teardown: unadvises every sink still in the list and releases the connection point.
+        /// Dispose runs it at once; otherwise the garbage collector does.
+        /// </summary>
+        ~_ITeldeZoEvents_EventProvider()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if ((this.m_ConnectionPoint != null))
+                {
+                    for (int i = 0; (i < this.m_aEventSinkHelpers.Count); i = (i + 1))
+                    {
+                        this.m_ConnectionPoint.Unadvise(((CydaTo._ITeldeZoEvents_SinkHelper)(this.m_aEventSinkHelpers[i])).m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                }
+            }
+            catch (System.Exception)
+            {
+                // A finalizer must not throw; a connection point that is already gone is left.
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        /// <summary>
         /// The container is only cast and stored, and no connection point is looked up until a
         /// handler is first added. The cast throws InvalidCastException if the object does not
         /// implement IConnectionPointContainer.
