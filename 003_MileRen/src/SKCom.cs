@@ -312,8 +312,8 @@ namespace MileRen
                     _queryThread.Abort();
                 }
 
-                // Polls every 10 ms. The pause after a dispatched query happens while the lock is
-                // held, so SendQueryWork callers block during that time.
+                // Polls every 10 ms. The pause after a dispatched query waits on the lock, which
+                // releases it, so SendQueryWork callers can queue work during that time.
                 _queryThread = new Thread(() =>
                 {
                     while (true)
@@ -340,7 +340,7 @@ namespace MileRen
                                         // 10 ms sleep once.
                                         continue;
                                 }
-                                Thread.Sleep(_queryFunctionWaitSeconds * 1000);
+                                Monitor.Wait(_QUERY_LOCK, _queryFunctionWaitSeconds * 1000);
                             }
                         }
                         Thread.Sleep(10);
@@ -384,9 +384,9 @@ namespace MileRen
             {
                 // A callback exception is swallowed so the worker loop keeps running.
                 if (value == 0)
-                    work.CallBackFunction?.Invoke("QueryInventory($" + work.TargetAccount + "): Future OK");
+                    work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): Future OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory(${0}): Future Fail, [${1}] ${2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Future Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
 
                 return;
             }
@@ -400,9 +400,9 @@ namespace MileRen
             try
             {
                 if (value == 0)
-                    work.CallBackFunction?.Invoke("QueryInventory($" + work.TargetAccount + "): OverSeaFuture OK");
+                    work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): OverSeaFuture OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory(${0}): OverSeaFuture Fail, [${1}] ${2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): OverSeaFuture Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
 
                 return;
             }
@@ -420,9 +420,9 @@ namespace MileRen
             try
             {
                 if (value == 0)
-                    work.CallBackFunction?.Invoke("QueryInventory($" + work.TargetAccount + "): Stock OK");
+                    work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): Stock OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory(${0}): Stock Fail, [${1}] ${2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Stock Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
 
                 return;
             }
@@ -432,12 +432,18 @@ namespace MileRen
         #endregion ==========instance==========
 
         /// <summary>
-        /// Only removes this instance from the pool; the query thread is a background thread and is
-        /// not stopped here.
+        /// Removes this instance from the pool and stops its query thread; GetInstance then builds a
+        /// new shared instance if this was it.
         /// </summary>
         public void Dispose()
         {
             SignOut(this);
+            _queryThread.Abort();
+            lock (_COM_INSTANCE_LOCK)
+            {
+                if (_MASTER_SKCOM == this)
+                    _MASTER_SKCOM = null;
+            }
         }
 
     }

@@ -298,6 +298,8 @@ namespace MileRen
                 OnPopupNotify?.Invoke($"[{_converterName}]商品資料更新連續失敗 {MAX_CONSECUTIVE_FAILURES} 次，商品對應表可能發生錯誤，請重連群益接口");
 
                 StopAutoUpdateTimer();
+                // A manual RequestCommodity then gets three fresh attempts.
+                _failedCount = 0;
 
                 lock (_queueLock)
                 {

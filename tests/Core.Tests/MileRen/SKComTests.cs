@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using CydaTo;
 using Core.Tests.Support;
 using MileRen;
@@ -56,6 +59,28 @@ namespace Core.Tests.MileRen
         }
 
         [Fact]
+        public void ANewConverterConnectsOnItsFirstRequestAndWaitsForALateReply()
+        {
+            BrokerApi.DataFile = BrokerApi.DataFile; // 從頭開始：報價尚未連線
+            Login();
+            SKFutureSymbolConverter converter = (SKFutureSymbolConverter)Activator.CreateInstance(typeof(SKFutureSymbolConverter), true);
+            List<string> messages = new List<string>();
+            converter.OnMsg += m => { lock (messages) messages.Add(m); };
+            converter.Start();
+            Thread.Sleep(1000); // 佇列是空的：還不連線
+            // 回覆在送出請求兩秒後才處理。
+            lock (Private.Field<object>(converter, "_responseLocker"))
+            {
+                converter.RequestCommodity();
+                WaitFor(() => converter.ConnectStatus == SKSymbolConverterBase.EState.CommodityFinding);
+                Thread.Sleep(2000);
+            }
+            WaitFor(() => converter.Completed);
+
+            lock (messages) Assert.DoesNotContain(messages, m => m.Contains("逾時"));
+        }
+
+        [Fact]
         public void OverseaProductTableLoads()
         {
             Login();
@@ -73,14 +98,38 @@ namespace Core.Tests.MileRen
         {
             Login();
             List<string> results = new List<string>();
-            // B223456789 的帳號，以 A123456789 查詢。
-            SKCom.GetInstance().SendQueryWork(EMarketType.Twf, Id, "F0200002345678", m => { lock (results) results.Add(m); });
-            WaitFor(() => { lock (results) return results.Count == 1; });
+            PropertyInfo wait = typeof(SKCom).GetProperty("_queryFunctionWaitSeconds", BindingFlags.Instance | BindingFlags.NonPublic);
+            wait.SetValue(SKCom.GetInstance(), 2);
+            try
+            {
+                // B223456789 的帳號，以 A123456789 查詢。
+                SKCom.GetInstance().SendQueryWork(EMarketType.Twf, Id, "F0200002345678", m => { lock (results) results.Add(m); });
+                WaitFor(() => { lock (results) return results.Count == 1; });
+                // 查詢後的間隔中，再排一筆查詢不必等間隔結束（畫面執行緒不會停住）。
+                Stopwatch watch = Stopwatch.StartNew();
+                SKCom.GetInstance().SendQueryWork(EMarketType.Twf, Id, "F0200002345678", null);
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(1), watch.Elapsed.ToString());
+            }
+            finally
+            {
+                wait.SetValue(SKCom.GetInstance(), 0);
+            }
 
-            Match fail = Regex.Match(results[0], @"^QueryInventory\(\$F0200002345678\): Future Fail, \[\$(\d+)\] \$(.+)$");
+            Match fail = Regex.Match(results[0], @"^QueryInventory\(F0200002345678\): Future Fail, \[(\d+)\] (.+)$");
             Assert.True(fail.Success, results[0]);
             Assert.NotEqual("0", fail.Groups[1].Value);
             Assert.Equal(SKCom.GetInstance().GetCodeMessage(int.Parse(fail.Groups[1].Value)), fail.Groups[2].Value);
+        }
+
+        [Fact]
+        public void DisposeStopsTheQueryThread()
+        {
+            SKCom com = new SKCom();
+            Thread thread = Private.Field<Thread>(com, "_queryThread");
+
+            com.Dispose();
+
+            Assert.True(thread.Join(2000));
         }
     }
 }
