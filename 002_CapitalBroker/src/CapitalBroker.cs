@@ -226,6 +226,7 @@ namespace CapitalBroker
                 // is stored as the default of 10 s.
                 bool isconv = double.TryParse(regClsid.GetValue(ACK_TIME_OUT_KEY, 10).ToString(), out _ackTimeOut);
                 regClsid.SetValue(ACK_TIME_OUT_KEY, isconv ? _ackTimeOut : 10);
+                regClsid.Close();
                 this.InfoLog("讀取 LoadAckTimeOut = " + this._ackTimeOut);
             }
         }
@@ -248,6 +249,7 @@ namespace CapitalBroker
                 // is stored as the default of 30 s.
                 bool isconv = double.TryParse(regClsid.GetValue(CON_TIME_OUT_KEY, 30).ToString(), out _connectTimeOut);
                 regClsid.SetValue(CON_TIME_OUT_KEY, isconv ? this._connectTimeOut : 30);
+                regClsid.Close();
                 this.InfoLog("讀取 ConnectionTimeOut = " + this._connectTimeOut);
             }
         }
@@ -395,9 +397,10 @@ namespace CapitalBroker
 
             lock (_loginLocker)
             {
-                // Only one reconnect watcher may run. A second connect request while Connecting is
-                // dropped, and the existing watcher keeps retrying.
-                if (this._loginState == ECapitalLoginState.Connecting)
+                // Only one reconnect watcher may run. A second connect request while Connecting, or
+                // Failed and awaiting the retry, is dropped, and the existing watcher keeps retrying.
+                if (this._loginState == ECapitalLoginState.Connecting ||
+                    this._loginState == ECapitalLoginState.Failed)
                 {
                     this.InfoLog(string.Format("已經有逾時重連機制在執行中(重連週期:{0}秒)", this._connectTimeOut));
                     return false;
@@ -1913,8 +1916,8 @@ namespace CapitalBroker
             string msg = "";
             if (this.LoadCertById(xx[4], out msg))
             {
-                // acc may be null here when FetchAccRec found nothing, and then this line throws.
-                this.InfoLog(acc.AccKey + "-" + xx[4] + " 憑證讀取完成");
+                // acc is null when FetchAccRec found nothing; the line then names the login id alone.
+                this.InfoLog(acc?.AccKey + "-" + xx[4] + " 憑證讀取完成");
             }
             else
             {
@@ -2017,14 +2020,16 @@ namespace CapitalBroker
             inv.Market = MarketType.FUTURE;
             string prodKey;
             // An empty exchange code at index 11 falls back to the broker product code at index 2,
-            // and a restart warning is raised. The warning check looks at
-            // CommodityFailedNotification, not the inventory notification.
+            // and a restart warning is raised once, until the next connect closes it.
             if (string.IsNullOrEmpty(inventory[11]))
             {
-                if (this.CommodityFailedNotification == null)
+                if (this.CommodityInvFailedNotification == null)
                 {
                     this.CommodityInvFailedNotification = NotificationManager.Warning(string.Format($"庫存查詢代碼失敗，請重新啟動下單機，避免轉倉失敗"), null, 5000);
-                    this._notifications.Add(this.CommodityInvFailedNotification);
+                    lock (_notifications_Lock)
+                    {
+                        this._notifications.Add(this.CommodityInvFailedNotification);
+                    }
                 }
                 prodKey = inventory[2];
             }

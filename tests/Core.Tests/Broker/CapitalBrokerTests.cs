@@ -88,6 +88,8 @@ namespace Core.Tests.Broker
             using (Session s = new Session())
             {
                 s.LogOn();
+                // 取不到帳號（沒有分公司）的帳號回報，而憑證讀取成功：略過它，不丟出例外。
+                s.Broker.GetType().GetMethod("SKCom_OnAccount", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(s.Broker, new object[] { Id, "TF,,,7777777," + Id + ",王大明" });
 
                 Assert.Equal(new[] { "F020000-1234567-", "F020000-7654321-", "9A95-0012345-" }, s.AccountLists.Last().Select(a => a.AccKey));
                 Assert.Equal(AccMarket.TO_FUTURE_Account, s.AccountLists.Last()[1].AccMarket);
@@ -108,6 +110,11 @@ namespace Core.Tests.Broker
 
                 Assert.Equal(StateFlag.LoginFailed, s.States.Single());
                 Assert.Empty(s.AccountLists);
+                // 失敗後等候重試時再要求連線：不再開一個逾時重連機制。
+                Thread watcher = Private.Field<Thread>(s.Broker, "_waitThread");
+                s.WaitFor(() => Private.Field<object>(s.Broker, "_loginState").ToString() == "Failed");
+                s.Broker.Connect(new BrokerConnectParam { ConnectID = Id, ConnectPwd = "0000", ConnectHost = "", ConnectParam_1 = "", ConnectParam_2 = "" });
+                Assert.Same(watcher, Private.Field<Thread>(s.Broker, "_waitThread"));
             }
         }
 
