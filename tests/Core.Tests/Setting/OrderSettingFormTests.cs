@@ -182,6 +182,15 @@ namespace Core.Tests.Setting
             int row = AddRow(grid);
             grid.Rows[row].Cells["dgvColumn_alAccount"].Value = "F000-1234567-";
             Type(grid.Rows[row].Cells["dgvColumn_alQtyMultiple"], "3");
+            // 數量倍數 0 被拒：儲存格留在編輯中，使用者按 Esc 放棄輸入，存的仍是 3。
+            using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.OK)))
+            {
+                Type(grid.Rows[row].Cells["dgvColumn_alQtyMultiple"], "0");
+                Assert.True(Dialogs.PumpUntil(() => d.Done));
+            }
+            Assert.True(grid.IsCurrentCellInEditMode);
+            grid.CancelEdit();
+            grid.EndEdit();
             AddModule(_form, "btnAgModeAdd", "副帳號");
             Click("btnOaSave");
 
