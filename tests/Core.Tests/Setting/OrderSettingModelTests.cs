@@ -1,4 +1,5 @@
 using System;
+using Core.BaseBroker;
 using Core.Setting.Alarm;
 using Core.Setting.Future.StrikePrice;
 using Core.Setting.OrderAccount;
@@ -35,6 +36,16 @@ namespace Core.Tests.Setting
             Assert.False(new SymbolMod("TXO.$MXO$C").TryUpdateSymbolName(group, 96.2));
             // 沒有標記的代號就是商品本身。
             Assert.Equal("TXF", new SymbolMod("TXF").Symbol);
+        }
+
+        [Fact]
+        public void SettingCopiedOntoAnotherSymbolKeepsItsMarketOrder()
+        {
+            OrderSetting b = new OrderSetting("MasterSymbol=TXF,MarketOrder=" + (int)MarketOrderType.OrderAllowance);
+            OrderSetting copy = new OrderSetting(b, new SymbolMod("MXF"), MarketType.Future);
+            bool wash, allowance;
+            copy.GetOrderType(OrderPType.Market, out wash, out allowance);
+            Assert.True(allowance);
         }
 
         [Fact]
