@@ -1,5 +1,6 @@
 using Core.BaseBroker;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Core.Setting.OrderAccount
 {
@@ -166,7 +167,7 @@ namespace Core.Setting.OrderAccount
         }
         public override string ToString()
         {
-            return $"Account={Key},Market={(int)Market},OrderMultiple={MultipleQty}";
+            return $"Account={Key},Market={(int)Market},OrderMultiple={MultipleQty.ToString(CultureInfo.InvariantCulture)}";
         }
         public void FromString(string txt)
         {
@@ -187,7 +188,7 @@ namespace Core.Setting.OrderAccount
                         case "OrderMultiple":
                             // A failed parse keeps the default of 1.
                             double multiple;
-                            if (double.TryParse(vals[1], out multiple))
+                            if (double.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out multiple))
                                 MultipleQty = multiple;
                             break;
                     }

@@ -1,6 +1,9 @@
 using System;
+using System.Globalization;
+using Core.Setting.Future.OptionPriceMath;
 using Core.Setting.Future.StrikePrice;
 using Core.Setting.Future.SwitchMonth;
+using Core.Setting.OrderAccount;
 using Xunit;
 
 namespace Core.Tests.Setting
@@ -53,6 +56,23 @@ namespace Core.Tests.Setting
             Assert.Equal(110, price);
             price = 1;
             Assert.False(new StrikePriceMode().Find(ref price, 0));
+        }
+
+        [Fact]
+        public void FractionsAreReadBackUnderADecimalCommaCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                OptionPriceParam param = new OptionPriceParam(new OptionPriceParam { ModeName = "TXO", RiskFreeRate = 0.015, BuyVolatility = 0.25, SellVolatility = 0.3 }.ToSerialize());
+                Assert.Equal(new[] { 0.015, 0.25, 0.3 }, new[] { param.RiskFreeRate, param.BuyVolatility, param.SellVolatility });
+                Assert.Equal(2.5, new OrderAccountInfo(new OrderAccountInfo { Key = "F000-1234567-", MultipleQty = 2.5 }.ToString()).MultipleQty);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Core.Setting.Future.OptionPriceMath
 {
@@ -38,24 +39,24 @@ namespace Core.Setting.Future.OptionPriceMath
                 switch (value[0])
                 {
                     case "ModeName": ModeName = value[1]; break;
-                    case "RiskFreeRate": double.TryParse(value[1], out RiskFreeRate); break;
-                    case "BuyVolatility": double.TryParse(value[1], out BuyVolatility); break;
-                    case "SellVolatility": double.TryParse(value[1], out SellVolatility); break;
+                    case "RiskFreeRate": double.TryParse(value[1], NumberStyles.Float, CultureInfo.InvariantCulture, out RiskFreeRate); break;
+                    case "BuyVolatility": double.TryParse(value[1], NumberStyles.Float, CultureInfo.InvariantCulture, out BuyVolatility); break;
+                    case "SellVolatility": double.TryParse(value[1], NumberStyles.Float, CultureInfo.InvariantCulture, out SellVolatility); break;
                 }
             }
         }
 
         /// <summary>
-        /// Doubles are written in the current culture and read back the same way. ModeName must not
-        /// contain ',' or '='.
+        /// Doubles are written and read in the invariant culture, so a decimal comma never splits a
+        /// field. ModeName must not contain ',' or '='.
         /// </summary>
         public string ToSerialize()
         {
             return
                 "ModeName=" + ModeName + "," +
-                "RiskFreeRate=" + RiskFreeRate + "," +
-                "BuyVolatility=" + BuyVolatility + "," +
-                "SellVolatility=" + SellVolatility;
+                "RiskFreeRate=" + RiskFreeRate.ToString(CultureInfo.InvariantCulture) + "," +
+                "BuyVolatility=" + BuyVolatility.ToString(CultureInfo.InvariantCulture) + "," +
+                "SellVolatility=" + SellVolatility.ToString(CultureInfo.InvariantCulture);
         }
         
     }
