@@ -93,17 +93,14 @@ namespace Core.Setting.OrderAccount
             foreach (AccRec rec in broker.AccRecs)
             {
                 OrderAccountInfo new_info;
-                // This is a double-checked lookup: the lock is taken only when the key is missing,
-                // and the check is repeated inside the lock before adding.
-                if (!AllList.TryGetValue(rec.AccKey, out new_info))
+                // The lookup is inside the lock too: a Dictionary read during another broker's Add
+                // can miss entries or fail.
+                lock (_accListLock)
                 {
-                    lock (_accListLock)
+                    if (!AllList.TryGetValue(rec.AccKey, out new_info))
                     {
-                        if (!AllList.TryGetValue(rec.AccKey, out new_info))
-                        {
-                            new_info = new OrderAccountInfo();
-                            AllList.Add(rec.AccKey, new_info);
-                        }
+                        new_info = new OrderAccountInfo();
+                        AllList.Add(rec.AccKey, new_info);
                     }
                 }
                 new_info.BranchNo = rec.BranchNo;
