@@ -303,6 +303,17 @@ namespace Core.Tests.Inventory
         }
 
         [Fact]
+        public void FuturesPositionsAreFoundByAccountAndRoot()
+        {
+            FutureSetting setting = new FutureSetting();
+            foreach (string month in new[] { "202502", "202501" })
+                setting.SetInventory(Account(FutureAccount), new Symbol("TXF." + month, "TAIFEX", MarketType.FUTURE, CommodityCategory.FUTURE), InventoryKind.Normal, 1);
+            var months = (FutureInventoryMonthGroup)typeof(InventoryGroup).GetMethod("GetFutureInventory", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(setting.InventoryGroup, new object[] { FutureAccount, "TXF" });
+            Assert.Equal(new[] { 202501, 202502 }, months.Keys);
+        }
+
+        [Fact]
         public void StockWindowListsTheAccountPositionsAfterLogOn()
         {
             Hold("C323456789", "9012", "SendStockOrder", "STOCKORDER", "9A950054321", "2330", 1000);
