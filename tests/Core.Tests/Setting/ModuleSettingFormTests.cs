@@ -199,17 +199,17 @@ namespace Core.Tests.Setting
         [Fact]
         public void SwitchTimeEditOfANewModuleAfterASaveIsAskedAtClose()
         {
-            SwitchMonthForm form = Open(new FutureSetting());
-            AddModule(form, "btnSmAdd", "MTX");
+            SwitchMonthForm form = Open(Stored(TX, MTX));
+            AddModule(form, "btnSmAdd", "TE");
             Click(form, "btnSmSave");
-            Field<TextBox>(form, "tbSwitchTime").Text = "08:45";
+            Field<TextBox>(form, "tbSwitchTime").Text = "09:15";
             using (Dialogs d = new Dialogs(Dialogs.Message(DialogResult.Yes)))
             {
                 form.Close();
                 Assert.True(d.Done);
             }
 
-            Assert.Equal("08:45", new FutureSetting().SwitchMonthGroupList["MTX"].SwitchTime);
+            Assert.Equal("09:15", new FutureSetting().SwitchMonthGroupList["TE"].SwitchTime);
         }
 
         [Fact]
