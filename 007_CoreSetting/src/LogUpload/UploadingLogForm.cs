@@ -100,12 +100,12 @@ namespace Core.Setting.LogUpload
                 });
 
                 // The request stream must be closed before GetResponse, since FtpWebRequest
-                // completes the upload on close. LogName is cleared only after every byte is
-                // written, so an upload that fails earlier keeps it.
+                // completes the upload on close. LogName is cleared only after the server's response,
+                // so an upload that fails at any step, the close and the response included, keeps it.
                 requestStream.Close();
-                LogName = "";
 
                 uploadResponse = (FtpWebResponse)ftp.GetResponse();
+                LogName = "";
                 Console.WriteLine("完成上傳檔案.");
 
                 this.InvokeExt(() =>
