@@ -1,5 +1,6 @@
 using Core.BaseBroker;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Core.Setting.OrderAccount
 {
@@ -92,17 +93,14 @@ namespace Core.Setting.OrderAccount
             foreach (AccRec rec in broker.AccRecs)
             {
                 OrderAccountInfo new_info;
-                // This is a double-checked lookup: the lock is taken only when the key is missing,
-                // and the check is repeated inside the lock before adding.
-                if (!AllList.TryGetValue(rec.AccKey, out new_info))
+                // The lookup is inside the lock too: a Dictionary read during another broker's Add
+                // can miss entries or fail.
+                lock (_accListLock)
                 {
-                    lock (_accListLock)
+                    if (!AllList.TryGetValue(rec.AccKey, out new_info))
                     {
-                        if (!AllList.TryGetValue(rec.AccKey, out new_info))
-                        {
-                            new_info = new OrderAccountInfo();
-                            AllList.Add(rec.AccKey, new_info);
-                        }
+                        new_info = new OrderAccountInfo();
+                        AllList.Add(rec.AccKey, new_info);
                     }
                 }
                 new_info.BranchNo = rec.BranchNo;
@@ -166,7 +164,7 @@ namespace Core.Setting.OrderAccount
         }
         public override string ToString()
         {
-            return $"Account={Key},Market={(int)Market},OrderMultiple={MultipleQty}";
+            return $"Account={Key},Market={(int)Market},OrderMultiple={MultipleQty.ToString(CultureInfo.InvariantCulture)}";
         }
         public void FromString(string txt)
         {
@@ -187,7 +185,7 @@ namespace Core.Setting.OrderAccount
                         case "OrderMultiple":
                             // A failed parse keeps the default of 1.
                             double multiple;
-                            if (double.TryParse(vals[1], out multiple))
+                            if (double.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out multiple))
                                 MultipleQty = multiple;
                             break;
                     }
