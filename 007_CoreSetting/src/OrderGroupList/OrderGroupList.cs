@@ -3,6 +3,7 @@ using Core.BaseBroker;
 using Core.Setting.Future.StrikePrice;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace Core.Setting.OrderGroupList
 {
@@ -258,7 +259,7 @@ namespace Core.Setting.OrderGroupList
                             break;
                         case "MultiplePrice":
                             double dbVal;
-                            if (double.TryParse(vals[1], out dbVal))
+                            if (double.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dbVal))
                                 MultiplePrice = dbVal;
                             break;
                         // StockMode, Market and the order types are written as integers.
@@ -276,7 +277,7 @@ namespace Core.Setting.OrderGroupList
             // This must stay in step with FromString. SymbolMod is written as its Original text;
             // a setting without one writes an empty SymbolMod.
             return
-                $"MasterSymbol={MasterSymbol},SymbolMod={SymbolMod?.Original},Market={(int)Market},MarketOrder={(int)MarketOrder},LimitOrder={(int)LimitOrder},StopOrder={(int)StopOrder},StopLimitOrder={(int)StopLimitOrder},AllowancePoint={AllowancePoint},PreDeal={PreDeal},AutoSpliteOrder={AutoSpliteOrder},DayTrade={DayTrade},WashStartTime={WashStartTime},WashEndTime={WashEndTime},MultiplePrice={MultiplePrice},StockMode={(int)StockMode}";
+                $"MasterSymbol={MasterSymbol},SymbolMod={SymbolMod?.Original},Market={(int)Market},MarketOrder={(int)MarketOrder},LimitOrder={(int)LimitOrder},StopOrder={(int)StopOrder},StopLimitOrder={(int)StopLimitOrder},AllowancePoint={AllowancePoint},PreDeal={PreDeal},AutoSpliteOrder={AutoSpliteOrder},DayTrade={DayTrade},WashStartTime={WashStartTime},WashEndTime={WashEndTime},MultiplePrice={MultiplePrice.ToString(CultureInfo.InvariantCulture)},StockMode={(int)StockMode}";
         }
     }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Core.BaseBroker;
+using System.Globalization;
 
 namespace Core.Setting.PriceMultiple
 {
@@ -34,7 +35,7 @@ namespace Core.Setting.PriceMultiple
                         case "Multiple":
                             // A failed parse keeps the default of 1.
                             double multiple;
-                            if (double.TryParse(vals[1], out multiple))
+                            if (double.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out multiple))
                                 Multiple = multiple;
                         break;
                     }
@@ -44,7 +45,7 @@ namespace Core.Setting.PriceMultiple
 
         public string ToSerialize()
         {
-            return $"Symbol={Symbol},Multiple={Multiple}";
+            return $"Symbol={Symbol},Multiple={Multiple.ToString(CultureInfo.InvariantCulture)}";
         }
     }
 

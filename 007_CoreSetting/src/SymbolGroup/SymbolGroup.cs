@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Core.BaseBroker;
 using Core.Setting.OrderGroupList;
+using System.Globalization;
 
 namespace Core.Setting.SymbolGroup
 {
@@ -109,7 +110,7 @@ namespace Core.Setting.SymbolGroup
                         if (int.TryParse(vals[1], out val)) Market = (MarketType)val;
                         break;
                     case "MultiplePrice":
-                        if (double.TryParse(vals[1], out dbVal)) MultiplePrice = dbVal;
+                        if (double.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dbVal)) MultiplePrice = dbVal;
                         break;
                     case "OrderQuantity":
                         if (int.TryParse(vals[1], out val)) OrderQuantity = val;
@@ -120,7 +121,7 @@ namespace Core.Setting.SymbolGroup
 
         public string ToSerialize()
         {
-            return $"Symbol={SymbolMod?.Original},Market={(int)Market},MultiplePrice={MultiplePrice},OrderQuantity={OrderQuantity}";
+            return $"Symbol={SymbolMod?.Original},Market={(int)Market},MultiplePrice={MultiplePrice.ToString(CultureInfo.InvariantCulture)},OrderQuantity={OrderQuantity}";
         }
     }
 }

@@ -4,6 +4,9 @@ using Core.Setting.Future.OptionPriceMath;
 using Core.Setting.Future.StrikePrice;
 using Core.Setting.Future.SwitchMonth;
 using Core.Setting.OrderAccount;
+using Core.Setting.OrderGroupList;
+using Core.Setting.PriceMultiple;
+using Core.Setting.SymbolGroup;
 using Xunit;
 
 namespace Core.Tests.Setting
@@ -68,6 +71,10 @@ namespace Core.Tests.Setting
                 OptionPriceParam param = new OptionPriceParam(new OptionPriceParam { ModeName = "TXO", RiskFreeRate = 0.015, BuyVolatility = 0.25, SellVolatility = 0.3 }.ToSerialize());
                 Assert.Equal(new[] { 0.015, 0.25, 0.3 }, new[] { param.RiskFreeRate, param.BuyVolatility, param.SellVolatility });
                 Assert.Equal(2.5, new OrderAccountInfo(new OrderAccountInfo { Key = "F000-1234567-", MultipleQty = 2.5 }.ToString()).MultipleQty);
+                Assert.Equal(2.5, new OrderSetting(new OrderSetting { MultiplePrice = 2.5 }.ToSerialize()).MultiplePrice);
+                Assert.Equal(2.5, new SymbolSetting(new SymbolSetting { MultiplePrice = 2.5 }.ToSerialize()).MultiplePrice);
+                Assert.Equal(2.5, new PriceMultiple(new PriceMultiple { Multiple = 2.5 }.ToSerialize()).Multiple);
+                Assert.Equal(new[] { 95.5, 96.5 }, new StrikePriceMode(new StrikePriceMode { 95.5, 96.5 }.ToString()));
             }
             finally
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace Core.Setting.Future.StrikePrice
 {
@@ -65,7 +66,7 @@ namespace Core.Setting.Future.StrikePrice
             // piece fails TryParse and is dropped on reading.
             string ret = string.Format("Multiple={0},", Multiple);
             foreach (double each in this)
-                ret += string.Format("{0},", each);
+                ret += string.Format(CultureInfo.InvariantCulture, "{0},", each);
             return ret;
         }
 
@@ -80,11 +81,11 @@ namespace Core.Setting.Future.StrikePrice
             double value = 0;
             foreach (string each in each_list)
             {
-                // Formatting and parsing both use the current culture. Unparsable pieces are
-                // dropped.
+                // Formatting and parsing both use the invariant culture, so a decimal comma never
+                // splits a value. Unparsable pieces are dropped.
                 if (each.StartsWith("Multiple="))
                     int.TryParse(each.Substring("Multiple=".Length), out Multiple);
-                else if (double.TryParse(each, out value))
+                else if (double.TryParse(each, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     Add(value);
             }
         }
