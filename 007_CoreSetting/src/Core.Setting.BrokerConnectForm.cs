@@ -149,18 +149,21 @@ namespace Core.Setting
                 return;
             }
 
-            // Only the first of the added rows is handled here.
-            var row = dgv.Rows[e.RowIndex];
-            var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
-
-            if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
+            // 排序、拖曳等重設清單時，一次加入的是全部的列
+            for (int rowIndex = e.RowIndex; rowIndex < e.RowIndex + e.RowCount; rowIndex++)
             {
-                var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
-                    .GetCustomAttribute<ReWriteParamEditAttribute>();
+                var row = dgv.Rows[rowIndex];
+                var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
 
-                // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
-                // soon as a bound row appears.
-                SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
+                if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
+                {
+                    var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
+                        .GetCustomAttribute<ReWriteParamEditAttribute>();
+
+                    // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
+                    // soon as a bound row appears.
+                    SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
+                }
             }
         }
 
@@ -179,6 +182,8 @@ namespace Core.Setting
 
         private void OnDgvConnectsSourceListChanged(object sender, ListChangedEventArgs e)
         {
+            // Mono 的表格加入繫結的列時不引發 RowsAdded：表格已隨清單更新，在這裡設定每一列可否編輯
+            DgvConnections_RowsAdded(dgvConnections, new DataGridViewRowsAddedEventArgs(0, dgvConnections.RowCount));
             SettingChanged();
         }
 

@@ -399,7 +399,7 @@ namespace Core.Tests.Setting
         }
 
         [Fact]
-        public void LoadShowsTheListedBrokerForTheSavedClassName()
+        public void LoadShowsTheListedBrokerForTheSavedClassNameAndASortKeepsEveryLineLocked()
         {
             // 存的顯示名稱已不在清單中（例如改名前存的），以類別名稱找回目前的券商。
             BrokerConnectInformation old = Capital("A123456789", "1234");
@@ -418,6 +418,14 @@ namespace Core.Tests.Setting
             DataGridView dgv = Field<DataGridView>(form, "dgvConnections");
             Assert.False(dgv.AllowUserToAddRows);
             Assert.Equal("群益期貨", dgv[Column(form, "dgvColumn_SelBroker"), 0].Value);
+
+            // 實盤時按兩次「登入代號」欄位標題遞減排序，每一列的登入代號仍是唯讀。
+            int id = Column(form, "dgvColumn_UserID");
+            for (int i = 0; i < 2; i++)
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(dgv, new object[] { new DataGridViewCellMouseEventArgs(id, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            Assert.Equal(new object[] { "B223456789", "A123456789" }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[id].Value));
+            Assert.All(dgv.Rows.Cast<DataGridViewRow>(), r => Assert.True(r.Cells[id].ReadOnly));
             Close(form);
         }
     }
