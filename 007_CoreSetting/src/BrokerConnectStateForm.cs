@@ -120,6 +120,9 @@ namespace Core.Setting
             if (_dgvList.Contains(model))
             {
                 _dgvList.Remove(model);
+                // 移除的列不再跟著狀態更新：之後狀態再變時由 UpdateStateModel 建立新的一列
+                model.PropertyChanged -= OnStateItemChange;
+                model.Release();
             }
         }
 
@@ -361,6 +364,11 @@ namespace Core.Setting
             void OnBrokerConnectStateChanged(BrokerConnectState state, StateFlag flag)
             {
                 SetParam(state);
+            }
+
+            public void Release()
+            {
+                _stateObj.OnBrokerConnectStateChanged -= OnBrokerConnectStateChanged;
             }
         }
     }
