@@ -517,6 +517,7 @@ namespace Core.Setting
                     cell.Value = tjs.ToString();
                 };
                 form.ShowDialog();
+                form.Dispose();
                 return;
             }
             else if (e.ColumnIndex == dgvColumn_SelBroker.Index && _setting.MultiChartsKind == MCKind.SIM)
@@ -554,7 +555,8 @@ namespace Core.Setting
                     // Everything but the text is painted as usual. The text is replaced by one
                     // bullet per character, drawn white on selected rows.
                     e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
-                    var format = StringFormat.GenericDefault;
+                    // GenericDefault 是共用的一個：改它的對齊會改到別處，所以用自己的一個，畫完釋放
+                    var format = new StringFormat();
                     format.LineAlignment = StringAlignment.Center;
                     format.FormatFlags = format.FormatFlags | StringFormatFlags.NoWrap;
 
@@ -563,6 +565,7 @@ namespace Core.Setting
 
                     var hidenString = new string('●', str.Length);
                     e.Graphics.DrawString(hidenString, e.CellStyle.Font, selected ? Brushes.White : Brushes.Black, e.CellBounds, format);
+                    format.Dispose();
                 }
             }
         }
