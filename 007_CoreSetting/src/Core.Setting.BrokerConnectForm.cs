@@ -695,7 +695,8 @@ namespace Core.Setting
         private void DgvConnections_DragOver(object sender, DragEventArgs e)
         {
 
-            e.Effect = DragDropEffects.Move; // Indicate we can move
+            // 只有表格自己拖曳的列可以移動；由外面拖進來的檔案或文字不接受
+            e.Effect = e.Data.GetDataPresent(typeof(DataGridViewRow)) ? DragDropEffects.Move : DragDropEffects.None;
         }
 
         // Handle drop action
@@ -715,7 +716,7 @@ namespace Core.Setting
                 rowIndex = _brokerConnectViewModels.Count;
             }
 
-            // DragOver always sets Move, so this effect test holds for every drop onto this grid.
+            // DragOver sets Move only for a dragged row, so a drop from outside moves nothing.
             if (e.Effect == DragDropEffects.Move && _rowIndexFromMouseDown != -1 && _rowIndexFromMouseDown < _brokerConnectViewModels.Count)
             {
                 var draggedRow = _brokerConnectViewModels[_rowIndexFromMouseDown];
