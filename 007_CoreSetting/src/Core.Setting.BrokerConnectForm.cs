@@ -149,18 +149,21 @@ namespace Core.Setting
                 return;
             }
 
-            // Only the first of the added rows is handled here.
-            var row = dgv.Rows[e.RowIndex];
-            var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
-
-            if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
+            // 排序、拖曳等重設清單時，一次加入的是全部的列
+            for (int rowIndex = e.RowIndex; rowIndex < e.RowIndex + e.RowCount; rowIndex++)
             {
-                var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
-                    .GetCustomAttribute<ReWriteParamEditAttribute>();
+                var row = dgv.Rows[rowIndex];
+                var connViewModel = row.DataBoundItem as BrokerConnectViewModel;
 
-                // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
-                // soon as a bound row appears.
-                SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
+                if (connViewModel != null && _brokerList.ContainsKey(connViewModel.BrokerName))
+                {
+                    var reWriteAttr = _brokerList[connViewModel.BrokerName].Type
+                        .GetCustomAttribute<ReWriteParamEditAttribute>();
+
+                    // Editability depends on the broker's ReWriteParamEdit attribute, so it is set as
+                    // soon as a bound row appears.
+                    SetRowEditable(row, _setting.MultiChartsKind, reWriteAttr);
+                }
             }
         }
 
@@ -179,6 +182,8 @@ namespace Core.Setting
 
         private void OnDgvConnectsSourceListChanged(object sender, ListChangedEventArgs e)
         {
+            // Mono 的表格加入繫結的列時不引發 RowsAdded：表格已隨清單更新，在這裡設定每一列可否編輯
+            DgvConnections_RowsAdded(dgvConnections, new DataGridViewRowsAddedEventArgs(0, dgvConnections.RowCount));
             SettingChanged();
         }
 
@@ -512,6 +517,7 @@ namespace Core.Setting
                     cell.Value = tjs.ToString();
                 };
                 form.ShowDialog();
+                form.Dispose();
                 return;
             }
             else if (e.ColumnIndex == dgvColumn_SelBroker.Index && _setting.MultiChartsKind == MCKind.SIM)
@@ -549,7 +555,8 @@ namespace Core.Setting
                     // Everything but the text is painted as usual. The text is replaced by one
                     // bullet per character, drawn white on selected rows.
                     e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
-                    var format = StringFormat.GenericDefault;
+                    // GenericDefault 是共用的一個：改它的對齊會改到別處，所以用自己的一個，畫完釋放
+                    var format = new StringFormat();
                     format.LineAlignment = StringAlignment.Center;
                     format.FormatFlags = format.FormatFlags | StringFormatFlags.NoWrap;
 
@@ -558,6 +565,7 @@ namespace Core.Setting
 
                     var hidenString = new string('●', str.Length);
                     e.Graphics.DrawString(hidenString, e.CellStyle.Font, selected ? Brushes.White : Brushes.Black, e.CellBounds, format);
+                    format.Dispose();
                 }
             }
         }
@@ -687,7 +695,8 @@ namespace Core.Setting
         private void DgvConnections_DragOver(object sender, DragEventArgs e)
         {
 
-            e.Effect = DragDropEffects.Move; // Indicate we can move
+            // 只有表格自己拖曳的列可以移動；由外面拖進來的檔案或文字不接受
+            e.Effect = e.Data.GetDataPresent(typeof(DataGridViewRow)) ? DragDropEffects.Move : DragDropEffects.None;
         }
 
         // Handle drop action
@@ -707,7 +716,7 @@ namespace Core.Setting
                 rowIndex = _brokerConnectViewModels.Count;
             }
 
-            // DragOver always sets Move, so this effect test holds for every drop onto this grid.
+            // DragOver sets Move only for a dragged row, so a drop from outside moves nothing.
             if (e.Effect == DragDropEffects.Move && _rowIndexFromMouseDown != -1 && _rowIndexFromMouseDown < _brokerConnectViewModels.Count)
             {
                 var draggedRow = _brokerConnectViewModels[_rowIndexFromMouseDown];
