@@ -89,7 +89,7 @@ namespace CydaTo
 			// The byte array is the identifier passed to FindConnectionPoint. It selects the one
 			// event connection point that every sink in this class is advised on.
 			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out pConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint)pConnectionPoint;
+			m_ConnectionPoint = pConnectionPoint;
 			// The list starts empty every time the connection point is looked up again. It holds
 			// only sinks advised on the current connection point.
 			m_aEventSinkHelpers = new ArrayList();
@@ -120,7 +120,7 @@ namespace CydaTo
 		        // Advise runs before the helper is stored. If it throws, nothing has been added to
 		        // the list, so remove has nothing to undo. The cookie it returns is the only
 		        // handle Unadvise accepts later.
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        // The cookie is kept on the helper so that remove can detach exactly this sink.
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnAccountDelegate = d;
@@ -199,7 +199,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnAsyncOrderDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -255,7 +255,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnRealBalanceReportDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -311,7 +311,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOpenInterestDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -367,7 +367,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOverseaFutureOpenInterestDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -423,7 +423,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnStopLossReportDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -479,7 +479,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOverseaFutureDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -535,7 +535,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOverseaOptionDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -591,7 +591,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnFutureRightsDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -647,7 +647,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOrderIPDataDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -703,7 +703,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnRequestProfitReportDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -759,7 +759,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOverSeaFutureRightDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -815,7 +815,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnMarginPurchaseAmountLimitDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -871,7 +871,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnBalanceQueryDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -927,7 +927,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnTSSmartStrategyReportDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -983,7 +983,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnAsyncOrderOLIDDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1039,7 +1039,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnProfitLossGWReportDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1095,7 +1095,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOFOpenInterestGWReportDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1151,7 +1151,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnTelnetTestDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1207,7 +1207,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnPasswordUpdateTokenDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1263,7 +1263,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnAsyncOrderGWDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1319,7 +1319,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnProxyStatusDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1375,7 +1375,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnProxyOrderDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1431,7 +1431,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOFSmartStrategyReportDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1487,7 +1487,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOpenInterestGWStatusDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1543,7 +1543,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOverseaFutureOpenInterestGWStatusDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1599,7 +1599,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnFutureRightsStatusDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1655,7 +1655,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOverseaFutureRightsStatusDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1711,7 +1711,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOpenInterestJsonDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1767,7 +1767,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOverseaFutureOpenInterestWithDetailsDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
@@ -1823,7 +1823,7 @@ namespace CydaTo
 
 		        _ISKOrderLibEvents_SinkHelper SinkHelper = new _ISKOrderLibEvents_SinkHelper();
 		        int cookie = 0;
-		        m_ConnectionPoint.Advise((Object)SinkHelper, out cookie);
+		        m_ConnectionPoint.Advise(SinkHelper, out cookie);
 		        SinkHelper.m_dwCookie = cookie;
 		        SinkHelper.m_OnOpenInterestWithDetailsDelegate = d;
 		        m_aEventSinkHelpers.Add(SinkHelper);
