@@ -28,10 +28,10 @@ namespace CydaTo
         /// </summary>
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
             // Identifies the outgoing event interface the container is asked for. The byte order
             // follows the Guid(byte[]) constructor, so the bytes must not be reordered.
-            System.Guid tmpEventGuid = new System.Guid(new byte[]{
+            System.Guid eventGuid = new System.Guid(new byte[]{
                         0xb3, 0xf1, 0xb2, 0x8d,
                         0xd6, 0x20, 
                         0xc3, 0x4e, 
@@ -39,10 +39,10 @@ namespace CydaTo
                     });
             // If the container rejects the interface, the call throws before any field is
             // assigned. Both fields stay null and the next add tries again.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpEventGuid, out tmp);
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventGuid, out connectionPoint);
             // Stored only after the lookup succeeds, so a failed lookup leaves m_ConnectionPoint
             // null.
-            this.m_ConnectionPoint = tmp;
+            this.m_ConnectionPoint = connectionPoint;
             // Always a fresh list. Any earlier list was set to null when the point was released,
             // so no helper is lost here.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -1048,11 +1048,11 @@ namespace CydaTo
         /// Takes the source object. No connection point is looked up until the first handler is
         /// added.
         /// </summary>
-        public _ISKOSQuoteLibEvents_EventProvider(System.Object obj)
+        public _ISKOSQuoteLibEvents_EventProvider(System.Object container)
         {
             // The cast throws InvalidCastException at construction if the object is not a
             // connection point container, rather than failing later on the first add.
-            this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)obj;
+            this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
         }
 
         public void Dispose()
