@@ -39,7 +39,7 @@ namespace CydaTo
             // The interface ID of the outgoing event interface, given as the 16 bytes that
             // Guid(byte[]) requires. A different byte makes FindConnectionPoint look for a
             // different interface.
-            System.Guid g = new System.Guid(new byte[] {
+            System.Guid eventGuid = new System.Guid(new byte[] {
                     154,
                     12,
                     179,
@@ -59,8 +59,8 @@ namespace CydaTo
             // The ComTypes declaration of FindConnectionPoint turns a failing HRESULT into an
             // exception. If the container has no such connection point, the add fails and both
             // fields stay null.
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventGuid, out pCP);
+            m_ConnectionPoint = pCP;
             // The list is created only after the lookup succeeds. So m_ConnectionPoint and
             // m_aEventSinkHelpers go from null to set together.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -94,7 +94,7 @@ namespace CydaTo
                     int cookie = 0;
                     // If Advise throws, the sink never reaches the list, so the list is unchanged,
                     // and the finally block still releases the lock.
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     // The cookie is kept on the sink because remove needs it for Unadvise. Without
                     // it the sink could not be detached.
                     sinkHelper.m_dwCookie = cookie;
@@ -103,7 +103,7 @@ namespace CydaTo
                     sinkHelper.m_OnConnectionDelegate = value;
                     // This list is the only record of which sinks are advised and under which
                     // cookies. A sink left out of it could never be unadvised by remove.
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -165,7 +165,7 @@ namespace CydaTo
                                     }
                                     // The sink just removed was the last one of any event, so
                                     // nothing is listening and the connection point is released.
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     // Both fields are cleared together, back to the state the
                                     // constructor leaves. The next add for any event then runs
                                     // Init again and looks up the connection point anew.
@@ -203,10 +203,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyQuoteDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -239,7 +239,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -274,10 +274,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyHistoryTicksDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -307,7 +307,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -343,10 +343,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyTicksDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -376,7 +376,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -411,10 +411,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyBest5Delegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -447,7 +447,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -482,10 +482,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyKLineDataDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -515,7 +515,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -550,10 +550,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyServerTimeDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -583,7 +583,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -618,10 +618,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyMarketTotDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -651,7 +651,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -685,10 +685,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyMarketBuySellDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -718,7 +718,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -753,10 +753,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyMarketHighLowDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -786,7 +786,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -821,10 +821,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnMarketClearDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -854,7 +854,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -889,10 +889,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyMACDDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -922,7 +922,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -957,10 +957,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyBoolTunelDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -990,7 +990,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1025,10 +1025,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyFutureTradeInfoDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1058,7 +1058,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1093,10 +1093,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyStrikePricesDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1126,7 +1126,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1161,10 +1161,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyStockListDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1194,7 +1194,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1229,10 +1229,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyMarketHighLowNoWarrantDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1262,7 +1262,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1297,10 +1297,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyCommodityListWithTypeNoDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1330,7 +1330,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1365,10 +1365,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyQuoteLONGDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1398,7 +1398,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1433,10 +1433,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyHistoryTicksLONGDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1466,7 +1466,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1501,10 +1501,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyTicksLONGDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1534,7 +1534,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1569,10 +1569,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyBest5LONGDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1602,7 +1602,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1637,10 +1637,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyMACDLONGDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1670,7 +1670,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1704,10 +1704,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyBoolTunelLONGDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1737,7 +1737,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1772,10 +1772,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyFutureTradeInfoLONGDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1805,7 +1805,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1840,10 +1840,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyOddLotSpreadDealDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1873,7 +1873,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1908,10 +1908,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnNotifyBest5EmergingDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -1941,7 +1941,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1976,10 +1976,10 @@ namespace CydaTo
                     }
                     CydaTo._ITeldeZoEvents_SinkHelper sinkHelper = new CydaTo._ITeldeZoEvents_SinkHelper();
                     int cookie = 0;
-                    this.m_ConnectionPoint.Advise(((object)(sinkHelper)), out cookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_OnKLineCompleteDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((object)(sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -2011,7 +2011,7 @@ namespace CydaTo
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -2054,7 +2054,7 @@ namespace CydaTo
                     {
                         this.m_ConnectionPoint.Unadvise(((CydaTo._ITeldeZoEvents_SinkHelper)(this.m_aEventSinkHelpers[i])).m_dwCookie);
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)(this.m_ConnectionPoint)));
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                 }
             }
             catch (System.Exception)
