@@ -173,7 +173,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -244,7 +244,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -312,7 +312,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -381,7 +381,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -452,7 +452,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -520,7 +520,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -588,7 +588,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -656,7 +656,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -723,7 +723,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -791,7 +791,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -859,7 +859,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -927,7 +927,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -995,7 +995,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1063,7 +1063,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1131,7 +1131,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1199,7 +1199,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1267,7 +1267,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1335,7 +1335,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1403,7 +1403,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1471,7 +1471,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1539,7 +1539,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1607,7 +1607,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1675,7 +1675,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1742,7 +1742,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1810,7 +1810,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1878,7 +1878,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -1946,7 +1946,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -2016,7 +2016,7 @@ namespace CydaTo
                                     this.m_aEventSinkHelpers = null;
                                     break;
                                 }
-                                i = (i + 1);
+                                i++;
                             }
                             while ((i < helperCount));
                         }
@@ -2050,7 +2050,7 @@ namespace CydaTo
             {
                 if ((this.m_ConnectionPoint != null))
                 {
-                    for (int i = 0; (i < this.m_aEventSinkHelpers.Count); i = (i + 1))
+                    for (int i = 0; i < this.m_aEventSinkHelpers.Count; i++)
                     {
                         this.m_ConnectionPoint.Unadvise(((CydaTo._ITeldeZoEvents_SinkHelper)(this.m_aEventSinkHelpers[i])).m_dwCookie);
                     }
