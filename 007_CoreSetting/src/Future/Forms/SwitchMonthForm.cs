@@ -368,7 +368,7 @@ namespace Core.Setting.Future.Forms
             _dgvSwitchMonthGroupSource.AddingNew += OnSwitchMonthGroupSourceAddingNew;
             // Any change to the module rows marks the month page as changed; choosing another module
             // keeps the flag (smGroupSelect_SelectedIndexChanged).
-            _dgvSwitchMonthGroupSource.ListChanged += OnDgvSwitchInventorySourceChanged;
+            _dgvSwitchMonthGroupSource.ListChanged += OnSwitchMonthGroupSourceListChanged;
 
 
             dgvColumn_smBeginDate.DataPropertyName = nameof(SwitchMonthViewModel.NewStartDate);
@@ -384,8 +384,8 @@ namespace Core.Setting.Future.Forms
             SwitchMonthChanged();
         }
 
-        /// <summary> DgvSwitchInventory列表異動，更新換月轉倉程序 </summary>
-        private void OnDgvSwitchInventorySourceChanged(object sender, ListChangedEventArgs e)
+        /// <summary> 換月表格列表異動，更新換月轉倉程序 </summary>
+        private void OnSwitchMonthGroupSourceListChanged(object sender, ListChangedEventArgs e)
         {
             SwitchMonthChanged();
         }
@@ -397,7 +397,7 @@ namespace Core.Setting.Future.Forms
             dgvSwitchInventory.DataSource = _dgvSwitchInventorySource;
 
             _dgvSwitchInventorySource.DataSource = _switchInventoryModels;
-            _dgvSwitchInventorySource.AddingNew += OnSwtichInventorySourceAddingNew;
+            _dgvSwitchInventorySource.AddingNew += OnSwitchInventorySourceAddingNew;
             _dgvSwitchInventorySource.ListChanged += OnSwitchInventorySourceListChanged;
 
             dgvColumn_siAccount.DataPropertyName = nameof(SwitchInventoryViewModel.Account);
@@ -417,7 +417,7 @@ namespace Core.Setting.Future.Forms
             dgvColumn_siSwitchTime.DataPropertyName = nameof(SwitchInventoryViewModel.SwitchTime);
         }
 
-        private void OnSwtichInventorySourceAddingNew(object sender, AddingNewEventArgs e)
+        private void OnSwitchInventorySourceAddingNew(object sender, AddingNewEventArgs e)
         {
             // New rows are created subscribed, and adding one marks the page as changed.
             e.NewObject = CreateSwitchInventoryViewModel();
@@ -840,8 +840,8 @@ namespace Core.Setting.Future.Forms
             LoadSwitchInventorySetting();
         }
 
-        /// <summary> 弹出 帳號下拉式選單 </summary>
-        private void ShowBrokerSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
+        /// <summary> 弹出 換月模組下拉式選單 </summary>
+        private void ShowSwitchMonthGroupSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
         {
             var cell = parent[columnIdx, rowIdx];
 
@@ -854,7 +854,7 @@ namespace Core.Setting.Future.Forms
                     var menu = new ToolStripMenuItem(model.Name);
                     // A module with a null name is never shown as checked. Equals compares against
                     // the cell's object value, so a null cell matches nothing.
-                    if (model.Name == null ? false : model.Name.Equals(cell.Value))
+                    if (model.Name != null && model.Name.Equals(cell.Value))
                     {
                         menu.Checked = true;
                     }
@@ -1053,7 +1053,7 @@ namespace Core.Setting.Future.Forms
             // module names and the account column lists account keys.
             if (e.ColumnIndex == dgvColumn_siMonthMode.Index)
             {
-                ShowBrokerSelectMenu(dgv, e.ColumnIndex, e.RowIndex);
+                ShowSwitchMonthGroupSelectMenu(dgv, e.ColumnIndex, e.RowIndex);
             }
 
             if (e.ColumnIndex == dgvColumn_siAccount.Index)
