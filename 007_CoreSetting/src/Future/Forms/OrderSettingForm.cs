@@ -286,9 +286,9 @@ namespace Core.Setting.Future.Forms
             return true;
         }
 
-        private void ExportData(string title, ISettingItemSerializable cup, string subName)
+        private void ExportData(string title, ISettingItemSerializable settings, string subName)
         {
-            SwitchMonthForm.ExportData(title, cup, subName);
+            SwitchMonthForm.ExportData(title, settings, subName);
         }
 
         private void ShowAccountSelectMenu(DataGridView parent, int columnIdx, int rowIdx)

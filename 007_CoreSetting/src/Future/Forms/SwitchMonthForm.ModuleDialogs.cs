@@ -77,9 +77,9 @@ namespace Core.Setting.Future.Forms
         /// <summary> 刪除對話盒 </summary>
         internal static void DeleteMode(string modName, Action action)
         {
-            DialogResult r = MessageBox.Show("您確定要刪除 \"" + modName + "\" 嗎?", "刪除", MessageBoxButtons.YesNo);
+            DialogResult result = MessageBox.Show("您確定要刪除 \"" + modName + "\" 嗎?", "刪除", MessageBoxButtons.YesNo);
 
-            if (r == DialogResult.Yes && action != null)
+            if (result == DialogResult.Yes && action != null)
             {
                 action.Invoke();
             }
@@ -87,8 +87,8 @@ namespace Core.Setting.Future.Forms
 
         #region Import/Export function
         /// <summary> 匯入交易資料與模組 </summary>
-        /// <returns> 是否已匯入 cup </returns>
-        internal static bool ImportData(string title, ISettingItemSerializable cup, string subName)
+        /// <returns> 是否已匯入 settings </returns>
+        internal static bool ImportData(string title, ISettingItemSerializable settings, string subName)
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.CheckFileExists = true;
@@ -130,7 +130,7 @@ namespace Core.Setting.Future.Forms
                     string data = System.Text.Encoding.Default.GetString(bytes);
 
                     // 從本次的資料重構換月模組設定檔
-                    cup.FromString(data);
+                    settings.FromString(data);
                     imported = true;
                 }
                 catch (CryptographicException)
@@ -152,7 +152,7 @@ namespace Core.Setting.Future.Forms
         }
 
         /// <summary> 匯出交易資料與模組 </summary>
-        internal static void ExportData(string title, ISettingItemSerializable cup, string subName)
+        internal static void ExportData(string title, ISettingItemSerializable settings, string subName)
         {
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.Title = "請選擇要匯出 [" + title + "] 的檔案";
@@ -180,7 +180,7 @@ namespace Core.Setting.Future.Forms
                 {
                     Stream stream = dialog.OpenFile();
 
-                    string data = cup.ToSerialize();
+                    string data = settings.ToSerialize();
 
                     byte[] dataByte = Encoding.Default.GetBytes(data);
 
