@@ -73,18 +73,18 @@ namespace Core.Setting.Future.Forms
 		{
 			if (((DataGridView)sender).Columns[e.ColumnIndex] == this.dgvColumn_alQtyMultiple)
 			{
-				double num = 0.0;
+				double multiple = 0.0;
 				// Accepts only text that parses as a double greater than zero, so "0", "-1" and
 				// non-numeric input are rejected.
-				if (!double.TryParse(e.FormattedValue.ToString(), out num) || num <= 0.0)
+				if (!double.TryParse(e.FormattedValue.ToString(), out multiple) || multiple <= 0.0)
 				{
 					MessageBox.Show("數量倍數輸入格式錯誤，請輸入大於0的數");
 					e.Cancel = true;
 					// Reverts to the value held before the edit when it parses as a number;
 					// otherwise the cell falls back to 1.
-					if (double.TryParse(this.editOldValue.ToString(), out num))
+					if (double.TryParse(this.editOldValue.ToString(), out multiple))
 					{
-						((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = num;
+						((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = multiple;
 						return;
 					}
 					((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = 1;

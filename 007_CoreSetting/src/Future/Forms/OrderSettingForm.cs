@@ -588,16 +588,16 @@ namespace Core.Setting.Future.Forms
                 column.DefaultCellStyle.BackColor = Color.LightGray;
                 column.DefaultCellStyle.ForeColor = Color.Gray;
 
-                var item = column as DataGridViewComboBoxColumn;
-                if (item != null)
+                var comboBoxColumn = column as DataGridViewComboBoxColumn;
+                if (comboBoxColumn != null)
                 {
-                    item.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
+                    comboBoxColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
                 }
 
-                DataGridViewCheckBoxColumn item2 = column as DataGridViewCheckBoxColumn;
-                if (item2 != null)
+                DataGridViewCheckBoxColumn checkBoxColumn = column as DataGridViewCheckBoxColumn;
+                if (checkBoxColumn != null)
                 {
-                    item2.FlatStyle = FlatStyle.Flat;
+                    checkBoxColumn.FlatStyle = FlatStyle.Flat;
                 }
             }
         }
@@ -616,16 +616,16 @@ namespace Core.Setting.Future.Forms
                 column.DefaultCellStyle.BackColor = Color.White;
                 column.DefaultCellStyle.ForeColor = Color.Black;
 
-                var item = column as DataGridViewComboBoxColumn;
-                if (item != null)
+                var comboBoxColumn = column as DataGridViewComboBoxColumn;
+                if (comboBoxColumn != null)
                 {
-                    item.DisplayStyle = DataGridViewComboBoxDisplayStyle.DropDownButton;
+                    comboBoxColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.DropDownButton;
                 }
 
-                DataGridViewCheckBoxColumn item2 = column as DataGridViewCheckBoxColumn;
-                if (item2 != null)
+                DataGridViewCheckBoxColumn checkBoxColumn = column as DataGridViewCheckBoxColumn;
+                if (checkBoxColumn != null)
                 {
-                    item2.FlatStyle = FlatStyle.Standard;
+                    checkBoxColumn.FlatStyle = FlatStyle.Standard;
                 }
             }
 
@@ -721,8 +721,8 @@ namespace Core.Setting.Future.Forms
             {
                 if (own != row)
                 {
-                    object obj = row.Cells[this.dgvColumn_oSymbol.Name].Value;
-                    if ((obj != null) && (obj.ToString() == symbol))
+                    object value = row.Cells[this.dgvColumn_oSymbol.Name].Value;
+                    if ((value != null) && (value.ToString() == symbol))
                     {
                         return true;
                     }
@@ -828,11 +828,11 @@ namespace Core.Setting.Future.Forms
             foreach (var group in _strikeGroupModels)
             {
                 _strikePriceModeList.Add(group.Name);
-                StrikePriceMode i = _strikePriceModeList[group.Name];
-                i.Multiple = group.Multiple;
+                StrikePriceMode mode = _strikePriceModeList[group.Name];
+                mode.Multiple = group.Multiple;
                 // 進入新增列而沒有輸入的項目是 0（履約價為正數），不存。
-                i.AddRange(group.StrikePrices.Select(o => o.Value).Where(v => v != 0));
-                i.Sort();
+                mode.AddRange(group.StrikePrices.Select(o => o.Value).Where(v => v != 0));
+                mode.Sort();
             }
 
             ResetStrikePriceGroupModelChanged();
@@ -856,10 +856,10 @@ namespace Core.Setting.Future.Forms
             {
                 var viewModels = new List<StructContent<double>>();
 
-                foreach (var i in group.Value)
+                foreach (var strike in group.Value)
                 {
                     StructContent<double> value = new StructContent<double>();
-                    value.Value = i;
+                    value.Value = strike;
                     value.PropertyChanged += OnStrikePriceModelPropertyChanged;
                     viewModels.Add(value);
                 }
@@ -939,11 +939,11 @@ namespace Core.Setting.Future.Forms
             StrikePriceMode mode = new StrikePriceMode();
             mode.Multiple = Convert.ToInt32(nExchMultiple.Value);
 
-            foreach (StructContent<double> stri in _dgvStrikePriceSource)
+            foreach (StructContent<double> strike in _dgvStrikePriceSource)
             {
                 // 新增列沒有輸入的 0 不是履約價（儲存時也不存）。
-                if (stri.Value != 0)
-                    mode.Add(stri.Value);
+                if (strike.Value != 0)
+                    mode.Add(strike.Value);
             }
             mode.Sort();
 
@@ -1023,7 +1023,7 @@ namespace Core.Setting.Future.Forms
         {
             // Pending edits must be saved first so the export matches what is on screen. If that
             // is refused, nothing is exported.
-            if (false == CheckAndSaveSettingChanged())
+            if (!CheckAndSaveSettingChanged())
             {
                 return;
             }
@@ -1133,27 +1133,27 @@ namespace Core.Setting.Future.Forms
 
             foreach (var group in _symbolGroupList)
             {
-                var whenBuy = new List<SymbolSettingViewModel>();
+                var buySettings = new List<SymbolSettingViewModel>();
                 foreach (var buySetting in group.Value.BuySymbolGroup)
                 {
                     SymbolSettingViewModel buySettingViewModel = CreateSymbolSettingViewModel(buySetting);
-                    whenBuy.Add(buySettingViewModel);
+                    buySettings.Add(buySettingViewModel);
                 }
 
-                var whenSellShort = new List<SymbolSettingViewModel>();
+                var sellShortSettings = new List<SymbolSettingViewModel>();
                 // Stored sell-short entries are shown as the view model's sell list. Writing maps
                 // them back the same way.
                 foreach (var sellShortSetting in group.Value.SellShortSymbolGroup)
                 {
                     SymbolSettingViewModel sellShortSettingViewModel = CreateSymbolSettingViewModel(sellShortSetting);
-                    whenSellShort.Add(sellShortSettingViewModel);
+                    sellShortSettings.Add(sellShortSettingViewModel);
                 }
 
                 SymbolGroupViewModel viewModel = new SymbolGroupViewModel
                 {
                     Name = group.Key,
-                    BuySymbolGroup = whenBuy,
-                    SellSymbolGroup = whenSellShort
+                    BuySymbolGroup = buySettings,
+                    SellSymbolGroup = sellShortSettings
                 };
 
                 _symbolGroupModels.Add(viewModel);
@@ -1173,7 +1173,7 @@ namespace Core.Setting.Future.Forms
             foreach (var group in _symbolGroupModels)
             {
                 _symbolGroupList.Add(group.Name);
-                Core.Setting.SymbolGroup.SymbolGroup sg = _symbolGroupList[group.Name];
+                Core.Setting.SymbolGroup.SymbolGroup symbolGroup = _symbolGroupList[group.Name];
 
                 foreach (var vm in group.BuySymbolGroup)
                 {
@@ -1188,7 +1188,7 @@ namespace Core.Setting.Future.Forms
                             MultiplePrice = vm.MultiplePrice,
                             OrderQuantity = vm.Quantity
                         };
-                        sg.BuySymbolGroup.Add(setting);
+                        symbolGroup.BuySymbolGroup.Add(setting);
                     }
                 }
 
@@ -1203,7 +1203,7 @@ namespace Core.Setting.Future.Forms
                             MultiplePrice = vm.MultiplePrice,
                             OrderQuantity = vm.Quantity
                         };
-                        sg.SellShortSymbolGroup.Add(setting);
+                        symbolGroup.SellShortSymbolGroup.Add(setting);
                     }
                 }
             }
@@ -1321,7 +1321,7 @@ namespace Core.Setting.Future.Forms
         {
             // Pending edits must be saved first so the export matches the screen. If that is
             // refused, nothing is exported.
-            if (false == CheckAndSaveSettingChanged())
+            if (!CheckAndSaveSettingChanged())
             {
                 return;
             }
