@@ -210,7 +210,7 @@ namespace Core.Setting.Future.Forms
 
         #endregion
 
-        void InventoryGroup_OnInventoryCollectionChanged(InventoryState[] adds, InventoryState[] Removes)
+        void InventoryGroup_OnInventoryCollectionChanged(InventoryState[] adds, InventoryState[] removes)
         {
             lock(_setting._lock)
             {
@@ -224,7 +224,7 @@ namespace Core.Setting.Future.Forms
                         item.PropertyChanged += OnInventoryStatePropertyChanged;
                 }
 
-                foreach (var item in Removes)
+                foreach (var item in removes)
                 {
                     item.PropertyChanged -= OnInventoryStatePropertyChanged;
                 }
@@ -528,17 +528,17 @@ namespace Core.Setting.Future.Forms
             if (!this._isEditMode)
                 return;
 
-            var data = this._inventoryStateList
+            var state = this._inventoryStateList
                 .Where(o => o.Account.AccKey == account && o.SymbolCode == symbol && o.Kind == kind)
                 .FirstOrDefault();
 
-            if (data == null)
+            if (state == null)
                 return;
 
             var rowIndex = -1;
             foreach (DataGridViewRow item in this.dgvInventory.Rows)
             {
-                if (item.Cells[ROW_DATA_KEY].Value.ToString().Equals(data.Key))
+                if (item.Cells[ROW_DATA_KEY].Value.ToString().Equals(state.Key))
                 {
                     rowIndex = item.Index;
                     break;
@@ -629,10 +629,9 @@ namespace Core.Setting.Future.Forms
             var currentInvState = GetInventoryStateByCurrentRow(row);
             if (currentInvState != null)
             {
-                var data = currentInvState;
-                this._model.Account = data.Account;
-                this._model.InventoryKind = data.Kind;
-                this._model.SymbolCode = data.SymbolCode;
+                this._model.Account = currentInvState.Account;
+                this._model.InventoryKind = currentInvState.Kind;
+                this._model.SymbolCode = currentInvState.SymbolCode;
             }
         }
 
@@ -759,17 +758,17 @@ namespace Core.Setting.Future.Forms
                         {
                             lock(_setting._lock)
                             {
-                                var indexVal = rnd.Next(0, 5);
-                                var val = rnd.Next(-100, 100);
-                                InventoryState set = null;
-                                if (this._inventoryStateList.Count > indexVal)
+                                var index = rnd.Next(0, 5);
+                                var quantity = rnd.Next(-100, 100);
+                                InventoryState state = null;
+                                if (this._inventoryStateList.Count > index)
                                 {
-                                    set = this._inventoryStateList[indexVal];
+                                    state = this._inventoryStateList[index];
                                 }
 
-                                if (set != null)
+                                if (state != null)
                                 {
-                                    set.Quantity = val;
+                                    state.Quantity = quantity;
                                 }
                             }
 
@@ -830,7 +829,7 @@ namespace Core.Setting.Future.Forms
                 return;
 
             var currentRow = dgv.CurrentRow;
-            var currnetCell = currentRow.Cells[e.ColumnIndex];
+            var currentCell = currentRow.Cells[e.ColumnIndex];
 
             lock(_setting._lock)
             {
@@ -839,7 +838,7 @@ namespace Core.Setting.Future.Forms
                 {
                     // The cell shows a display string. For editing it is replaced with
                     // RealQuantity, so the operator edits the underlying number.
-                    currnetCell.Value = state.RealQuantity.ToString();
+                    currentCell.Value = state.RealQuantity.ToString();
                 }
             }
         }

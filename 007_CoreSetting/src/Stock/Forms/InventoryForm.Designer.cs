@@ -80,7 +80,7 @@ namespace Core.Setting.Stock.Forms
             this.dgvInventory.Size = new System.Drawing.Size(954, 313);
             this.dgvInventory.TabIndex = 0;
             this.dgvInventory.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.dgvInventory_CellBeginEdit);
-            this.dgvInventory.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvInventory_CellValueChanged);
+            this.dgvInventory.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvInventory_CellEndEdit);
             this.dgvInventory.CurrentCellChanged += new System.EventHandler(this.dgvInventory_CurrentCellChanged);
             // 
             // dgvColumn_Account

@@ -197,9 +197,9 @@ namespace Core.Setting.Stock.Forms
                 );
             cbAccRec.DataSource = _accList;
             _inventoryKinds.Clear();
-            var first = Enum.GetValues(typeof(InventoryKind)).Cast<InventoryKind>()
+            var inventoryKinds = Enum.GetValues(typeof(InventoryKind)).Cast<InventoryKind>()
                 .Select(e => new ComboBoxModelExt<InventoryKind>(e));
-            _inventoryKinds.AddRange(first);
+            _inventoryKinds.AddRange(inventoryKinds);
             cbInvKind.DisplayMember = "Display";
             cbInvKind.ValueMember = "Value";
             cbInvKind.DataSource = _inventoryKinds;
@@ -553,8 +553,8 @@ namespace Core.Setting.Stock.Forms
         /// 當啟用庫存更新時：綁定回傳方法、解除綁定回傳方法
         /// </summary>
         /// <param name="adds"></param>
-        /// <param name="Removes"></param>
-        private void InventoryGroup_OnInventoryCollectionChanged(InventoryState[] adds, InventoryState[] Removes)
+        /// <param name="removes"></param>
+        private void InventoryGroup_OnInventoryCollectionChanged(InventoryState[] adds, InventoryState[] removes)
         {
             lock (_setting._lock)
             {
@@ -567,7 +567,7 @@ namespace Core.Setting.Stock.Forms
                     if (!_isEditMode)
                         state.PropertyChanged += OnInventoryStatePropertyChanged;
                 }
-                foreach (var state in Removes)
+                foreach (var state in removes)
                 {
                     state.PropertyChanged -= OnInventoryStatePropertyChanged;
                 }
@@ -649,10 +649,9 @@ namespace Core.Setting.Stock.Forms
             var state = GetInventoryStateByCurrentRow(row);
             if (state != null)
             {
-                var state2 = state;
-                _model.Account = state2.Account;
-                _model.InventoryKind = state2.Kind;
-                _model.SymbolCode = state2.SymbolCode;
+                _model.Account = state.Account;
+                _model.InventoryKind = state.Kind;
+                _model.SymbolCode = state.SymbolCode;
             }
         }
 
@@ -660,7 +659,7 @@ namespace Core.Setting.Stock.Forms
         /// Wired to CellEndEdit, so it runs once per finished edit and only for the Quantity
         /// column.
         /// </summary>
-        private void dgvInventory_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        private void dgvInventory_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             if (!_isEditMode || dgvInventory.CurrentRow == null || dgvInventory.Columns[e.ColumnIndex] != dgvInventory.Columns["Quantity"])
             {
@@ -728,8 +727,8 @@ namespace Core.Setting.Stock.Forms
                 {
                     // The key is changed only when no position already exists for the target
                     // account, symbol and kind. Either way, the grid then moves to the target.
-                    var state2 = _setting.GetInventoryState(_model.Account.ToString(), symbolKey.M_Code, _model.InventoryKind);
-                    if (null == state2)
+                    var existing = _setting.GetInventoryState(_model.Account.ToString(), symbolKey.M_Code, _model.InventoryKind);
+                    if (existing == null)
                     {
                         _setting.ChangeInventoryKey(state, _model.Account, new Symbol(_model.SymbolCode, null, MarketType.bcTAIEX, CommodityCategory._null), _model.InventoryKind);
                     }
@@ -855,12 +854,12 @@ namespace Core.Setting.Stock.Forms
                         {
                             lock (_setting._lock)
                             {
-                                var r = random.Next(0, 10);
+                                var index = random.Next(0, 10);
                                 var lots = random.Next(-5, 5);
                                 InventoryState state = null;
-                                if (_inventoryStateList.Count > r)
+                                if (_inventoryStateList.Count > index)
                                 {
-                                    state = _inventoryStateList[r];
+                                    state = _inventoryStateList[index];
                                 }
                                 if (state != null)
                                 {
@@ -899,9 +898,9 @@ namespace Core.Setting.Stock.Forms
             {
                 return;
             }
-            if (sender is DataGridView sender2)
+            if (sender is DataGridView grid)
             {
-                var row = sender2.CurrentRow;
+                var row = grid.CurrentRow;
                 DataGridViewCell cell = row.Cells[e.ColumnIndex];
                 lock (_setting._lock)
                 {
