@@ -102,7 +102,7 @@ namespace Core.Setting.Stock.Forms
             this.Text = "【證】庫存更新方式";
             this.TopMost = true;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.InventoryUpdateForm_FormClosing);
-            this.Load += new System.EventHandler(this.SwitchMonthForm_Load);
+            this.Load += new System.EventHandler(this.InventoryUpdateForm_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

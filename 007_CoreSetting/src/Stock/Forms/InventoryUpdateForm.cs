@@ -70,7 +70,7 @@ namespace Core.Setting.Stock.Forms
             InventoryCommonModelChanged();
         }
 
-        private void SwitchMonthForm_Load(object sender, EventArgs e)
+        private void InventoryUpdateForm_Load(object sender, EventArgs e)
         {
             LoadInventoryCommonSetting();
         }
@@ -125,7 +125,7 @@ namespace Core.Setting.Stock.Forms
         private void AddRadioCheckedBinding<T>(RadioButton radio, object dataSource, String dataMember, T trueValue)
         {
             //create a binding to bind radio's Checked property with dataSource.dataMember (expect bool type)
-            Binding b = new Binding(
+            Binding binding = new Binding(
                  "Checked",
                  dataSource,
                  dataMember,
@@ -133,16 +133,16 @@ namespace Core.Setting.Stock.Forms
                  DataSourceUpdateMode.OnPropertyChanged);
 
             //Mono's constructor does not set FormattingEnabled; without it an unchecked radio's bool throws instead of being skipped
-            b.FormattingEnabled = true;
+            binding.FormattingEnabled = true;
 
             //parse: control(radio.Checked) --> datasource.dataMember
-            b.Parse += (s, a) => { if ((bool)a.Value) a.Value = trueValue; };
+            binding.Parse += (s, a) => { if ((bool)a.Value) a.Value = trueValue; };
 
             //format: datasource.dataMember --> control(radio.Checked)
-            b.Format += (s, a) => { a.Value = ((T)a.Value).Equals(trueValue); };
+            binding.Format += (s, a) => { a.Value = ((T)a.Value).Equals(trueValue); };
 
             //set binding
-            radio.DataBindings.Add(b);
+            radio.DataBindings.Add(binding);
         }
 
         #endregion
@@ -181,9 +181,9 @@ namespace Core.Setting.Stock.Forms
             if (!this._IsInventoryCommonChanged)
                 return true;
 
-            DialogResult r = MessageBox.Show("您有尚未儲存的變更，儲存並繼續？", "資料遺失警告", MessageBoxButtons.YesNo);
+            DialogResult result = MessageBox.Show("您有尚未儲存的變更，儲存並繼續？", "資料遺失警告", MessageBoxButtons.YesNo);
 
-            if (r == System.Windows.Forms.DialogResult.Yes)
+            if (result == System.Windows.Forms.DialogResult.Yes)
             {
                 if (_IsInventoryCommonChanged)
                     WriteInventoryCommonSetting();
