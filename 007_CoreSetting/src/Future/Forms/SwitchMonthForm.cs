@@ -487,23 +487,23 @@ namespace Core.Setting.Future.Forms
                 _switchMonthGroupModels.Clear();
             }
 
-            foreach (var d in _switchMonthList)
+            foreach (var entry in _switchMonthList)
             {
-                List<SwitchMonthViewModel> lst = new List<SwitchMonthViewModel>();
+                List<SwitchMonthViewModel> settings = new List<SwitchMonthViewModel>();
 
-                foreach (var s in d.Value)
+                foreach (var s in entry.Value)
                 {
                     var setting = CreateSwitchMonthViewModel(s);
-                    lst.Add(setting);
+                    settings.Add(setting);
                 }
 
                 // The module's time is set in the initializer, before its handler is attached at
                 // the next step, so loading does not flag a change.
                 var group = new SwitchMonthGroupViewModel()
                 {
-                    Name = d.Key,
-                    SwitchTime = d.Value.SwitchTime,
-                    Settings = lst
+                    Name = entry.Key,
+                    SwitchTime = entry.Value.SwitchTime,
+                    Settings = settings
                 };
                 group.PropertyChanged += OnSwitchMonthViewModelChanged;
                 _switchMonthGroupModels.Add(group);
@@ -542,14 +542,14 @@ namespace Core.Setting.Future.Forms
                     }
                 }
 
-                string txt = group.SwitchTime ?? "";
+                string time = group.SwitchTime ?? "";
                 // The time must be exactly HH:mm and must also parse as a time of day. "09:30" is
                 // kept, "9:30" fails the pattern and "25:00" fails the parse. Both of those fall
                 // back to 13:26, and the fallback is written back to the UI model as well.
                 Regex timeRegex = new Regex(@"^[0-9]{2}:[0-9]{2}$");
                 TimeSpan hm;
 
-                if (timeRegex.IsMatch(txt) && TimeSpan.TryParse(txt, out hm))
+                if (timeRegex.IsMatch(time) && TimeSpan.TryParse(time, out hm))
                 {
                     group.SwitchTime = string.Format("{0:00}:{1:00}", hm.Hours, hm.Minutes);
                 }
@@ -791,9 +791,9 @@ namespace Core.Setting.Future.Forms
                 _switchInventoryModels.Clear();
             }
 
-            foreach (var d in _inventoryGroup)
+            foreach (var inventory in _inventoryGroup)
             {
-                var setting = CreateSwitchInventoryViewModel(d);
+                var setting = CreateSwitchInventoryViewModel(inventory);
                 _switchInventoryModels.Add(setting);
             }
             _dgvSwitchInventorySource.DataSource = _switchInventoryModels;
