@@ -368,7 +368,7 @@ namespace Core.Setting.Future.Forms
             _dgvSwitchMonthGroupSource.AddingNew += OnSwitchMonthGroupSourceAddingNew;
             // Any change to the module rows marks the month page as changed; choosing another module
             // keeps the flag (smGroupSelect_SelectedIndexChanged).
-            _dgvSwitchMonthGroupSource.ListChanged += OnDgvSwitchInventorySourceChanged;
+            _dgvSwitchMonthGroupSource.ListChanged += OnSwitchMonthGroupSourceListChanged;
 
 
             dgvColumn_smBeginDate.DataPropertyName = nameof(SwitchMonthViewModel.NewStartDate);
@@ -384,8 +384,8 @@ namespace Core.Setting.Future.Forms
             SwitchMonthChanged();
         }
 
-        /// <summary> DgvSwitchInventory列表異動，更新換月轉倉程序 </summary>
-        private void OnDgvSwitchInventorySourceChanged(object sender, ListChangedEventArgs e)
+        /// <summary> 換月表格列表異動，更新換月轉倉程序 </summary>
+        private void OnSwitchMonthGroupSourceListChanged(object sender, ListChangedEventArgs e)
         {
             SwitchMonthChanged();
         }
@@ -397,7 +397,7 @@ namespace Core.Setting.Future.Forms
             dgvSwitchInventory.DataSource = _dgvSwitchInventorySource;
 
             _dgvSwitchInventorySource.DataSource = _switchInventoryModels;
-            _dgvSwitchInventorySource.AddingNew += OnSwtichInventorySourceAddingNew;
+            _dgvSwitchInventorySource.AddingNew += OnSwitchInventorySourceAddingNew;
             _dgvSwitchInventorySource.ListChanged += OnSwitchInventorySourceListChanged;
 
             dgvColumn_siAccount.DataPropertyName = nameof(SwitchInventoryViewModel.Account);
@@ -417,7 +417,7 @@ namespace Core.Setting.Future.Forms
             dgvColumn_siSwitchTime.DataPropertyName = nameof(SwitchInventoryViewModel.SwitchTime);
         }
 
-        private void OnSwtichInventorySourceAddingNew(object sender, AddingNewEventArgs e)
+        private void OnSwitchInventorySourceAddingNew(object sender, AddingNewEventArgs e)
         {
             // New rows are created subscribed, and adding one marks the page as changed.
             e.NewObject = CreateSwitchInventoryViewModel();
@@ -487,23 +487,23 @@ namespace Core.Setting.Future.Forms
                 _switchMonthGroupModels.Clear();
             }
 
-            foreach (var d in _switchMonthList)
+            foreach (var entry in _switchMonthList)
             {
-                List<SwitchMonthViewModel> lst = new List<SwitchMonthViewModel>();
+                List<SwitchMonthViewModel> settings = new List<SwitchMonthViewModel>();
 
-                foreach (var s in d.Value)
+                foreach (var s in entry.Value)
                 {
                     var setting = CreateSwitchMonthViewModel(s);
-                    lst.Add(setting);
+                    settings.Add(setting);
                 }
 
                 // The module's time is set in the initializer, before its handler is attached at
                 // the next step, so loading does not flag a change.
                 var group = new SwitchMonthGroupViewModel()
                 {
-                    Name = d.Key,
-                    SwitchTime = d.Value.SwitchTime,
-                    Settings = lst
+                    Name = entry.Key,
+                    SwitchTime = entry.Value.SwitchTime,
+                    Settings = settings
                 };
                 group.PropertyChanged += OnSwitchMonthViewModelChanged;
                 _switchMonthGroupModels.Add(group);
@@ -542,14 +542,14 @@ namespace Core.Setting.Future.Forms
                     }
                 }
 
-                string txt = group.SwitchTime ?? "";
+                string time = group.SwitchTime ?? "";
                 // The time must be exactly HH:mm and must also parse as a time of day. "09:30" is
                 // kept, "9:30" fails the pattern and "25:00" fails the parse. Both of those fall
                 // back to 13:26, and the fallback is written back to the UI model as well.
                 Regex timeRegex = new Regex(@"^[0-9]{2}:[0-9]{2}$");
                 TimeSpan hm;
 
-                if (timeRegex.IsMatch(txt) && TimeSpan.TryParse(txt, out hm))
+                if (timeRegex.IsMatch(time) && TimeSpan.TryParse(time, out hm))
                 {
                     group.SwitchTime = string.Format("{0:00}:{1:00}", hm.Hours, hm.Minutes);
                 }
@@ -791,9 +791,9 @@ namespace Core.Setting.Future.Forms
                 _switchInventoryModels.Clear();
             }
 
-            foreach (var d in _inventoryGroup)
+            foreach (var inventory in _inventoryGroup)
             {
-                var setting = CreateSwitchInventoryViewModel(d);
+                var setting = CreateSwitchInventoryViewModel(inventory);
                 _switchInventoryModels.Add(setting);
             }
             _dgvSwitchInventorySource.DataSource = _switchInventoryModels;
@@ -840,8 +840,8 @@ namespace Core.Setting.Future.Forms
             LoadSwitchInventorySetting();
         }
 
-        /// <summary> 弹出 帳號下拉式選單 </summary>
-        private void ShowBrokerSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
+        /// <summary> 弹出 換月模組下拉式選單 </summary>
+        private void ShowSwitchMonthGroupSelectMenu(DataGridView parent, int columnIdx, int rowIdx)
         {
             var cell = parent[columnIdx, rowIdx];
 
@@ -854,7 +854,7 @@ namespace Core.Setting.Future.Forms
                     var menu = new ToolStripMenuItem(model.Name);
                     // A module with a null name is never shown as checked. Equals compares against
                     // the cell's object value, so a null cell matches nothing.
-                    if (model.Name == null ? false : model.Name.Equals(cell.Value))
+                    if (model.Name != null && model.Name.Equals(cell.Value))
                     {
                         menu.Checked = true;
                     }
@@ -1053,7 +1053,7 @@ namespace Core.Setting.Future.Forms
             // module names and the account column lists account keys.
             if (e.ColumnIndex == dgvColumn_siMonthMode.Index)
             {
-                ShowBrokerSelectMenu(dgv, e.ColumnIndex, e.RowIndex);
+                ShowSwitchMonthGroupSelectMenu(dgv, e.ColumnIndex, e.RowIndex);
             }
 
             if (e.ColumnIndex == dgvColumn_siAccount.Index)
