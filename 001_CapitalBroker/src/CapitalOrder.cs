@@ -142,7 +142,7 @@ namespace CapitalBroker
             get
             {
                 // Any side other than Buy is sent as Sell.
-                return O_Side1 == OrderSide.Buy ? (short)0 : (short)1;
+                return O_Side == OrderSide.Buy ? (short)0 : (short)1;
             }
         }
 

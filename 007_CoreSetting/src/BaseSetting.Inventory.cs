@@ -134,7 +134,7 @@ namespace Core.Setting
                     return;
                 lock (_lock)
                 {
-                    ApplyDeal(order, order.O_Side1 == OrderSide.Sell ? -deal.Quantity : deal.Quantity);
+                    ApplyDeal(order, order.O_Side == OrderSide.Sell ? -deal.Quantity : deal.Quantity);
                     if (flag == DealReplyFlag.AllFilled)
                         OnOrderFilled(order);
                 }

@@ -19,7 +19,7 @@ namespace Core.BaseBroker
         public OrderPType O_PType { get; private set; }
         public OrderEType O_EType { get; private set; }
         public TimeInForce O_TIF { get; private set; }
-        public OrderSide O_Side1 { get; private set; }
+        public OrderSide O_Side { get; private set; }
         public double O_Price { get; private set; }
         /// <summary>停損與觸價單的觸發價，與委託價相同</summary>
         public double O_TriggerPrice { get; private set; }
@@ -52,7 +52,7 @@ namespace Core.BaseBroker
             O_Price = pri;
             O_TriggerPrice = pri;
             O_Quantity = Math.Abs(qty);
-            O_Side1 = qty < 0 ? OrderSide.Sell : OrderSide.Buy;
+            O_Side = qty < 0 ? OrderSide.Sell : OrderSide.Buy;
             O_PType = ptype;
             O_EType = etype;
             O_TIF = tif;
