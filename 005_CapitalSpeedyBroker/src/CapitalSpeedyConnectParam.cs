@@ -44,9 +44,9 @@ namespace CapitalSpeedyBroker {
                 }
 
                 // AccNo must contain a '.'; the part after the first dot becomes the account, and
-                // with no dot m[1] throws IndexOutOfRangeException.
-                var m = _accRec.AccNo.Split('.');
-                SpeedyAccount = m[1];
+                // with no dot parts[1] throws IndexOutOfRangeException.
+                var parts = _accRec.AccNo.Split('.');
+                SpeedyAccount = parts[1];
                 SpeedySubAccount = _accRec.SubNo;
                 // Every "TF" in BranchNo becomes "F", so "TF01" gives "F01".
                 SpeedyBrokerID = _accRec.BranchNo.Replace("TF", "F");

@@ -8,9 +8,9 @@ namespace CapitalSpeedyBroker {
             get {
                 // Throws DirectoryNotFoundException if the folder is missing; subfolders are not
                 // searched.
-                var m = Directory.GetFiles(@"C:\MC12Logs\CapitalSpeedy", "CapitalSpeedy*.log", SearchOption.TopDirectoryOnly);
+                var files = Directory.GetFiles(@"C:\MC12Logs\CapitalSpeedy", "CapitalSpeedy*.log", SearchOption.TopDirectoryOnly);
                 // Only files from the last 3 days are uploaded.
-                return base.FindLastDaysFiles(m, 3);
+                return base.FindLastDaysFiles(files, 3);
             }
         }
     }
