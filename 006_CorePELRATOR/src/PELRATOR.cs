@@ -15,7 +15,7 @@ namespace Core.PELRATOR
     // PELRATOR
     public partial class PELRATOR : IDisposable
     {
-        public delegate void DealReply(MasterOrder masterOrder, string orderNp, Core.BaseBroker.DealReplyData deal, string message);
+        public delegate void DealReply(MasterOrder masterOrder, string orderNo, Core.BaseBroker.DealReplyData deal, string message);
         public delegate void OrderReply(MasterOrderState state, int orderId, string orderNo, double orderPrice, double triggerPrice, string message);
         public delegate void QueryOrderReply(Core.BaseBroker.Order[] orders, BrokerWrapper broker);
         public delegate void QueryInventoryReply(Core.BaseBroker.RpInventory[] deals, BrokerWrapper broker);
@@ -243,7 +243,7 @@ namespace Core.PELRATOR
             {
                 // A missing folder keeps the old cache and still reports success through OnInfo
                 // having fired.
-                TriggerError($"找不到資料夾路徑", 0, appDataPath);
+                TriggerError("找不到資料夾路徑", 0, appDataPath);
                 return;
             }
 
