@@ -29,7 +29,7 @@ namespace CapitalBroker
                 // the original symbol code.
                 if (Symbol.Market == MarketType.Future && Symbol.YYYYMM > 0 && SymbolConverter != null)
                 {
-                    ret = SymbolConverter.GetSymbolString_FenviviaToCaptial(Symbol.SymbolID, Symbol.YYYYMM.ToString(), Symbol.YYYYMM2 > 0 ? Symbol.YYYYMM2.ToString() : "");
+                    ret = SymbolConverter.GetSymbolString_FenviviaToCapital(Symbol.SymbolID, Symbol.YYYYMM.ToString(), Symbol.YYYYMM2 > 0 ? Symbol.YYYYMM2.ToString() : "");
                 }
                 else if (Symbol.Market == MarketType.Future)
                 {

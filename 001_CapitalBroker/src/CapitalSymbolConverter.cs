@@ -7,27 +7,27 @@ namespace CapitalBroker
 {
     public class CapitalSymbolConverter : ASymbolConverter
     {
-        public Dictionary<string, CaptialSymbolConvertInfo> FenviviaToCaptial = new Dictionary<string, CaptialSymbolConvertInfo>();
-        public Dictionary<string, CaptialSymbolConvertInfo> CaptialToFenvivia = new Dictionary<string, CaptialSymbolConvertInfo>();
+        public Dictionary<string, CapitalSymbolConvertInfo> FenviviaToCapital = new Dictionary<string, CapitalSymbolConvertInfo>();
+        public Dictionary<string, CapitalSymbolConvertInfo> CapitalToFenvivia = new Dictionary<string, CapitalSymbolConvertInfo>();
 
         public CapitalSymbolConverter(string xmlPath):base(xmlPath)
         {
 
         }
 
-        public string GetSymbolString_FenviviaToCaptial(string symbolRoot, string yymm1, string yymm2 = "")
+        public string GetSymbolString_FenviviaToCapital(string symbolRoot, string yymm1, string yymm2 = "")
         {
             bool isSP = string.IsNullOrEmpty(yymm2) == false;
 
             string ret = string.Empty;
 
-            if (FenviviaToCaptial.ContainsKey(symbolRoot))
+            if (FenviviaToCapital.ContainsKey(symbolRoot))
             {
-                CaptialSymbolConvertInfo capSyb = FenviviaToCaptial[symbolRoot];
+                CapitalSymbolConvertInfo capSyb = FenviviaToCapital[symbolRoot];
 
                 // Mapped roots keep four or two trailing month digits, e.g. "202409" becomes
                 // "2409" with YYMM or "09" with MM.
-                int yymmLen = capSyb.MonthFormat == CaptialSymbolMonthFormat.YYMM ? 4 : 2;
+                int yymmLen = capSyb.MonthFormat == CapitalSymbolMonthFormat.YYMM ? 4 : 2;
                 symbolRoot = capSyb.CapitalID;
 
                 ret = symbolRoot + yymm1.Substring(yymm1.Length - yymmLen, yymmLen);
@@ -134,7 +134,7 @@ namespace CapitalBroker
             return yystr.Substring(yystr.Length - 2, 2) + mm;
         }
 
-        public string GetSymbolString_CaptialToFenvivia(string capitalSymbol)
+        public string GetSymbolString_CapitalToFenvivia(string capitalSymbol)
         {
             try
             {
@@ -147,10 +147,10 @@ namespace CapitalBroker
                     return capitalSymbol;
                 }
 
-                CaptialSymbolConvertInfo capSybInfo = null;
-                if (CaptialToFenvivia.ContainsKey(ss[0]))
+                CapitalSymbolConvertInfo capSybInfo = null;
+                if (CapitalToFenvivia.ContainsKey(ss[0]))
                 {
-                    capSybInfo = CaptialToFenvivia[ss[0]];
+                    capSybInfo = CapitalToFenvivia[ss[0]];
                 }
 
                 if (capSybInfo != null)
@@ -188,7 +188,7 @@ namespace CapitalBroker
         {
             foreach (XmlNode node in data.DocumentElement.ChildNodes)
             {
-                CaptialSymbolConvertInfo info = new CaptialSymbolConvertInfo();
+                CapitalSymbolConvertInfo info = new CapitalSymbolConvertInfo();
 
                 foreach (XmlNode subnode in node.ChildNodes)
                 {
@@ -209,20 +209,20 @@ namespace CapitalBroker
 
                 // Duplicate FenviviaID or CapitalID values make Add throw, so IDs must be unique
                 // in both directions.
-                FenviviaToCaptial.Add(info.FenviviaID, info);
-                CaptialToFenvivia.Add(info.CapitalID, info);
+                FenviviaToCapital.Add(info.FenviviaID, info);
+                CapitalToFenvivia.Add(info.CapitalID, info);
             }
         }
 
 
-        [Obsolete("請使用GetSymbolString_FenviviaToCaptial")]
+        [Obsolete("請使用GetSymbolString_FenviviaToCapital")]
         public override string GetConvertedSymbolID_KWToBK(string original)
         {
             throw new NotSupportedException();
         }
 
 
-        [Obsolete("請使用GetSymbolString_CaptialToFenvivia")]
+        [Obsolete("請使用GetSymbolString_CapitalToFenvivia")]
         public override string GetConvertedSymbolID_BKToKW(string original)
         {
             throw new NotSupportedException();

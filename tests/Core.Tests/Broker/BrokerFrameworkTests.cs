@@ -123,13 +123,13 @@ namespace Core.Tests.Broker
             var converter = new global::CapitalBroker.CapitalSymbolConverter(
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SymbolConverter", "CapitalBroker.xml"));
 
-            Assert.Equal("TX12", converter.GetSymbolString_FenviviaToCaptial("TXF", "202412"));
-            Assert.Equal("MTX12/01", converter.GetSymbolString_FenviviaToCaptial("MXF", "202412", "202501"));
-            Assert.Equal("ABC202412", converter.GetSymbolString_FenviviaToCaptial("ABC", "202412"));
+            Assert.Equal("TX12", converter.GetSymbolString_FenviviaToCapital("TXF", "202412"));
+            Assert.Equal("MTX12/01", converter.GetSymbolString_FenviviaToCapital("MXF", "202412", "202501"));
+            Assert.Equal("ABC202412", converter.GetSymbolString_FenviviaToCapital("ABC", "202412"));
             // 兩碼月份補上年份：12 月不會早於本月，所以是今年。
-            Assert.Equal("TXF." + DateTime.Now.ToString("yy") + "12", converter.GetSymbolString_CaptialToFenvivia("TX12"));
-            Assert.Equal("ABC.2412/2501", converter.GetSymbolString_CaptialToFenvivia("ABC2412/2501"));
-            Assert.Throws<ArgumentException>(() => converter.GetSymbolString_CaptialToFenvivia("TX"));
+            Assert.Equal("TXF." + DateTime.Now.ToString("yy") + "12", converter.GetSymbolString_CapitalToFenvivia("TX12"));
+            Assert.Equal("ABC.2412/2501", converter.GetSymbolString_CapitalToFenvivia("ABC2412/2501"));
+            Assert.Throws<ArgumentException>(() => converter.GetSymbolString_CapitalToFenvivia("TX"));
         }
 
         [Fact]

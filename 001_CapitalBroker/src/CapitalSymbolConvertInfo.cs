@@ -1,30 +1,30 @@
 namespace CapitalBroker
 {
-    public enum CaptialSymbolMonthFormat
+    public enum CapitalSymbolMonthFormat
     {
         YYMM,
         MM,
         Unknow
     }
 
-    public class CaptialSymbolConvertInfo
+    public class CapitalSymbolConvertInfo
     {
         public string FenviviaID { get; set; }
         public string CapitalID { get; set; }
         public string ContractType { get; set; }
 
-        public CaptialSymbolMonthFormat MonthFormat
+        public CapitalSymbolMonthFormat MonthFormat
         {
             // Any ContractType other than exactly "MM", including null, is treated as YYMM.
             get
             {
                 if (ContractType == "MM")
                 {
-                    return CaptialSymbolMonthFormat.MM;
+                    return CapitalSymbolMonthFormat.MM;
                 }
                 else
                 {
-                    return CaptialSymbolMonthFormat.YYMM;
+                    return CapitalSymbolMonthFormat.YYMM;
                 }
             }
         }
