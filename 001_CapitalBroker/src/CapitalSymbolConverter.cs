@@ -55,7 +55,7 @@ namespace CapitalBroker
         {
             string[] splitedAry = new string[] { "", "", "" }; //第0段為商品代號，1為第一個月份，2為第二個月份
 
-            string roodID = string.Empty;
+            string rootID = string.Empty;
             string yymm1 = string.Empty;
             string yymm2 = string.Empty;
 
@@ -91,7 +91,7 @@ namespace CapitalBroker
                 {
                     throw new Exception();
                 }
-                roodID = capitalSymbol.Substring(0, capitalSymbol.Length - 4);
+                rootID = capitalSymbol.Substring(0, capitalSymbol.Length - 4);
                 yymm1 = mmYY;
             }
             catch
@@ -104,10 +104,10 @@ namespace CapitalBroker
                 {
                     throw new ArgumentException("無法解析商品，找不到正確月份格式" + capitalSymbol, "");
                 }
-                roodID = capitalSymbol.Substring(0, capitalSymbol.Length - 2);
+                rootID = capitalSymbol.Substring(0, capitalSymbol.Length - 2);
                 yymm1 = mm;
             }
-            splitedAry[0] = roodID;
+            splitedAry[0] = rootID;
             splitedAry[1] = yymm1;
             splitedAry[2] = yymm2;
 
@@ -124,7 +124,7 @@ namespace CapitalBroker
             // "03" becomes next year's two-digit year followed by "03".
             System.DateTime now = System.DateTime.Now;
 
-            if (int.Parse(now.Month.ToString()) > int.Parse(mm))
+            if (now.Month > int.Parse(mm))
             {
                 now = System.DateTime.Now.AddYears(1);
             }
@@ -138,42 +138,42 @@ namespace CapitalBroker
         {
             try
             {
-                string[] ss = SplitCapitalSymbol(capitalSymbol);
+                string[] parts = SplitCapitalSymbol(capitalSymbol);
                 string symbol = string.Empty;
 
                 // A symbol with no root before the month is returned unchanged.
-                if (string.IsNullOrEmpty(ss[0])) //root is empty
+                if (string.IsNullOrEmpty(parts[0])) //root is empty
                 {
                     return capitalSymbol;
                 }
 
                 CapitalSymbolConvertInfo capSybInfo = null;
-                if (CapitalToFenvivia.ContainsKey(ss[0]))
+                if (CapitalToFenvivia.ContainsKey(parts[0]))
                 {
-                    capSybInfo = CapitalToFenvivia[ss[0]];
+                    capSybInfo = CapitalToFenvivia[parts[0]];
                 }
 
                 if (capSybInfo != null)
                 {
-                    ss[0] = capSybInfo.FenviviaID;
+                    parts[0] = capSybInfo.FenviviaID;
                 }
 
-                if (ss[1].Length == 2)
+                if (parts[1].Length == 2)
                 {
-                    ss[1] = CapitalMMToFenviviaYYMM(ss[1]);
+                    parts[1] = CapitalMMToFenviviaYYMM(parts[1]);
                 }
-                if (ss[2].Length == 2)
+                if (parts[2].Length == 2)
                 {
-                    ss[2] = CapitalMMToFenviviaYYMM(ss[2]);
+                    parts[2] = CapitalMMToFenviviaYYMM(parts[2]);
                 }
 
                 // The resulting format is root + "." + month, with "/" + second month appended for
                 // spreads.
-                symbol = ss[0] + "." + ss[1];
+                symbol = parts[0] + "." + parts[1];
 
-                if (!string.IsNullOrEmpty(ss[2]))
+                if (!string.IsNullOrEmpty(parts[2]))
                 {
-                    symbol += "/" + ss[2];
+                    symbol += "/" + parts[2];
                 }
 
                 return symbol;
