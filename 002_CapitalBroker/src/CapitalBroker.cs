@@ -191,12 +191,12 @@ namespace CapitalBroker
         private static object _BIND_LOCK = new object();
         private static object _CONNECT_LOCK = new object();
         private static object _DISCONNECT_LOCK = new object();
-        private static object _REIGSTER_LOCK = new object();
+        private static object _REGISTER_LOCK = new object();
         /// <summary>
-        /// The counter is shared by all instances and is incremented under _REIGSTER_LOCK, so each
+        /// The counter is shared by all instances and is incremented under _REGISTER_LOCK, so each
         /// broker gets a distinct serial for BrokerDesc, such as "-001".
         /// </summary>
-        private static int _REIGSTED_NUMBER = 0;
+        private static int _REGISTERED_NUMBER = 0;
         private int _brokerSerialNumber = -1;
         private List<string> _wisdomOrderThreadIDs = new List<string>();
         private object _notifications_Lock = new object();
@@ -378,10 +378,10 @@ namespace CapitalBroker
 
         private static int GenerateBrokerSerialNumber()
         {
-            lock (CapitalBroker._REIGSTER_LOCK)
+            lock (CapitalBroker._REGISTER_LOCK)
             {
-                _REIGSTED_NUMBER++;
-                return _REIGSTED_NUMBER;
+                _REGISTERED_NUMBER++;
+                return _REGISTERED_NUMBER;
             }
         }
         
@@ -2232,7 +2232,7 @@ namespace CapitalBroker
             public String ComId1 { get; private set; }
             public String YearMonth1 { get; private set; }
             public String StrikePrice1 { get; private set; }
-            public String ComiId2 { get; private set; }
+            public String ComId2 { get; private set; }
             public String YearMonth2 { get; private set; }
             public String StrikePrice2 { get; private set; }
             public String ExecutionNo { get; private set; }
@@ -2291,7 +2291,7 @@ namespace CapitalBroker
                 this.ComId1 = dataArray[32].Trim();                     //32 group1Id   價差交易之交易標的代碼
                 this.YearMonth1 = dataArray[33].Trim();                 //33 group1YearMonth 價差交易之交易標的年月
                 this.StrikePrice1 = dataArray[34].Trim();               //34 group1StrikePrice 價差交易之交易標的履約價
-                this.ComiId2 = dataArray[35].Trim();                    //35 group2Id   價差交易之交易標的代碼
+                this.ComId2 = dataArray[35].Trim();                     //35 group2Id   價差交易之交易標的代碼
                 this.YearMonth2 = dataArray[36].Trim();                 //36 group2YearMonth 價差交易之交易標的年月
                 this.StrikePrice2 = dataArray[37].Trim();               //37 group2StrikePrice 價差交易之交易標的履約價
                 this.ExecutionNo = dataArray[38].Trim();                //38    交易所訊息回傳平台端之追蹤碼
@@ -2441,7 +2441,7 @@ namespace CapitalBroker
             }
         }
         #endregion
-        private bool IsRegValueExit(string parentPath, string name)
+        private bool IsRegValueExist(string parentPath, string name)
         {
             bool state = false;
             var software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentPath, true);
