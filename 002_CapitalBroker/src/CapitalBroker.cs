@@ -1865,16 +1865,16 @@ namespace CapitalBroker
             { return; }//只處理自己的連線訊息
 
             this.InfoLog("帳號回傳: " + bstrAccountData);
-            var xx = bstrAccountData.Split(',');
+            var fields = bstrAccountData.Split(',');
             // Account records need at least six fields: market, branch, ?, account, login id and
             // name.
-            if(xx.Length < 6) { return; }
-            if (xx[1].Contains("TF"))
+            if(fields.Length < 6) { return; }
+            if (fields[1].Contains("TF"))
             {
-                xx[1] = xx[1].Replace("TF", "F");
+                fields[1] = fields[1].Replace("TF", "F");
             }
             AccMarket mkt = AccMarket.NONE;
-            switch (xx[0])
+            switch (fields[0])
             {
                 case "TS":
                     mkt = AccMarket.TW_STOCK_Account;
@@ -1895,13 +1895,13 @@ namespace CapitalBroker
 
             // For SUB logins the login id at index 4 goes into the slot that otherwise takes index
             // 2.
-            if (xx[4].StartsWith("SUB"))
+            if (fields[4].StartsWith("SUB"))
             {
-                acc = AccRec.FetchAccRec(mkt, xx[1], xx[3], xx[4], xx[5]);
+                acc = AccRec.FetchAccRec(mkt, fields[1], fields[3], fields[4], fields[5]);
             }
             else
             {
-                acc = AccRec.FetchAccRec(mkt, xx[1], xx[3], xx[2], xx[5]);
+                acc = AccRec.FetchAccRec(mkt, fields[1], fields[3], fields[2], fields[5]);
             }
             if (acc != null)
             {
@@ -1914,14 +1914,14 @@ namespace CapitalBroker
                 this.OnCanTradeAccList(this._AccRecs, "");
 
             string msg = "";
-            if (this.LoadCertById(xx[4], out msg))
+            if (this.LoadCertById(fields[4], out msg))
             {
                 // acc is null when FetchAccRec found nothing; the line then names the login id alone.
-                this.InfoLog(acc?.AccKey + "-" + xx[4] + " 憑證讀取完成");
+                this.InfoLog(acc?.AccKey + "-" + fields[4] + " 憑證讀取完成");
             }
             else
             {
-                this.doConnectionState(StateFlag.ConnectReject, xx[4] + " 憑證讀取失敗: " + msg);
+                this.doConnectionState(StateFlag.ConnectReject, fields[4] + " 憑證讀取失敗: " + msg);
             }
         }
 
@@ -2319,22 +2319,22 @@ namespace CapitalBroker
         /// </summary>
         private AccRec GetAccRec(string key)
         {
-            foreach (AccRec xx in this._AccRecs)
+            foreach (AccRec acc in this._AccRecs)
             {
-                if ((xx.BranchNo + xx.AccNo) == key)
-                    return xx;
+                if ((acc.BranchNo + acc.AccNo) == key)
+                    return acc;
             }
             return null;
         }
 
         private AccRec GetAccRec(string tradeAccount, string subAccount)
         {
-            foreach (AccRec xx in this._AccRecs)
+            foreach (AccRec acc in this._AccRecs)
             {
                 // The key is branch + account + "-" + sub, so "9999" + "1234567" with sub "SUB01"
                 // matches "99991234567-SUB01".
-                if ((xx.BranchNo + xx.AccNo + "-" + xx.SubNo) == tradeAccount+"-"+subAccount)
-                    return xx;
+                if ((acc.BranchNo + acc.AccNo + "-" + acc.SubNo) == tradeAccount+"-"+subAccount)
+                    return acc;
             }
             return null;
         }
@@ -2445,10 +2445,10 @@ namespace CapitalBroker
         {
             bool state = false;
             var software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentPath, true);
-            var sOftValueNames = software.GetValueNames();
-            foreach (var x in sOftValueNames)
+            var valueNames = software.GetValueNames();
+            foreach (var valueName in valueNames)
             {
-                if (x == name)
+                if (valueName == name)
                 {
                     state = true;
                     return state;
