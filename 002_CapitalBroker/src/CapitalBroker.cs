@@ -270,7 +270,7 @@ namespace CapitalBroker
                     {
                         NotificationManager.CloseNotification(this.CommodityFailedNotification);
                     }
-                    this.CommodityFailedNotification = NotificationManager.Warning(string.Format("商品轉換表現已載入完成，建議重新連線確保庫存資訊正確"), -1);
+                    this.CommodityFailedNotification = NotificationManager.Warning("商品轉換表現已載入完成，建議重新連線確保庫存資訊正確", -1);
                     lock (_notifications_Lock)
                     {
                         this._notifications.Add(this.CommodityFailedNotification);
@@ -771,7 +771,7 @@ namespace CapitalBroker
                                         // This rejection sets Disconnect rather than Failed, so
                                         // the watcher stops and no automatic retry follows.
                                         this._loginState = ECapitalLoginState.Disconnect;
-                                        this.doConnectionState(StateFlag.ConnectReject, string.Format("{0}", err));
+                                        this.doConnectionState(StateFlag.ConnectReject, err);
                                         return;
                                     }
                                     else
@@ -782,7 +782,7 @@ namespace CapitalBroker
                                             this._centerLib.SKCenterLib_GetReturnCodeMessage(loginResult));
                                         this.WarnLog(err);
                                         this._loginState = ECapitalLoginState.Failed;
-                                        this.doConnectionState(StateFlag.ConnectReject, string.Format("{0}", err));
+                                        this.doConnectionState(StateFlag.ConnectReject, err);
                                         return;
                                     }
                                     this.InfoLog("SKOrderLib_GetLoginType...OK");
@@ -884,8 +884,8 @@ namespace CapitalBroker
                                         {
                                             NotificationManager.CloseNotification(CommodityFailedNotification);
                                         }
-                                        CommodityFailedNotification = NotificationManager.Warning(string.Format(
-                                            "商品查詢逾時，可能導致無法下單或庫存名稱異常，若遇到無法下單的狀況建議重新連線"), -1);
+                                        CommodityFailedNotification = NotificationManager.Warning(
+                                            "商品查詢逾時，可能導致無法下單或庫存名稱異常，若遇到無法下單的狀況建議重新連線", -1);
                                         lock (_notifications_Lock)
                                         {
                                             this._notifications.Add(CommodityFailedNotification);
@@ -1518,7 +1518,7 @@ namespace CapitalBroker
                             {
                                 bstrFullAccount = corder.Order_bstrFullAccount,
                                 bstrStockNo = corder.Order_bstrStockNo,
-                                sPeriod = (short)0,
+                                sPeriod = 0,
                                 sFlag = corder.Order_StkTradeFlag,
                                 sBuySell = corder.Order_sBuySell,
                                 bstrPrice = corder.Order_bstrPrice,
@@ -2025,7 +2025,7 @@ namespace CapitalBroker
             {
                 if (this.CommodityInvFailedNotification == null)
                 {
-                    this.CommodityInvFailedNotification = NotificationManager.Warning(string.Format($"庫存查詢代碼失敗，請重新啟動下單機，避免轉倉失敗"), null, 5000);
+                    this.CommodityInvFailedNotification = NotificationManager.Warning("庫存查詢代碼失敗，請重新啟動下單機，避免轉倉失敗", null, 5000);
                     lock (_notifications_Lock)
                     {
                         this._notifications.Add(this.CommodityInvFailedNotification);
