@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using static MileRen.SKSymbolConverterBase;
 
 namespace MileRen
 {
@@ -172,7 +171,7 @@ namespace MileRen
 
                             // After the timeout the state moves to Connected even without a
                             // confirmed link; a later request failure is then counted through
-                            // SetCommodityFaileds.
+                            // SetCommodityFailed.
                             if ((DateTime.Now - connectionStart).TotalSeconds > _connectionTimeoutSeconds)
                             {
                                 OnMsg?.Invoke($"[{_converterName}]連線逾時，需後續檢驗");
@@ -209,7 +208,7 @@ namespace MileRen
                                         case 0:
                                             break;
                                         default:
-                                            SetCommodityFaileds();
+                                            SetCommodityFailed();
                                             break;
                                     }
                                     if (result == 1095) //狀態，請稍後再發送
@@ -233,7 +232,7 @@ namespace MileRen
                             if ((DateTime.Now - requestStart).TotalSeconds > _requestTimeoutSeconds)
                             {
                                 OnMsg?.Invoke($"[{_converterName}]商品資料請求逾時，視為失敗");
-                                SetCommodityFaileds();
+                                SetCommodityFailed();
                             }
                             break;
                     }
@@ -286,7 +285,7 @@ namespace MileRen
         /// Three failures in a row stop the automatic refresh and drop queued requests, leaving
         /// only a manual RequestCommodity to start again.
         /// </summary>
-        protected void SetCommodityFaileds()
+        protected void SetCommodityFailed()
         {
             // 發生異常時重置狀態
             ConnectStatus = EState.Connected;
@@ -357,6 +356,6 @@ namespace MileRen
                 OnMsg?.Invoke($"[{_converterName}]自動更新計時器已停止");
             }
         }
-        #endregion ==========ConnectionTimer==========
+        #endregion ==========RefreshTimer==========
     }
 }
