@@ -67,8 +67,7 @@ namespace MileRen
             }
 
 
-            int rtn = _quoteLib.TeldeZo_EnterMonitorLONG();
-            return rtn;
+            return _quoteLib.TeldeZo_EnterMonitorLONG();
         }
 
         protected override bool CheckIsConnected()
