@@ -108,14 +108,14 @@ namespace MileRen
 
                     OnCommodityInfo?.Invoke("接收外期商品資料: bstrData=" + bstrData);
 
-                    string[] str = bstrData.Split(';');
+                    string[] fields = bstrData.Split(';');
 
                     // 塞入_OVERSEA_PRODUCTS集合裡  
-                    string ID = str[2] + str[4].Substring(str[4].Length - 4);
+                    string key = fields[2] + fields[4].Substring(fields[4].Length - 4);
 
 
                     // A later entry with the same key replaces the earlier raw string.
-                    _OVERSEA_PRODUCTS[ID] = bstrData;
+                    _OVERSEA_PRODUCTS[key] = bstrData;
                 }
                 catch (Exception ex)
                 {
