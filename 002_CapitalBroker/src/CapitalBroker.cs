@@ -977,13 +977,13 @@ namespace CapitalBroker
                             // colon with dashes removed. Each key ends at the next space, so a
                             // message missing either colon or space makes IndexOf/Substring throw.
                             var tmp = bstrMessage.Substring(bstrMessage.IndexOf('：') + 1);
-                            var FNkey = tmp.Substring(0, tmp.IndexOf(' '));
+                            var smartKey = tmp.Substring(0, tmp.IndexOf(' '));
                             tmp = bstrMessage.Substring(bstrMessage.IndexOf(':') + 1).Replace("-", "");
-                            var ORIkey = tmp.Substring(0, tmp.IndexOf(' '));
+                            var orderKey = tmp.Substring(0, tmp.IndexOf(' '));
 
-                            var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, ORIkey, bstrMessage, reply.OriginalData);
-                            order.AmendOrderKey = FNkey;
-                            corder.STP_PreKey = FNkey;
+                            var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, orderKey, bstrMessage, reply.OriginalData);
+                            order.AmendOrderKey = smartKey;
+                            corder.STP_PreKey = smartKey;
                             this._orderPool.OnSendOk(newReply, order);
                             this._orderPool.SendWork(newReply);
                             logmsg = string.Format("智慧單送單成功: nThreaID={0}, nCode={1}, bstrMessage={2}", nThreadID, nCode, bstrMessage);
@@ -1005,7 +1005,7 @@ namespace CapitalBroker
                             // The first stage is reported as order-accepted straight away, using
                             // the original key as both sequence and order number, because no
                             // separate order reply exists yet.
-                            var anotherReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, ORIkey, ORIkey, "", reply.OriginalData);
+                            var anotherReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, orderKey, orderKey, "", reply.OriginalData);
                             this._orderPool.OnOrderOk(anotherReply, order);
                             if (this.OnOrderReply != null)
                                 this.OnOrderReply(OrderReplyFlag.OrderOK, order, "智慧單第一階段委託成功", 0);
@@ -1043,8 +1043,8 @@ namespace CapitalBroker
                                 // The order key follows the first colon of the second '#' field.
                                 // The order is re-queued as a send success instead of a failure.
                                 case "ORDER OK"://為了避免下單就收到 tag = 5 的回文，下單要相當的慢
-                                    string ORIkey = aryOrder[1].Substring(aryOrder[1].IndexOf(':') + 1);
-                                    var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, ORIkey, reply.Message, reply.OriginalData);
+                                    string orderKey = aryOrder[1].Substring(aryOrder[1].IndexOf(':') + 1);
+                                    var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, orderKey, reply.Message, reply.OriginalData);
                                     this._orderPool.SendWork(newReply);
                                     return;
                                 case "PRE ORDER OK":
@@ -1304,21 +1304,21 @@ namespace CapitalBroker
         /// <param name="order">欲送單的Order物件</param>
         protected override bool doSendOrder(Order order)
         {
-            CapitalOrder o = order as CapitalOrder;
+            CapitalOrder corder = order as CapitalOrder;
 
             // One static lock serialises sends and cancels across all broker instances, because
             // they share the single SKCom instance.
             lock (CapitalBroker._SENDREQUEST_LOCK)
             {
                 // Any market other than FUTURE or STOCK is sent as an overseas futures order.
-                switch (o.Symbol.Market)
+                switch (corder.Symbol.Market)
                 {
                     case MarketType.FUTURE:
-                        { return this.SendTwFutureOrder(o); }
+                        { return this.SendTwFutureOrder(corder); }
                     case MarketType.STOCK:
-                        { return this.SendTwStockOrder(o); }
+                        { return this.SendTwStockOrder(corder); }
                     default:
-                        { return this.SendOverseaOrder(o); }
+                        { return this.SendOverseaOrder(corder); }
                 }
             }
         }
@@ -2061,13 +2061,13 @@ namespace CapitalBroker
             // decimals; inserting a point three places from the right turns "12345" into "12.345".
             // A value shorter than three characters makes Insert throw.
             double.TryParse(inventory[6].Insert((inventory[6].Length - 3), "."), out inv.Price);
-            int oldL;
-            int oldS;
-            int.TryParse(inventory[4], out oldL);
-            int.TryParse(inventory[5], out oldS);
+            int longQty;
+            int shortQty;
+            int.TryParse(inventory[4], out longQty);
+            int.TryParse(inventory[5], out shortQty);
             // The long and short quantities are added and made absolute, which assumes only one
             // side is non-zero per record.
-            inv.Quantity = Math.Abs(oldS + oldL);
+            inv.Quantity = Math.Abs(shortQty + longQty);
 
             if (this.OnQueryInventoryReply != null)
                 this.OnQueryInventoryReply(new RpInventory[] { inv });
