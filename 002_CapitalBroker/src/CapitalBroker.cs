@@ -215,8 +215,8 @@ namespace CapitalBroker
         {
             string path = _globalData.ApplicationRegPath + "\\Broker\\CapitalBroker";
 
-            RegistryKey regClsid = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
-            if (regClsid == null)
+            RegistryKey brokerKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
+            if (brokerKey == null)
             {
                 throw new Exception("Reg設定檔註冊失敗");
             }
@@ -224,9 +224,9 @@ namespace CapitalBroker
             {
                 // The registry value is parsed and written back, so a missing or unparsable value
                 // is stored as the default of 10 s.
-                bool isconv = double.TryParse(regClsid.GetValue(ACK_TIME_OUT_KEY, 10).ToString(), out _ackTimeOut);
-                regClsid.SetValue(ACK_TIME_OUT_KEY, isconv ? _ackTimeOut : 10);
-                regClsid.Close();
+                bool isconv = double.TryParse(brokerKey.GetValue(ACK_TIME_OUT_KEY, 10).ToString(), out _ackTimeOut);
+                brokerKey.SetValue(ACK_TIME_OUT_KEY, isconv ? _ackTimeOut : 10);
+                brokerKey.Close();
                 this.InfoLog("讀取 LoadAckTimeOut = " + this._ackTimeOut);
             }
         }
@@ -238,8 +238,8 @@ namespace CapitalBroker
         {
             string path = _globalData.ApplicationRegPath + "\\Broker\\CapitalBroker";
 
-            RegistryKey regClsid = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
-            if (regClsid == null)
+            RegistryKey brokerKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
+            if (brokerKey == null)
             {
                 throw new Exception("Reg設定檔註冊失敗");
             }
@@ -247,9 +247,9 @@ namespace CapitalBroker
             {
                 // The registry value is parsed and written back, so a missing or unparsable value
                 // is stored as the default of 30 s.
-                bool isconv = double.TryParse(regClsid.GetValue(CON_TIME_OUT_KEY, 30).ToString(), out _connectTimeOut);
-                regClsid.SetValue(CON_TIME_OUT_KEY, isconv ? this._connectTimeOut : 30);
-                regClsid.Close();
+                bool isconv = double.TryParse(brokerKey.GetValue(CON_TIME_OUT_KEY, 30).ToString(), out _connectTimeOut);
+                brokerKey.SetValue(CON_TIME_OUT_KEY, isconv ? this._connectTimeOut : 30);
+                brokerKey.Close();
                 this.InfoLog("讀取 ConnectionTimeOut = " + this._connectTimeOut);
             }
         }
