@@ -12,8 +12,8 @@ namespace CapitalBroker
         {
             get
             {
-                string[] LogFiles = null;
-                string brokerlogPath = "";
+                string[] logFiles;
+                string brokerlogPath;
                 // Logs live in a "CapitalLog" folder beside the executable; creating it when
                 // absent lets GetFiles return an empty list instead of throwing.
                 brokerlogPath = Path.Combine(Application.StartupPath, "CapitalLog");
@@ -21,10 +21,10 @@ namespace CapitalBroker
                 {
                     Directory.CreateDirectory(brokerlogPath);
                 }
-                LogFiles = Directory.GetFiles(brokerlogPath);
+                logFiles = Directory.GetFiles(brokerlogPath);
 
                 // Only files from the last three days are offered for upload.
-                return base.FindLastDaysFiles(LogFiles, 3);
+                return base.FindLastDaysFiles(logFiles, 3);
             }
         }
     }
