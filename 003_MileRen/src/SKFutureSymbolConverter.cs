@@ -152,8 +152,8 @@ namespace MileRen
                         if (parts[0].Length >= 2)
                         {
                             // Products whose field 0 ends in "PM" or "AM" are left out of the map.
-                            string m = parts[0].Substring(parts[0].Length - 2, 2);
-                            if (m == "PM" || m == "AM")
+                            string suffix = parts[0].Substring(parts[0].Length - 2, 2);
+                            if (suffix == "PM" || suffix == "AM")
                             {
                                 continue;
                             }
