@@ -85,14 +85,14 @@ namespace CapitalBroker
             //因為小於十月份的第一隻腳會變兩碼，所以設定不固定長度
             try
             {
-                string mmYY = capitalSymbol.Substring(capitalSymbol.Length - 4, 4);
+                string yymm = capitalSymbol.Substring(capitalSymbol.Length - 4, 4);
                 int yymmTemp = -1;
-                if (int.TryParse(mmYY, out yymmTemp) == false) //且解析出來的月份一定要是數字才是我想要的。
+                if (int.TryParse(yymm, out yymmTemp) == false) //且解析出來的月份一定要是數字才是我想要的。
                 {
                     throw new Exception();
                 }
                 rootID = capitalSymbol.Substring(0, capitalSymbol.Length - 4);
-                yymm1 = mmYY;
+                yymm1 = yymm;
             }
             catch
             {
