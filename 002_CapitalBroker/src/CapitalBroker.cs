@@ -119,7 +119,7 @@ namespace CapitalBroker
         #endregion
         private bool _onCompleteReceived = false;
 
-        private bool _connectBinded;
+        private bool _connectBound;
         private bool isReconnectKilling;
         private NotificationForm CommodityFailedNotification;
         private NotificationForm CommodityInvFailedNotification;
@@ -413,7 +413,7 @@ namespace CapitalBroker
             this._connectThread = new Thread(this.CapitalConnectProcess);
             this._connectThread.IsBackground = true;
             
-            this._connectBinded = false;
+            this._connectBound = false;
             this._connectThread.Start();
             this._waitThread = new Thread(() =>
             {
@@ -463,7 +463,7 @@ namespace CapitalBroker
                         this._connectThread = new Thread(this.CapitalConnectProcess);
                         this._connectThread.IsBackground = true;
 
-                        this._connectBinded = false;
+                        this._connectBound = false;
                         this.isReconnectKilling = false;
                         this._connectThread.Start();
                     }
@@ -1843,8 +1843,8 @@ namespace CapitalBroker
             {
                 msg = "中斷連線: " + bstrUserID + ", " + this._centerLib.SKCenterLib_GetReturnCodeMessage(nErrorCode);
                 // Handlers are unbound only when the completion event has been seen and
-                // _connectBinded is false.
-                if (!this._connectBinded && this._onCompleteReceived)
+                // _connectBound is false.
+                if (!this._connectBound && this._onCompleteReceived)
                 {
                     this.UnbindSKCom();
                 }
@@ -2360,7 +2360,7 @@ namespace CapitalBroker
                 this._com.SKCom_OnReplyMessage += new SKCom.SKComOnReplyMessage(this.SKCom_OnReplyMessage);
                 this._com.SKCom_OnSolaceReplyConnection += new SKCom.SKComOnSolaceReplyConnection(this.SKCom_OnSolaceReplyConnection);
                 this._com.SKCom_OnSolaceReplyDisconnect += new SKCom.SKComOnSolaceReplyDisconnect(this.SKCom_OnSolaceReplyDisconnect);
-                this._connectBinded = true;
+                this._connectBound = true;
             }
         }
 
