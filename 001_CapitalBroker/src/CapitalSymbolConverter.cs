@@ -7,27 +7,27 @@ namespace CapitalBroker
 {
     public class CapitalSymbolConverter : ASymbolConverter
     {
-        public Dictionary<string, CaptialSymbolConvertInfo> FenviviaToCaptial = new Dictionary<string, CaptialSymbolConvertInfo>();
-        public Dictionary<string, CaptialSymbolConvertInfo> CaptialToFenvivia = new Dictionary<string, CaptialSymbolConvertInfo>();
+        public Dictionary<string, CapitalSymbolConvertInfo> FenviviaToCapital = new Dictionary<string, CapitalSymbolConvertInfo>();
+        public Dictionary<string, CapitalSymbolConvertInfo> CapitalToFenvivia = new Dictionary<string, CapitalSymbolConvertInfo>();
 
         public CapitalSymbolConverter(string xmlPath):base(xmlPath)
         {
 
         }
 
-        public string GetSymbolString_FenviviaToCaptial(string symbolRoot, string yymm1, string yymm2 = "")
+        public string GetSymbolString_FenviviaToCapital(string symbolRoot, string yymm1, string yymm2 = "")
         {
             bool isSP = string.IsNullOrEmpty(yymm2) == false;
 
             string ret = string.Empty;
 
-            if (FenviviaToCaptial.ContainsKey(symbolRoot))
+            if (FenviviaToCapital.ContainsKey(symbolRoot))
             {
-                CaptialSymbolConvertInfo capSyb = FenviviaToCaptial[symbolRoot];
+                CapitalSymbolConvertInfo capSyb = FenviviaToCapital[symbolRoot];
 
                 // Mapped roots keep four or two trailing month digits, e.g. "202409" becomes
                 // "2409" with YYMM or "09" with MM.
-                int yymmLen = capSyb.MonthFormat == CaptialSymbolMonthFormat.YYMM ? 4 : 2;
+                int yymmLen = capSyb.MonthFormat == CapitalSymbolMonthFormat.YYMM ? 4 : 2;
                 symbolRoot = capSyb.CapitalID;
 
                 ret = symbolRoot + yymm1.Substring(yymm1.Length - yymmLen, yymmLen);
@@ -55,7 +55,7 @@ namespace CapitalBroker
         {
             string[] splitedAry = new string[] { "", "", "" }; //第0段為商品代號，1為第一個月份，2為第二個月份
 
-            string roodID = string.Empty;
+            string rootID = string.Empty;
             string yymm1 = string.Empty;
             string yymm2 = string.Empty;
 
@@ -85,14 +85,14 @@ namespace CapitalBroker
             //因為小於十月份的第一隻腳會變兩碼，所以設定不固定長度
             try
             {
-                string mmYY = capitalSymbol.Substring(capitalSymbol.Length - 4, 4);
+                string yymm = capitalSymbol.Substring(capitalSymbol.Length - 4, 4);
                 int yymmTemp = -1;
-                if (int.TryParse(mmYY, out yymmTemp) == false) //且解析出來的月份一定要是數字才是我想要的。
+                if (int.TryParse(yymm, out yymmTemp) == false) //且解析出來的月份一定要是數字才是我想要的。
                 {
                     throw new Exception();
                 }
-                roodID = capitalSymbol.Substring(0, capitalSymbol.Length - 4);
-                yymm1 = mmYY;
+                rootID = capitalSymbol.Substring(0, capitalSymbol.Length - 4);
+                yymm1 = yymm;
             }
             catch
             {
@@ -104,10 +104,10 @@ namespace CapitalBroker
                 {
                     throw new ArgumentException("無法解析商品，找不到正確月份格式" + capitalSymbol, "");
                 }
-                roodID = capitalSymbol.Substring(0, capitalSymbol.Length - 2);
+                rootID = capitalSymbol.Substring(0, capitalSymbol.Length - 2);
                 yymm1 = mm;
             }
-            splitedAry[0] = roodID;
+            splitedAry[0] = rootID;
             splitedAry[1] = yymm1;
             splitedAry[2] = yymm2;
 
@@ -124,7 +124,7 @@ namespace CapitalBroker
             // "03" becomes next year's two-digit year followed by "03".
             System.DateTime now = System.DateTime.Now;
 
-            if (int.Parse(now.Month.ToString()) > int.Parse(mm))
+            if (now.Month > int.Parse(mm))
             {
                 now = System.DateTime.Now.AddYears(1);
             }
@@ -134,46 +134,46 @@ namespace CapitalBroker
             return yystr.Substring(yystr.Length - 2, 2) + mm;
         }
 
-        public string GetSymbolString_CaptialToFenvivia(string capitalSymbol)
+        public string GetSymbolString_CapitalToFenvivia(string capitalSymbol)
         {
             try
             {
-                string[] ss = SplitCapitalSymbol(capitalSymbol);
+                string[] parts = SplitCapitalSymbol(capitalSymbol);
                 string symbol = string.Empty;
 
                 // A symbol with no root before the month is returned unchanged.
-                if (string.IsNullOrEmpty(ss[0])) //root is empty
+                if (string.IsNullOrEmpty(parts[0])) //root is empty
                 {
                     return capitalSymbol;
                 }
 
-                CaptialSymbolConvertInfo capSybInfo = null;
-                if (CaptialToFenvivia.ContainsKey(ss[0]))
+                CapitalSymbolConvertInfo capSybInfo = null;
+                if (CapitalToFenvivia.ContainsKey(parts[0]))
                 {
-                    capSybInfo = CaptialToFenvivia[ss[0]];
+                    capSybInfo = CapitalToFenvivia[parts[0]];
                 }
 
                 if (capSybInfo != null)
                 {
-                    ss[0] = capSybInfo.FenviviaID;
+                    parts[0] = capSybInfo.FenviviaID;
                 }
 
-                if (ss[1].Length == 2)
+                if (parts[1].Length == 2)
                 {
-                    ss[1] = CapitalMMToFenviviaYYMM(ss[1]);
+                    parts[1] = CapitalMMToFenviviaYYMM(parts[1]);
                 }
-                if (ss[2].Length == 2)
+                if (parts[2].Length == 2)
                 {
-                    ss[2] = CapitalMMToFenviviaYYMM(ss[2]);
+                    parts[2] = CapitalMMToFenviviaYYMM(parts[2]);
                 }
 
                 // The resulting format is root + "." + month, with "/" + second month appended for
                 // spreads.
-                symbol = ss[0] + "." + ss[1];
+                symbol = parts[0] + "." + parts[1];
 
-                if (!string.IsNullOrEmpty(ss[2]))
+                if (!string.IsNullOrEmpty(parts[2]))
                 {
-                    symbol += "/" + ss[2];
+                    symbol += "/" + parts[2];
                 }
 
                 return symbol;
@@ -188,7 +188,7 @@ namespace CapitalBroker
         {
             foreach (XmlNode node in data.DocumentElement.ChildNodes)
             {
-                CaptialSymbolConvertInfo info = new CaptialSymbolConvertInfo();
+                CapitalSymbolConvertInfo info = new CapitalSymbolConvertInfo();
 
                 foreach (XmlNode subnode in node.ChildNodes)
                 {
@@ -209,20 +209,20 @@ namespace CapitalBroker
 
                 // Duplicate FenviviaID or CapitalID values make Add throw, so IDs must be unique
                 // in both directions.
-                FenviviaToCaptial.Add(info.FenviviaID, info);
-                CaptialToFenvivia.Add(info.CapitalID, info);
+                FenviviaToCapital.Add(info.FenviviaID, info);
+                CapitalToFenvivia.Add(info.CapitalID, info);
             }
         }
 
 
-        [Obsolete("請使用GetSymbolString_FenviviaToCaptial")]
+        [Obsolete("請使用GetSymbolString_FenviviaToCapital")]
         public override string GetConvertedSymbolID_KWToBK(string original)
         {
             throw new NotSupportedException();
         }
 
 
-        [Obsolete("請使用GetSymbolString_CaptialToFenvivia")]
+        [Obsolete("請使用GetSymbolString_CapitalToFenvivia")]
         public override string GetConvertedSymbolID_BKToKW(string original)
         {
             throw new NotSupportedException();

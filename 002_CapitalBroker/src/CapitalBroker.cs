@@ -119,7 +119,7 @@ namespace CapitalBroker
         #endregion
         private bool _onCompleteReceived = false;
 
-        private bool _connectBinded;
+        private bool _connectBound;
         private bool isReconnectKilling;
         private NotificationForm CommodityFailedNotification;
         private NotificationForm CommodityInvFailedNotification;
@@ -191,12 +191,12 @@ namespace CapitalBroker
         private static object _BIND_LOCK = new object();
         private static object _CONNECT_LOCK = new object();
         private static object _DISCONNECT_LOCK = new object();
-        private static object _REIGSTER_LOCK = new object();
+        private static object _REGISTER_LOCK = new object();
         /// <summary>
-        /// The counter is shared by all instances and is incremented under _REIGSTER_LOCK, so each
+        /// The counter is shared by all instances and is incremented under _REGISTER_LOCK, so each
         /// broker gets a distinct serial for BrokerDesc, such as "-001".
         /// </summary>
-        private static int _REIGSTED_NUMBER = 0;
+        private static int _REGISTERED_NUMBER = 0;
         private int _brokerSerialNumber = -1;
         private List<string> _wisdomOrderThreadIDs = new List<string>();
         private object _notifications_Lock = new object();
@@ -215,8 +215,8 @@ namespace CapitalBroker
         {
             string path = _globalData.ApplicationRegPath + "\\Broker\\CapitalBroker";
 
-            RegistryKey regClsid = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
-            if (regClsid == null)
+            RegistryKey brokerKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
+            if (brokerKey == null)
             {
                 throw new Exception("Reg設定檔註冊失敗");
             }
@@ -224,9 +224,9 @@ namespace CapitalBroker
             {
                 // The registry value is parsed and written back, so a missing or unparsable value
                 // is stored as the default of 10 s.
-                bool isconv = double.TryParse(regClsid.GetValue(ACK_TIME_OUT_KEY, 10).ToString(), out _ackTimeOut);
-                regClsid.SetValue(ACK_TIME_OUT_KEY, isconv ? _ackTimeOut : 10);
-                regClsid.Close();
+                bool isconv = double.TryParse(brokerKey.GetValue(ACK_TIME_OUT_KEY, 10).ToString(), out _ackTimeOut);
+                brokerKey.SetValue(ACK_TIME_OUT_KEY, isconv ? _ackTimeOut : 10);
+                brokerKey.Close();
                 this.InfoLog("讀取 LoadAckTimeOut = " + this._ackTimeOut);
             }
         }
@@ -238,8 +238,8 @@ namespace CapitalBroker
         {
             string path = _globalData.ApplicationRegPath + "\\Broker\\CapitalBroker";
 
-            RegistryKey regClsid = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
-            if (regClsid == null)
+            RegistryKey brokerKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
+            if (brokerKey == null)
             {
                 throw new Exception("Reg設定檔註冊失敗");
             }
@@ -247,9 +247,9 @@ namespace CapitalBroker
             {
                 // The registry value is parsed and written back, so a missing or unparsable value
                 // is stored as the default of 30 s.
-                bool isconv = double.TryParse(regClsid.GetValue(CON_TIME_OUT_KEY, 30).ToString(), out _connectTimeOut);
-                regClsid.SetValue(CON_TIME_OUT_KEY, isconv ? this._connectTimeOut : 30);
-                regClsid.Close();
+                bool isconv = double.TryParse(brokerKey.GetValue(CON_TIME_OUT_KEY, 30).ToString(), out _connectTimeOut);
+                brokerKey.SetValue(CON_TIME_OUT_KEY, isconv ? this._connectTimeOut : 30);
+                brokerKey.Close();
                 this.InfoLog("讀取 ConnectionTimeOut = " + this._connectTimeOut);
             }
         }
@@ -270,7 +270,7 @@ namespace CapitalBroker
                     {
                         NotificationManager.CloseNotification(this.CommodityFailedNotification);
                     }
-                    this.CommodityFailedNotification = NotificationManager.Warning(string.Format("商品轉換表現已載入完成，建議重新連線確保庫存資訊正確"), -1);
+                    this.CommodityFailedNotification = NotificationManager.Warning("商品轉換表現已載入完成，建議重新連線確保庫存資訊正確", -1);
                     lock (_notifications_Lock)
                     {
                         this._notifications.Add(this.CommodityFailedNotification);
@@ -378,10 +378,10 @@ namespace CapitalBroker
 
         private static int GenerateBrokerSerialNumber()
         {
-            lock (CapitalBroker._REIGSTER_LOCK)
+            lock (CapitalBroker._REGISTER_LOCK)
             {
-                _REIGSTED_NUMBER++;
-                return _REIGSTED_NUMBER;
+                _REGISTERED_NUMBER++;
+                return _REGISTERED_NUMBER;
             }
         }
         
@@ -413,7 +413,7 @@ namespace CapitalBroker
             this._connectThread = new Thread(this.CapitalConnectProcess);
             this._connectThread.IsBackground = true;
             
-            this._connectBinded = false;
+            this._connectBound = false;
             this._connectThread.Start();
             this._waitThread = new Thread(() =>
             {
@@ -463,7 +463,7 @@ namespace CapitalBroker
                         this._connectThread = new Thread(this.CapitalConnectProcess);
                         this._connectThread.IsBackground = true;
 
-                        this._connectBinded = false;
+                        this._connectBound = false;
                         this.isReconnectKilling = false;
                         this._connectThread.Start();
                     }
@@ -771,7 +771,7 @@ namespace CapitalBroker
                                         // This rejection sets Disconnect rather than Failed, so
                                         // the watcher stops and no automatic retry follows.
                                         this._loginState = ECapitalLoginState.Disconnect;
-                                        this.doConnectionState(StateFlag.ConnectReject, string.Format("{0}", err));
+                                        this.doConnectionState(StateFlag.ConnectReject, err);
                                         return;
                                     }
                                     else
@@ -782,7 +782,7 @@ namespace CapitalBroker
                                             this._centerLib.SKCenterLib_GetReturnCodeMessage(loginResult));
                                         this.WarnLog(err);
                                         this._loginState = ECapitalLoginState.Failed;
-                                        this.doConnectionState(StateFlag.ConnectReject, string.Format("{0}", err));
+                                        this.doConnectionState(StateFlag.ConnectReject, err);
                                         return;
                                     }
                                     this.InfoLog("SKOrderLib_GetLoginType...OK");
@@ -884,8 +884,8 @@ namespace CapitalBroker
                                         {
                                             NotificationManager.CloseNotification(CommodityFailedNotification);
                                         }
-                                        CommodityFailedNotification = NotificationManager.Warning(string.Format(
-                                            "商品查詢逾時，可能導致無法下單或庫存名稱異常，若遇到無法下單的狀況建議重新連線"), -1);
+                                        CommodityFailedNotification = NotificationManager.Warning(
+                                            "商品查詢逾時，可能導致無法下單或庫存名稱異常，若遇到無法下單的狀況建議重新連線", -1);
                                         lock (_notifications_Lock)
                                         {
                                             this._notifications.Add(CommodityFailedNotification);
@@ -977,13 +977,13 @@ namespace CapitalBroker
                             // colon with dashes removed. Each key ends at the next space, so a
                             // message missing either colon or space makes IndexOf/Substring throw.
                             var tmp = bstrMessage.Substring(bstrMessage.IndexOf('：') + 1);
-                            var FNkey = tmp.Substring(0, tmp.IndexOf(' '));
+                            var smartKey = tmp.Substring(0, tmp.IndexOf(' '));
                             tmp = bstrMessage.Substring(bstrMessage.IndexOf(':') + 1).Replace("-", "");
-                            var ORIkey = tmp.Substring(0, tmp.IndexOf(' '));
+                            var orderKey = tmp.Substring(0, tmp.IndexOf(' '));
 
-                            var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, ORIkey, bstrMessage, reply.OriginalData);
-                            order.AmendOrderKey = FNkey;
-                            corder.STP_PreKey = FNkey;
+                            var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, orderKey, bstrMessage, reply.OriginalData);
+                            order.AmendOrderKey = smartKey;
+                            corder.STP_PreKey = smartKey;
                             this._orderPool.OnSendOk(newReply, order);
                             this._orderPool.SendWork(newReply);
                             logmsg = string.Format("智慧單送單成功: nThreaID={0}, nCode={1}, bstrMessage={2}", nThreadID, nCode, bstrMessage);
@@ -1005,7 +1005,7 @@ namespace CapitalBroker
                             // The first stage is reported as order-accepted straight away, using
                             // the original key as both sequence and order number, because no
                             // separate order reply exists yet.
-                            var anotherReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, ORIkey, ORIkey, "", reply.OriginalData);
+                            var anotherReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, orderKey, orderKey, "", reply.OriginalData);
                             this._orderPool.OnOrderOk(anotherReply, order);
                             if (this.OnOrderReply != null)
                                 this.OnOrderReply(OrderReplyFlag.OrderOK, order, "智慧單第一階段委託成功", 0);
@@ -1043,8 +1043,8 @@ namespace CapitalBroker
                                 // The order key follows the first colon of the second '#' field.
                                 // The order is re-queued as a send success instead of a failure.
                                 case "ORDER OK"://為了避免下單就收到 tag = 5 的回文，下單要相當的慢
-                                    string ORIkey = aryOrder[1].Substring(aryOrder[1].IndexOf(':') + 1);
-                                    var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, ORIkey, reply.Message, reply.OriginalData);
+                                    string orderKey = aryOrder[1].Substring(aryOrder[1].IndexOf(':') + 1);
+                                    var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, orderKey, reply.Message, reply.OriginalData);
                                     this._orderPool.SendWork(newReply);
                                     return;
                                 case "PRE ORDER OK":
@@ -1304,21 +1304,21 @@ namespace CapitalBroker
         /// <param name="order">欲送單的Order物件</param>
         protected override bool doSendOrder(Order order)
         {
-            CapitalOrder o = order as CapitalOrder;
+            CapitalOrder corder = order as CapitalOrder;
 
             // One static lock serialises sends and cancels across all broker instances, because
             // they share the single SKCom instance.
             lock (CapitalBroker._SENDREQUEST_LOCK)
             {
                 // Any market other than FUTURE or STOCK is sent as an overseas futures order.
-                switch (o.Symbol.Market)
+                switch (corder.Symbol.Market)
                 {
                     case MarketType.FUTURE:
-                        { return this.SendTwFutureOrder(o); }
+                        { return this.SendTwFutureOrder(corder); }
                     case MarketType.STOCK:
-                        { return this.SendTwStockOrder(o); }
+                        { return this.SendTwStockOrder(corder); }
                     default:
-                        { return this.SendOverseaOrder(o); }
+                        { return this.SendOverseaOrder(corder); }
                 }
             }
         }
@@ -1518,7 +1518,7 @@ namespace CapitalBroker
                             {
                                 bstrFullAccount = corder.Order_bstrFullAccount,
                                 bstrStockNo = corder.Order_bstrStockNo,
-                                sPeriod = (short)0,
+                                sPeriod = 0,
                                 sFlag = corder.Order_StkTradeFlag,
                                 sBuySell = corder.Order_sBuySell,
                                 bstrPrice = corder.Order_bstrPrice,
@@ -1843,8 +1843,8 @@ namespace CapitalBroker
             {
                 msg = "中斷連線: " + bstrUserID + ", " + this._centerLib.SKCenterLib_GetReturnCodeMessage(nErrorCode);
                 // Handlers are unbound only when the completion event has been seen and
-                // _connectBinded is false.
-                if (!this._connectBinded && this._onCompleteReceived)
+                // _connectBound is false.
+                if (!this._connectBound && this._onCompleteReceived)
                 {
                     this.UnbindSKCom();
                 }
@@ -1865,16 +1865,16 @@ namespace CapitalBroker
             { return; }//只處理自己的連線訊息
 
             this.InfoLog("帳號回傳: " + bstrAccountData);
-            var xx = bstrAccountData.Split(',');
+            var fields = bstrAccountData.Split(',');
             // Account records need at least six fields: market, branch, ?, account, login id and
             // name.
-            if(xx.Length < 6) { return; }
-            if (xx[1].Contains("TF"))
+            if(fields.Length < 6) { return; }
+            if (fields[1].Contains("TF"))
             {
-                xx[1] = xx[1].Replace("TF", "F");
+                fields[1] = fields[1].Replace("TF", "F");
             }
             AccMarket mkt = AccMarket.NONE;
-            switch (xx[0])
+            switch (fields[0])
             {
                 case "TS":
                     mkt = AccMarket.TW_STOCK_Account;
@@ -1895,13 +1895,13 @@ namespace CapitalBroker
 
             // For SUB logins the login id at index 4 goes into the slot that otherwise takes index
             // 2.
-            if (xx[4].StartsWith("SUB"))
+            if (fields[4].StartsWith("SUB"))
             {
-                acc = AccRec.FetchAccRec(mkt, xx[1], xx[3], xx[4], xx[5]);
+                acc = AccRec.FetchAccRec(mkt, fields[1], fields[3], fields[4], fields[5]);
             }
             else
             {
-                acc = AccRec.FetchAccRec(mkt, xx[1], xx[3], xx[2], xx[5]);
+                acc = AccRec.FetchAccRec(mkt, fields[1], fields[3], fields[2], fields[5]);
             }
             if (acc != null)
             {
@@ -1914,14 +1914,14 @@ namespace CapitalBroker
                 this.OnCanTradeAccList(this._AccRecs, "");
 
             string msg = "";
-            if (this.LoadCertById(xx[4], out msg))
+            if (this.LoadCertById(fields[4], out msg))
             {
                 // acc is null when FetchAccRec found nothing; the line then names the login id alone.
-                this.InfoLog(acc?.AccKey + "-" + xx[4] + " 憑證讀取完成");
+                this.InfoLog(acc?.AccKey + "-" + fields[4] + " 憑證讀取完成");
             }
             else
             {
-                this.doConnectionState(StateFlag.ConnectReject, xx[4] + " 憑證讀取失敗: " + msg);
+                this.doConnectionState(StateFlag.ConnectReject, fields[4] + " 憑證讀取失敗: " + msg);
             }
         }
 
@@ -2025,7 +2025,7 @@ namespace CapitalBroker
             {
                 if (this.CommodityInvFailedNotification == null)
                 {
-                    this.CommodityInvFailedNotification = NotificationManager.Warning(string.Format($"庫存查詢代碼失敗，請重新啟動下單機，避免轉倉失敗"), null, 5000);
+                    this.CommodityInvFailedNotification = NotificationManager.Warning("庫存查詢代碼失敗，請重新啟動下單機，避免轉倉失敗", null, 5000);
                     lock (_notifications_Lock)
                     {
                         this._notifications.Add(this.CommodityInvFailedNotification);
@@ -2061,13 +2061,13 @@ namespace CapitalBroker
             // decimals; inserting a point three places from the right turns "12345" into "12.345".
             // A value shorter than three characters makes Insert throw.
             double.TryParse(inventory[6].Insert((inventory[6].Length - 3), "."), out inv.Price);
-            int oldL;
-            int oldS;
-            int.TryParse(inventory[4], out oldL);
-            int.TryParse(inventory[5], out oldS);
+            int longQty;
+            int shortQty;
+            int.TryParse(inventory[4], out longQty);
+            int.TryParse(inventory[5], out shortQty);
             // The long and short quantities are added and made absolute, which assumes only one
             // side is non-zero per record.
-            inv.Quantity = Math.Abs(oldS + oldL);
+            inv.Quantity = Math.Abs(shortQty + longQty);
 
             if (this.OnQueryInventoryReply != null)
                 this.OnQueryInventoryReply(new RpInventory[] { inv });
@@ -2232,7 +2232,7 @@ namespace CapitalBroker
             public String ComId1 { get; private set; }
             public String YearMonth1 { get; private set; }
             public String StrikePrice1 { get; private set; }
-            public String ComiId2 { get; private set; }
+            public String ComId2 { get; private set; }
             public String YearMonth2 { get; private set; }
             public String StrikePrice2 { get; private set; }
             public String ExecutionNo { get; private set; }
@@ -2291,7 +2291,7 @@ namespace CapitalBroker
                 this.ComId1 = dataArray[32].Trim();                     //32 group1Id   價差交易之交易標的代碼
                 this.YearMonth1 = dataArray[33].Trim();                 //33 group1YearMonth 價差交易之交易標的年月
                 this.StrikePrice1 = dataArray[34].Trim();               //34 group1StrikePrice 價差交易之交易標的履約價
-                this.ComiId2 = dataArray[35].Trim();                    //35 group2Id   價差交易之交易標的代碼
+                this.ComId2 = dataArray[35].Trim();                     //35 group2Id   價差交易之交易標的代碼
                 this.YearMonth2 = dataArray[36].Trim();                 //36 group2YearMonth 價差交易之交易標的年月
                 this.StrikePrice2 = dataArray[37].Trim();               //37 group2StrikePrice 價差交易之交易標的履約價
                 this.ExecutionNo = dataArray[38].Trim();                //38    交易所訊息回傳平台端之追蹤碼
@@ -2319,22 +2319,22 @@ namespace CapitalBroker
         /// </summary>
         private AccRec GetAccRec(string key)
         {
-            foreach (AccRec xx in this._AccRecs)
+            foreach (AccRec acc in this._AccRecs)
             {
-                if ((xx.BranchNo + xx.AccNo) == key)
-                    return xx;
+                if ((acc.BranchNo + acc.AccNo) == key)
+                    return acc;
             }
             return null;
         }
 
         private AccRec GetAccRec(string tradeAccount, string subAccount)
         {
-            foreach (AccRec xx in this._AccRecs)
+            foreach (AccRec acc in this._AccRecs)
             {
                 // The key is branch + account + "-" + sub, so "9999" + "1234567" with sub "SUB01"
                 // matches "99991234567-SUB01".
-                if ((xx.BranchNo + xx.AccNo + "-" + xx.SubNo) == tradeAccount+"-"+subAccount)
-                    return xx;
+                if ((acc.BranchNo + acc.AccNo + "-" + acc.SubNo) == tradeAccount+"-"+subAccount)
+                    return acc;
             }
             return null;
         }
@@ -2360,7 +2360,7 @@ namespace CapitalBroker
                 this._com.SKCom_OnReplyMessage += new SKCom.SKComOnReplyMessage(this.SKCom_OnReplyMessage);
                 this._com.SKCom_OnSolaceReplyConnection += new SKCom.SKComOnSolaceReplyConnection(this.SKCom_OnSolaceReplyConnection);
                 this._com.SKCom_OnSolaceReplyDisconnect += new SKCom.SKComOnSolaceReplyDisconnect(this.SKCom_OnSolaceReplyDisconnect);
-                this._connectBinded = true;
+                this._connectBound = true;
             }
         }
 
@@ -2441,14 +2441,14 @@ namespace CapitalBroker
             }
         }
         #endregion
-        private bool IsRegValueExit(string parentPath, string name)
+        private bool IsRegValueExist(string parentPath, string name)
         {
             bool state = false;
             var software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentPath, true);
-            var sOftValueNames = software.GetValueNames();
-            foreach (var x in sOftValueNames)
+            var valueNames = software.GetValueNames();
+            foreach (var valueName in valueNames)
             {
-                if (x == name)
+                if (valueName == name)
                 {
                     state = true;
                     return state;
