@@ -510,7 +510,7 @@ namespace Core.Setting
             else if (e.ColumnIndex == dgvColumn_TimeJob.Index && !dgvConnections.Rows[e.RowIndex].IsNewRow)
             {
                 var cell = dgvConnections[e.ColumnIndex, e.RowIndex];
-                var form = new BrokerConnectTimeJobFrom(cell.EditedFormattedValue as string);
+                var form = new BrokerConnectTimeJobForm(cell.EditedFormattedValue as string);
                 form.OnOK += delegate (BrokerConnectTimeJobs tjs)
                 {
                     // The cell is updated only when the time-job dialog reports OK.

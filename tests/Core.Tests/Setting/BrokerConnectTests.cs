@@ -336,7 +336,7 @@ namespace Core.Tests.Setting
             // 在定時作業的格子開出編輯視窗，填入三秒後的時間，儲存。
             DateTime at = DateTime.Now.AddSeconds(3);
             BrokerConnectForm form = ShowForm(setting);
-            using (new Dialogs(Dialogs.Form<BrokerConnectTimeJobFrom>(f =>
+            using (new Dialogs(Dialogs.Form<BrokerConnectTimeJobForm>(f =>
             {
                 f.Controls.OfType<TextBox>().Single().Text = at.ToString("HH:mm:ss");
                 f.Controls.OfType<Button>().Single(b => b.Text == "確定").PerformClick();
