@@ -121,13 +121,11 @@ namespace Core.Setting
 
             this.dgvConnections.RowsAdded += DgvConnections_RowsAdded;
 
-            // New properties 
             dgvConnections.AllowDrop = true;
             dgvConnections.AutoGenerateColumns = false;
             dgvConnections.CurrentCellDirtyStateChanged += DataGridView_CurrentCellDirtyStateChanged;
             dgvConnections.DataSource = _dgvConnectsSource;
 
-            // New event handlers
             dgvConnections.MouseDown += DgvConnections_MouseDown;
             dgvConnections.MouseMove += DgvConnections_MouseMove;
             dgvConnections.DragOver += DgvConnections_DragOver;
@@ -415,7 +413,7 @@ namespace Core.Setting
                 _cellMenu.Items.Clear();
                 foreach (var pair in _brokerList)
                 {
-                    var blkInfo = pair.Value;
+                    var brokerInfo = pair.Value;
 
                     // Only the preset items under each plugin apply a setting. A plugin with no
                     // Params gets an empty submenu and cannot be chosen.
@@ -425,9 +423,9 @@ namespace Core.Setting
                     {
                         plugin.Checked = true;
                     }
-                    var reWriteParamEdit = blkInfo.Type.GetCustomAttribute<ReWriteParamEditAttribute>();
+                    var reWriteParamEdit = brokerInfo.Type.GetCustomAttribute<ReWriteParamEditAttribute>();
 
-                    var prms = blkInfo.Params;
+                    var prms = brokerInfo.Params;
                     foreach (var param in prms)
                     {
                         var prmName = param.ToString();
@@ -563,8 +561,8 @@ namespace Core.Setting
                     var selected = (e.State & DataGridViewElementStates.Selected) ==
                         DataGridViewElementStates.Selected;
 
-                    var hidenString = new string('●', str.Length);
-                    e.Graphics.DrawString(hidenString, e.CellStyle.Font, selected ? Brushes.White : Brushes.Black, e.CellBounds, format);
+                    var hiddenText = new string('●', str.Length);
+                    e.Graphics.DrawString(hiddenText, e.CellStyle.Font, selected ? Brushes.White : Brushes.Black, e.CellBounds, format);
                     format.Dispose();
                 }
             }
