@@ -95,7 +95,7 @@ namespace Core.Setting
             _loadedAccRec = accs;
             if (accs?.Count > 0)
             {
-                foreach (AccRec acc in (accs as AccRecs).ToArray())
+                foreach (AccRec acc in accs.ToArray())
                 {
                     DataGridViewRow row = new DataGridViewRow();
                     // Cells match the designer columns: the hidden check box, then the account
