@@ -74,12 +74,12 @@ namespace Core.Setting
 
             // Iterates a snapshot, because removing from _dgvList while enumerating it would
             // throw.
-            StateModel[] CloneDgvList;
+            StateModel[] rows;
             lock (_refreshLock)
             {
-                CloneDgvList = _dgvList.ToArray();
+                rows = _dgvList.ToArray();
             }
-            foreach(var state in CloneDgvList)
+            foreach(var state in rows)
             {
                 if(differentBroker.Contains(state.BrokerKey))
                 {
