@@ -30,16 +30,16 @@ namespace Core.Setting.Inventory
 
         internal int AddInventory(InventoryState state)
         {
-            string k = state.Key;
-            int idx = _inventoryList.IndexOfKey(k);
+            string key = state.Key;
+            int idx = _inventoryList.IndexOfKey(key);
             // An existing key returns its index without replacing the state or raising the event.
             if (idx >= 0) return idx;
-            _inventoryList.Add(k, state);
+            _inventoryList.Add(key, state);
             OnInventoryCollectionChanged?.Invoke(new InventoryState[] { state }, new InventoryState[0]);
 
             AddFutureInventory(state);
 
-            return _inventoryList.IndexOfKey(k);
+            return _inventoryList.IndexOfKey(key);
         }
 
         /// <summary>
@@ -51,70 +51,69 @@ namespace Core.Setting.Inventory
             if (state.Symbol.Cate == CommodityCategory.Futures)
             {
                 var futureKey = state.FutureKey;
-                FutureInventoryMonthGroup g = null;
-                if (!_futureInventoryList.TryGetValue(futureKey, out g))
+                FutureInventoryMonthGroup months = null;
+                if (!_futureInventoryList.TryGetValue(futureKey, out months))
                 {
-                    g = new FutureInventoryMonthGroup();
-                    _futureInventoryList.Add(futureKey, g);
+                    months = new FutureInventoryMonthGroup();
+                    _futureInventoryList.Add(futureKey, months);
                 }
-                if(!g.TryGetValue(state.Symbol.YYYYMM, out foundInventory))
-                    g.Add(state.Symbol.YYYYMM, state);
+                if(!months.TryGetValue(state.Symbol.YYYYMM, out foundInventory))
+                    months.Add(state.Symbol.YYYYMM, state);
             }
         }
 
         private void RemoveFutureInventory(InventoryState state)
         {
-            FutureInventoryMonthGroup g;
+            FutureInventoryMonthGroup months;
             InventoryState foundInventory;
-            if (_futureInventoryList.TryGetValue(state.FutureKey, out g) && g.TryGetValue(state.Symbol.YYYYMM, out foundInventory) && foundInventory == state)
-                g.Remove(state.Symbol.YYYYMM);
+            if (_futureInventoryList.TryGetValue(state.FutureKey, out months) && months.TryGetValue(state.Symbol.YYYYMM, out foundInventory) && foundInventory == state)
+                months.Remove(state.Symbol.YYYYMM);
         }
 
         internal void RemoveInventory(InventoryState state)
         {
             var key = state.Key;
 
-            // update channel.
-            InventoryState _snState;
-            if (_inventoryList.TryGetValue(key, out _snState))
+            InventoryState removed;
+            if (_inventoryList.TryGetValue(key, out removed))
             {
                 _inventoryList.Remove(key);
-                RemoveFutureInventory(_snState);
-                OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[] { _snState });
+                RemoveFutureInventory(removed);
+                OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[] { removed });
             }
         }
 
         internal int ChangeInventoryKey(InventoryState state, AccRec accrec, Symbol symbol, InventoryKind kind)
         {
-            string k = state.Key;
+            string key = state.Key;
             InventoryState foundState;
             // The entry is removed and re-added so the sorted key follows the changed account,
             // symbol and kind. Listeners see a remove and then an add of the same object.
-            if (_inventoryList.TryGetValue(k, out foundState))
+            if (_inventoryList.TryGetValue(key, out foundState))
             {
-                _inventoryList.Remove(k);
+                _inventoryList.Remove(key);
                 RemoveFutureInventory(foundState);
                 OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[]{foundState});
                   foundState.Account = accrec;
                   foundState.Symbol = symbol;
                   foundState.Kind = kind;
-                  k = foundState.Key;
-                  _inventoryList.Add(k, foundState);
+                  key = foundState.Key;
+                  _inventoryList.Add(key, foundState);
                   AddFutureInventory(foundState);
                   OnInventoryCollectionChanged?.Invoke(new InventoryState[] {foundState}, new InventoryState[0]);
             }
 
             // If the state was not found, this returns -1 because its key is not in the list.
-            return _inventoryList.IndexOfKey(k);
+            return _inventoryList.IndexOfKey(key);
         }
 
 
         internal InventoryState GetInventoryState(string account, string symbol, InventoryKind kind)
         {
-            var k = InventoryState.MakeInventoryKey(account, symbol, kind);
-            InventoryState sn = null;
-            _inventoryList.TryGetValue(k, out sn);
-            return sn;
+            var key = InventoryState.MakeInventoryKey(account, symbol, kind);
+            InventoryState state = null;
+            _inventoryList.TryGetValue(key, out state);
+            return state;
         }
 
 
