@@ -119,7 +119,7 @@ namespace Core.Setting.Inventory
 
         internal FutureInventoryMonthGroup GetFutureInventory(string account, string symbolRoot)
         {
-            var key = InventoryState.MakeFutureIntventoryKey(account, symbolRoot);
+            var key = InventoryState.MakeFutureInventoryKey(account, symbolRoot);
             FutureInventoryMonthGroup items = null;
             _futureInventoryList.TryGetValue(key, out items);
             return items;

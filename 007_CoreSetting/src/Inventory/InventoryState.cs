@@ -47,7 +47,7 @@ namespace Core.Setting.Inventory
             return account + "," + symbol + "," + kind;
         }
 
-        public static string MakeFutureIntventoryKey(string account, string symbolRoot)
+        public static string MakeFutureInventoryKey(string account, string symbolRoot)
         {
             return account + "," + symbolRoot + ",Futures";
         }
@@ -59,7 +59,7 @@ namespace Core.Setting.Inventory
 
         public string FutureKey
         {
-            get { return MakeFutureIntventoryKey(Account.AccKey, Symbol.SymbolID); }
+            get { return MakeFutureInventoryKey(Account.AccKey, Symbol.SymbolID); }
         }
 
         public AccRec Account
