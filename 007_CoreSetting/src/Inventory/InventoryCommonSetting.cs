@@ -33,7 +33,6 @@ namespace Core.Setting.Inventory
                     switch (vals[0])
                     {
                         case "UpdateMode":
-                            val = 0;
                             if (int.TryParse(vals[1], out val))
                                 UpdateMode = (InventoryUpdate)val;
                             break;
