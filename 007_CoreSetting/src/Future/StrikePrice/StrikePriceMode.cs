@@ -73,10 +73,7 @@ namespace Core.Setting.Future.StrikePrice
         public void FromString(string txt)
         {
             Clear();
-            string[] each_list = { };
-
-            
-            each_list = txt.Split(',');
+            string[] each_list = txt.Split(',');
 
             double value = 0;
             foreach (string each in each_list)

@@ -21,10 +21,9 @@ namespace Core.Setting.Future.StrikePrice
         {
             Clear();
 
-            string[] CompareStrike = { };
-            CompareStrike = txt.Split('|');
+            string[] pieces = txt.Split('|');
 
-            foreach (string each in CompareStrike)
+            foreach (string each in pieces)
             {
                 string[] value = each.Split(':');
                 if (value.Length == 2)

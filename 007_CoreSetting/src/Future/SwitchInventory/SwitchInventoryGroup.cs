@@ -26,8 +26,7 @@ namespace Core.Setting.Future.SwitchInventory
         {
             Clear();
 
-            string[] each_list = { };
-            each_list = txt.Split('|');
+            string[] each_list = txt.Split('|');
 
             foreach (string each in each_list)
             {
