@@ -7,7 +7,7 @@ namespace Core.Setting.Future.SwitchMonth
     /// Lookups rely on list order being ascending by date. FindNowSwitchMonth scans from the end,
     /// and FindSymbolSwitchMonth takes the following node.
     /// </summary>
-    public class SwitchMonthGroup : LinkedList<global::Core.Setting.Future.SwitchMonth.SwitchMonth>
+    public class SwitchMonthGroup : LinkedList<SwitchMonth>
     {
         public  string SwitchTime { get; internal set; }
 
@@ -15,7 +15,7 @@ namespace Core.Setting.Future.SwitchMonth
 
         public SwitchMonthGroup(String txt) { FromString(txt); }
 
-        public void Add(Future.SwitchMonth.SwitchMonth value) { this.AddLast(value); }
+        public void Add(SwitchMonth value) { this.AddLast(value); }
 
         /// <summary>
         /// 現在商品的新舊近月
@@ -39,11 +39,11 @@ namespace Core.Setting.Future.SwitchMonth
             if (time >= switchTime)
                 date++;
 
-            for (LinkedListNode<Future.SwitchMonth.SwitchMonth> n = this.Last; n != null; n = n.Previous)
+            for (LinkedListNode<SwitchMonth> n = this.Last; n != null; n = n.Previous)
             {
                 try
                 {
-                    Future.SwitchMonth.SwitchMonth each = n.Value;
+                    SwitchMonth each = n.Value;
 
                     // Uses NewStartDate when set, otherwise RollOverDate. The latest entry dated
                     // strictly before the adjusted day wins. An entry whose date does not parse is
@@ -53,7 +53,7 @@ namespace Core.Setting.Future.SwitchMonth
                     if (switchDay < date)
                         return each;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 { }
             }
             // Null when no entry is dated before the adjusted day.
@@ -73,7 +73,7 @@ namespace Core.Setting.Future.SwitchMonth
             string txt = String.Format("{0:0000}/{1:00}", year, month);
 
 
-            for (LinkedListNode<Future.SwitchMonth.SwitchMonth> n = this.First; n != null; n = n.Next)
+            for (LinkedListNode<SwitchMonth> n = this.First; n != null; n = n.Next)
             {
                 if (n.Value.NewMonth == txt)
                 {
@@ -121,8 +121,7 @@ namespace Core.Setting.Future.SwitchMonth
                 return;
             }
             
-            string[] each_list = { };
-            each_list = list.Split('|');
+            string[] each_list = list.Split('|');
 
             foreach (string each in each_list)
             {
