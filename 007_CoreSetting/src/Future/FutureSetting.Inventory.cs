@@ -59,7 +59,7 @@ namespace Core.Setting.Future
                     case SiSwitchMode.OverMonth:
                         order = create(old.YYYYMM + "/" + newMonth, held, InventoryCommonSetting.ExitType);
                         break;
-                    case SiSwitchMode.OneExitOntEntery:
+                    case SiSwitchMode.OneExitOneEntry:
                         order = create(old.YYYYMM.ToString(), -held, InventoryCommonSetting.ExitType);
                         state.SwitchNextOrder = create(newMonth.ToString(), held, OrderEType.New);
                         break;

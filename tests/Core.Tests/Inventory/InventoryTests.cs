@@ -221,7 +221,7 @@ namespace Core.Tests.Inventory
         [Fact]
         public void RolloverOnItsDayClosesTheOldMonthAndOpensTheNew()
         {
-            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOntEntery, 0);
+            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOneEntry, 0);
             SwitchInventory rule = setting.SwitchInventoryGroup.Single();
             setting.SwitchInventoryGroup.Clear();
             setting.SetInventory(Account(OverseaAccount), new Symbol("CL.202501.NYMEX"), InventoryKind.Normal, 1);
@@ -248,7 +248,7 @@ namespace Core.Tests.Inventory
         }
 
         [Theory]
-        [InlineData(SiSwitchMode.OneExitOntEntery, "TXF", "TXF.202501")]
+        [InlineData(SiSwitchMode.OneExitOneEntry, "TXF", "TXF.202501")]
         [InlineData(SiSwitchMode.OverMonth, "MXF", "MXF.2501")]
         public void DomesticRolloverMovesThePositionToTheNewMonth(SiSwitchMode mode, string root, string typed)
         {
@@ -270,7 +270,7 @@ namespace Core.Tests.Inventory
         [Fact]
         public void RuleSavedFromTheMainMenuReachesTheOpenPositionWindow()
         {
-            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOntEntery, 0);
+            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOneEntry, 0);
             SwitchInventory rule = setting.SwitchInventoryGroup.Single();
             setting.SwitchInventoryGroup.Clear();
             setting.SetInventory(Account(OverseaAccount), new Symbol("CL.202501.NYMEX"), InventoryKind.Normal, 1);
@@ -386,7 +386,7 @@ namespace Core.Tests.Inventory
         /// <summary>部位的 狀態|作業/訊息。</summary>
         static string Status(int today, string symbol = "CL.202501.NYMEX", int qty = 1, string account = OverseaAccount, string monthMode = "CL")
         {
-            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOntEntery, today, monthMode);
+            FutureSetting setting = RolloverSetting(OverseaAccount, (int)SiSwitchMode.OneExitOneEntry, today, monthMode);
             setting.SetInventory(Account(account), new Symbol(symbol), InventoryKind.Normal, qty);
             InventoryState state = setting.InventoryGroup.InventoryList.Single();
             return state.StateText + "|" + state.Message;

@@ -10,7 +10,7 @@ namespace Core.Setting.Future.SwitchInventory
         [Description("跨月價差委託")]
         OverMonth,
         [Description("一平倉一新倉")]
-        OneExitOntEntery,
+        OneExitOneEntry,
         [Description("當日平倉")]
         ThisDayExit
     }
