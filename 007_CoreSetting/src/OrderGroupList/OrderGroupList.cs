@@ -89,23 +89,23 @@ namespace Core.Setting.OrderGroupList
         /// Copies the per-product settings from a base setting onto another symbol and market.
         /// MasterSymbol stays shared with the base.
         /// </summary>
-        public OrderSetting(OrderSetting b, SymbolMod symbol, MarketType market)
+        public OrderSetting(OrderSetting baseSetting, SymbolMod symbol, MarketType market)
         {
-            MasterSymbol = b.MasterSymbol;
+            MasterSymbol = baseSetting.MasterSymbol;
             SymbolMod = symbol;
             Market = market;
-            MarketOrder = b.MarketOrder;
-            LimitOrder = b.LimitOrder;
-            StopOrder = b.StopOrder;
-            StopLimitOrder = b.StopLimitOrder;
-            AllowancePoint = b.AllowancePoint;
-            PreDeal = b.PreDeal;
-            AutoSpliteOrder = b.AutoSpliteOrder;
-            DayTrade = b.DayTrade;
-            WashStartTime = b.WashStartTime;
-            WashEndTime = b.WashEndTime;
-            MultiplePrice = b.MultiplePrice;
-            StockMode = b.StockMode;
+            MarketOrder = baseSetting.MarketOrder;
+            LimitOrder = baseSetting.LimitOrder;
+            StopOrder = baseSetting.StopOrder;
+            StopLimitOrder = baseSetting.StopLimitOrder;
+            AllowancePoint = baseSetting.AllowancePoint;
+            PreDeal = baseSetting.PreDeal;
+            AutoSpliteOrder = baseSetting.AutoSpliteOrder;
+            DayTrade = baseSetting.DayTrade;
+            WashStartTime = baseSetting.WashStartTime;
+            WashEndTime = baseSetting.WashEndTime;
+            MultiplePrice = baseSetting.MultiplePrice;
+            StockMode = baseSetting.StockMode;
         }
 
         public OrderSetting(string txt)
