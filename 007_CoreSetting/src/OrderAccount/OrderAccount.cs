@@ -10,7 +10,7 @@ namespace Core.Setting.OrderAccount
         /// <summary>
         /// This field is not written by ToString and not read by FromString.
         /// </summary>
-        public string GoupName;
+        public string GroupName;
 
         public OrderAccountGroup() { }
         public OrderAccountGroup(string txt)
@@ -178,9 +178,9 @@ namespace Core.Setting.OrderAccount
                     {
                         case "Account": Key = vals[1]; break;
                         case "Market":
-                            int markType = -1;
-                            if (int.TryParse(vals[1], out markType))
-                                Market = (MarketType)markType;
+                            int marketType = -1;
+                            if (int.TryParse(vals[1], out marketType))
+                                Market = (MarketType)marketType;
                             break;
                         case "OrderMultiple":
                             // A failed parse keeps the default of 1.
