@@ -75,16 +75,16 @@ namespace Core.Setting.PriceMultiple
         {
             // Reloading replaces the whole group. A repeated key in the text makes Add throw.
             Clear();
-            string[] gs = txt.Split('|');
-            foreach (string g in gs)
+            string[] entries = txt.Split('|');
+            foreach (string entry in entries)
             {
                 // Each entry has the form "key:Symbol=..,Multiple=..". Keys or values containing
                 // ':' do not split into two parts and are skipped.
-                string[] vs = g.Split(':');
-                if (vs.Length == 2)
+                string[] parts = entry.Split(':');
+                if (parts.Length == 2)
                 {
-                    PriceMultiple pm = new PriceMultiple(vs[1]);
-                    Add(vs[0], pm);
+                    PriceMultiple pm = new PriceMultiple(parts[1]);
+                    Add(parts[0], pm);
                 }
             }
         }
