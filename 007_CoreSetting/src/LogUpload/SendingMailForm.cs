@@ -23,11 +23,11 @@ namespace Core.Setting.LogUpload
             InitializeComponent();
         }
 
-        public SendingMailForm(MailSender mailState, string title, bool autoEnd = false)
+        public SendingMailForm(MailSender mailSender, string title, bool autoEnd = false)
         {
             InitializeComponent();
 
-            ms = mailState;
+            ms = mailSender;
             this.Text = title;
             _autoEnd = autoEnd;
         }
