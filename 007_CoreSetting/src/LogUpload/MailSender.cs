@@ -85,7 +85,7 @@ namespace Core.Setting.LogUpload
                     else if (e.Error != null)
                         form.setState(enuMailState.Error, e.Error.InnerException?.Message ?? e.Error.Message);
                     else
-                        form.setState(enuMailState.Susses);
+                        form.setState(enuMailState.Success);
                 });
             };
             _client = client;

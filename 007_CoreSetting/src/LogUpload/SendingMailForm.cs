@@ -39,7 +39,7 @@ namespace Core.Setting.LogUpload
 
         /// <summary>
         /// Each state rewrites the text, the button captions and the button placement. Sending and
-        /// Susses center the single button; Cancel and Error move it to a fixed spot beside the
+        /// Success center the single button; Cancel and Error move it to a fixed spot beside the
         /// visible retry button.
         /// </summary>
         public void setState(enuMailState mailState, string strError)
@@ -55,7 +55,7 @@ namespace Core.Setting.LogUpload
                 btnCancel.SetBounds(this.Width / 2 - btnCancel.Size.Width / 2, btnCancel.Location.Y, btnCancel.Size.Width, btnCancel.Size.Height);
                 btnReWrite.Visible = false;
             }
-            else if (mailState == enuMailState.Susses)
+            else if (mailState == enuMailState.Success)
             {
                 // Reads ms.mailID and ms.ServicerName, so ms must be non-null here. Only the
                 // MailSender constructor sets it.

@@ -7,7 +7,7 @@ namespace Core.Setting.LogUpload
     {
         None = 1,
         Sending = 2,
-        Susses = 3,
+        Success = 3,
         Cancel = 4,
         Error = 5
     }
