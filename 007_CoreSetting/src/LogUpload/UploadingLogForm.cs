@@ -85,7 +85,7 @@ namespace Core.Setting.LogUpload
                     uploadLength += bytesRead;
 
                     //進度條
-                    double dPercentage = ((double)uploadLength / (double)fileLength) * 100;
+                    double dPercentage = ((double)uploadLength / fileLength) * 100;
                     this.InvokeExt(() =>
                     {
                         barProgress.Value = (int)dPercentage;
