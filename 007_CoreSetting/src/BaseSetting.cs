@@ -125,11 +125,11 @@ namespace Core.Setting
         {
             lock (_lock)
             {
-                string text;
+                string accKeys;
                 using (RegistryKey key = OpenKey())
-                    text = GetValue(key, "AccList", "");
+                    accKeys = GetValue(key, "AccList", "");
                 AccList.Clear();
-                foreach (string accKey in text.Split(','))
+                foreach (string accKey in accKeys.Split(','))
                 {
                     AccRec acc = FetchAccRec(accKey);
                     if (acc != null && !AccList.Contains(acc))
