@@ -224,9 +224,9 @@ namespace Core.Setting.OrderGroupList
                         case "StopLimitOrder":
                             if (int.TryParse(vals[1], out val))
                             {
-                                var sot = (StopLimitOrderType)val;
-                                if (Enum.IsDefined(typeof(StopLimitOrderType), sot))
-                                    StopLimitOrder = sot;
+                                var stopLimit = (StopLimitOrderType)val;
+                                if (Enum.IsDefined(typeof(StopLimitOrderType), stopLimit))
+                                    StopLimitOrder = stopLimit;
                                 else
                                     StopLimitOrder = StopLimitOrderType.WashAllowance;
                             }
