@@ -21,23 +21,23 @@ namespace Core.Setting.OrderGroupList
             Clear();
             // The layout is the same as the other lists: "name[settings]" repeated. The dictionary
             // key is also copied into GroupName so each group knows its own name.
-            var msgs = txt.Split(']');
-            foreach (var msg in msgs)
+            var entries = txt.Split(']');
+            foreach (var entry in entries)
             {
-                var prms = msg.Split('[');
-                if (prms.Length == 2)
+                var parts = entry.Split('[');
+                if (parts.Length == 2)
                 {
-                    var og = new global::OrderGroup(prms[1]);
-                    og.GroupName = prms[0];
-                    Add(prms[0], og);
+                    var group = new global::OrderGroup(parts[1]);
+                    group.GroupName = parts[0];
+                    Add(parts[0], group);
                 }
             }
         }
         public string ToSerialize()
         {
             var txt = "";
-            foreach (var spt in this)
-                txt += $"{spt.Key}[{spt.Value.ToString()}]";
+            foreach (var group in this)
+                txt += $"{group.Key}[{group.Value.ToString()}]";
 
             return txt;
         }
@@ -213,9 +213,9 @@ namespace Core.Setting.OrderGroupList
                             {
                                 // Any integer casts to an enum, so IsDefined is what keeps unknown
                                 // stored values from surviving a reload.
-                                var sot = (StopOrderType)val;
-                                if (Enum.IsDefined(typeof(StopOrderType), sot))
-                                    StopOrder = sot;
+                                var stopOrder = (StopOrderType)val;
+                                if (Enum.IsDefined(typeof(StopOrderType), stopOrder))
+                                    StopOrder = stopOrder;
                                 else
                                     StopOrder = StopOrderType.WashMarket;
                             }
@@ -400,7 +400,7 @@ namespace Core.Setting.OrderGroupList
                     {
                         // For "ABC.$M+2$C" the result is "ABC." + the strike + "C". With only one
                         // '$' section, nothing follows the strike.
-                        var vals = Original.Split(new[] { '$' });
+                        var vals = Original.Split(new[] { CHARACTER_STRIKE_PRICE });
                         if (vals.Length == 3)
                             Symbol = vals[0] + mode.ToTwNormal(price) + vals[2];
                         else
