@@ -657,14 +657,14 @@ namespace Core.Setting.Future.Forms
             // not parse either.
             if ((column == dgvColumn_oAollowance) || (column == dgvDefaultColumn_oAollowance))
             {
-                int iOut = 0;
-                if (!int.TryParse(e.FormattedValue.ToString(), out iOut))
+                int points = 0;
+                if (!int.TryParse(e.FormattedValue.ToString(), out points))
                 {
                     MessageBox.Show("讓價點數輸入格式錯誤，請輸入整數");
                     e.Cancel = true;
-                    if (int.TryParse(editOldValue.ToString(), out iOut))
+                    if (int.TryParse(editOldValue.ToString(), out points))
                     {
-                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
+                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = points;
                     }
                     else
                     {
@@ -674,15 +674,15 @@ namespace Core.Setting.Future.Forms
             }
             else if ((column == dgvColumn_oAutoSpliteOrder) || (column == dgvDefaultColumn_oAutoSpliteOrder))
             {
-                int iOut = 0;
+                int splitQty = 0;
                 // Auto-split rejects negatives but accepts 0. The fallback is 0.
-                if (!int.TryParse(e.FormattedValue.ToString(), out iOut) || iOut < 0)
+                if (!int.TryParse(e.FormattedValue.ToString(), out splitQty) || splitQty < 0)
                 {
                     MessageBox.Show("自動拆單輸入格式錯誤，請輸入正整數");
                     e.Cancel = true;
-                    if (int.TryParse(editOldValue.ToString(), out iOut))
+                    if (int.TryParse(editOldValue.ToString(), out splitQty))
                     {
-                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
+                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = splitQty;
                     }
                     else
                     {
@@ -692,16 +692,16 @@ namespace Core.Setting.Future.Forms
             }
             else if ((column == dgvColumn_oMultiplePrice) || (column == dgvDefaultColumn_oMultiplePrice))
             {
-                double iOut = 0;
+                double multiple = 0;
                 // The price multiple accepts 0 and any positive decimal. The fallback is 1, not 0,
                 // so a bad entry never zeroes prices.
-                if (!double.TryParse(e.FormattedValue.ToString(), out iOut) || iOut < 0)
+                if (!double.TryParse(e.FormattedValue.ToString(), out multiple) || multiple < 0)
                 {
                     MessageBox.Show("價格倍數輸入格式錯誤，請輸入正數");
                     e.Cancel = true;
-                    if (double.TryParse(editOldValue.ToString(), out iOut))
+                    if (double.TryParse(editOldValue.ToString(), out multiple))
                     {
-                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
+                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = multiple;
                     }
                     else
                     {
@@ -1081,15 +1081,15 @@ namespace Core.Setting.Future.Forms
             DataGridViewColumn column = ((DataGridView) sender).Columns[e.ColumnIndex];
             if (column == dgvColumn_StrikePrice)
             {
-                double iOut = 0;
+                double strike = 0;
                 // Negative strikes are rejected. An unparsable old value falls back to 1.
-                if (!double.TryParse(e.FormattedValue.ToString(), out iOut) || iOut < 0)
+                if (!double.TryParse(e.FormattedValue.ToString(), out strike) || strike < 0)
                 {
                     MessageBox.Show("履約價輸入格式錯誤，請輸入正數");
                     e.Cancel = true;
-                    if (double.TryParse(editOldValue.ToString(), out iOut))
+                    if (double.TryParse(editOldValue.ToString(), out strike))
                     {
-                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
+                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = strike;
                     }
                     else
                     {
@@ -1344,15 +1344,15 @@ namespace Core.Setting.Future.Forms
             DataGridViewColumn column = ((DataGridView)sender).Columns[e.ColumnIndex];
             if (column == dgvColumn_BuyCount || column == dgvColumn_SellCount)
             {
-                int iOut = 0;
+                int quantity = 0;
                 // Any integer is accepted, including 0 and negatives. The fallback is 0.
-                if (!int.TryParse(e.FormattedValue.ToString(), out iOut))
+                if (!int.TryParse(e.FormattedValue.ToString(), out quantity))
                 {
                     MessageBox.Show("下單數量輸入格式錯誤，請輸入整數");
                     e.Cancel = true;
-                    if (int.TryParse(editOldValue.ToString(), out iOut))
+                    if (int.TryParse(editOldValue.ToString(), out quantity))
                     {
-                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = iOut;
+                        ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = quantity;
                     }
                     else
                     {
