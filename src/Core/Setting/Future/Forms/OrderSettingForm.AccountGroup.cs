@@ -41,18 +41,12 @@ namespace Core.Setting.Future.Forms
 
 		private void btnAgModeAdd_Click(object sender, EventArgs e)
 		{
-			AddMode("帳號模組", delegate (string modName)
-			{
-				this.AddAccountGroupViewModel(modName);
-			});
+			AddMode("帳號模組", this.AddAccountGroupViewModel);
 		}
 
 		private void btnAgModeDelete_Click(object sender, EventArgs e)
 		{
-			this.DeleteMode(this.cbAccountGroup.Text, delegate
-			{
-				this.RemoveAccountGroupViewModel();
-			});
+			this.DeleteMode(this.cbAccountGroup.Text, this.RemoveAccountGroupViewModel);
 		}
 
 		private void dgvAccountGroup_CellContentClick(object sender, DataGridViewCellEventArgs e)
