@@ -465,7 +465,7 @@ namespace Core.Setting.Future.Forms
                 return;
 
             var row = this.dgvInventory.CurrentRow;
-            InventoryState currentInvState = row != null ? GetInventoryStateByCurrentRow(row) : null;
+            InventoryState currentInvState = row != null ? GetInventoryStateByRow(row) : null;
 
             if (currentInvState == null)
             {
@@ -556,13 +556,13 @@ namespace Core.Setting.Future.Forms
         /// <summary>
         /// 取得點所的儲存
         /// </summary>
-        private InventoryState GetInventoryStateByCurrentRow(object raw)
+        private InventoryState GetInventoryStateByRow(object gridRow)
         {
             lock(_setting._lock)
             {
-                if (raw is DataGridViewRow)
+                if (gridRow is DataGridViewRow)
                 {
-                    DataGridViewRow row = raw as DataGridViewRow;
+                    DataGridViewRow row = gridRow as DataGridViewRow;
                     object rowKey = null;
                     if (row != null && row.DataGridView.Columns.Contains(ROW_DATA_KEY))
                     {
@@ -593,7 +593,7 @@ namespace Core.Setting.Future.Forms
                     return;
 
                 var row = this.dgvInventory.Rows[e.RowIndex];
-                var currentInvState = GetInventoryStateByCurrentRow(row);
+                var currentInvState = GetInventoryStateByRow(row);
                 if (currentInvState == null)
                     return;
 
@@ -626,7 +626,7 @@ namespace Core.Setting.Future.Forms
 
             // Copying the row's account, kind and symbol into the model raises three property
             // changes, so the button state is evaluated after each one.
-            var currentInvState = GetInventoryStateByCurrentRow(row);
+            var currentInvState = GetInventoryStateByRow(row);
             if (currentInvState != null)
             {
                 this._model.Account = currentInvState.Account;
@@ -654,7 +654,7 @@ namespace Core.Setting.Future.Forms
         {
             try
             {
-                var currentInvState = GetInventoryStateByCurrentRow(this.dgvInventory.CurrentRow);
+                var currentInvState = GetInventoryStateByRow(this.dgvInventory.CurrentRow);
 
                 Symbol symbol = new Symbol(this._model.SymbolCode);
                 // Re-keying happens only when no state already exists for the target account,
@@ -796,11 +796,11 @@ namespace Core.Setting.Future.Forms
                 return;
 
             var currentRow = this.dgvInventory.CurrentRow;
-            var eventResult = false;
+            var quantitySet = false;
 
             lock(_setting._lock)
             {
-                var state = this.GetInventoryStateByCurrentRow(currentRow);
+                var state = this.GetInventoryStateByRow(currentRow);
                 if (state != null)
                 {
                     int newValue;
@@ -808,14 +808,14 @@ namespace Core.Setting.Future.Forms
                     // set to 0.
                     int.TryParse(currentRow.Cells["Quantity"].Value.ToString(), out newValue);
                     state.Quantity = newValue;
-                    eventResult = true;
+                    quantitySet = true;
                 }
             }
 
             // While in edit mode the per-state handlers are unsubscribed, so the table is rebuilt
             // here to show the stored value in its display form. The rebuild is posted, because
             // the grid still uses the current cell after this event.
-            if (eventResult)
+            if (quantitySet)
                 this.BeginInvoke(new Action(this.LoadInventoryList));
         }
 
@@ -833,7 +833,7 @@ namespace Core.Setting.Future.Forms
 
             lock(_setting._lock)
             {
-                var state = this.GetInventoryStateByCurrentRow(currentRow);
+                var state = this.GetInventoryStateByRow(currentRow);
                 if (state != null)
                 {
                     // The cell shows a display string. For editing it is replaced with

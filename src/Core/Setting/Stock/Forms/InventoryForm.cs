@@ -408,7 +408,7 @@ namespace Core.Setting.Stock.Forms
                 return;
             }
             var row = dgvInventory.CurrentRow;
-            var state = row != null ? GetInventoryStateByCurrentRow(row) : null;
+            var state = row != null ? GetInventoryStateByRow(row) : null;
             if (state == null)
             {
                 btnChgKey.Enabled = false;
@@ -487,15 +487,15 @@ namespace Core.Setting.Stock.Forms
         /// <summary>
         /// 取得Grid列所對應的庫存
         /// </summary>
-        /// <param name="raw"></param>
+        /// <param name="gridRow"></param>
         /// <returns></returns>
-        private InventoryState GetInventoryStateByCurrentRow(Object raw)
+        private InventoryState GetInventoryStateByRow(Object gridRow)
         {
             // A C# lock can be re-entered on the same thread. Callers that already hold
             // _setting._lock can therefore call this without deadlock.
             lock (_setting._lock)
             {
-                var row = raw as DataGridViewRow;
+                var row = gridRow as DataGridViewRow;
                 if (row == null)
                 {
                     return null;
@@ -646,7 +646,7 @@ namespace Core.Setting.Stock.Forms
             {
                 return;
             }
-            var state = GetInventoryStateByCurrentRow(row);
+            var state = GetInventoryStateByRow(row);
             if (state != null)
             {
                 _model.Account = state.Account;
@@ -669,7 +669,7 @@ namespace Core.Setting.Stock.Forms
             var isRefresh = false;
             lock (_setting._lock)
             {
-                var state = GetInventoryStateByCurrentRow(row);
+                var state = GetInventoryStateByRow(row);
                 if (state != null)
                 {
                     // Text that does not parse becomes 0.
@@ -721,7 +721,7 @@ namespace Core.Setting.Stock.Forms
         {
             try
             {
-                var state = GetInventoryStateByCurrentRow(dgvInventory.CurrentRow);
+                var state = GetInventoryStateByRow(dgvInventory.CurrentRow);
                 Symbol symbolKey = new Symbol(_model.SymbolCode, null, MarketType.bcTAIEX, CommodityCategory._null);
                 if (state != null)
                 {
@@ -904,7 +904,7 @@ namespace Core.Setting.Stock.Forms
                 DataGridViewCell cell = row.Cells[e.ColumnIndex];
                 lock (_setting._lock)
                 {
-                    var state = GetInventoryStateByCurrentRow(row);
+                    var state = GetInventoryStateByRow(row);
                     if (state != null)
                     {
                         int value = state.Quantity;
