@@ -142,9 +142,9 @@ namespace Core.PELRATOR
         private static MCKind _currentBroker;
 
         // [初始化] 請在程式啟動時呼叫
-        public static void Init(MCKind brok)
+        public static void Init(MCKind kind)
         {
-            _currentBroker = brok;
+            _currentBroker = kind;
             // The first load runs synchronously on the caller's thread before the daily timer is
             // armed.
             Reload();
@@ -234,7 +234,7 @@ namespace Core.PELRATOR
             OnInfo?.Invoke("開始讀取 SYMBS 檔案...");
             // The new data is built off to the side, so a failure part way through leaves the
             // previous cache in place.
-            Dictionary<string, string> tmpDict = new Dictionary<string, string>();
+            Dictionary<string, string> newData = new Dictionary<string, string>();
 
             // --- 自動判斷 AppData 路徑 ---
             string appDataPath = GetAppDataPath(_currentBroker);
@@ -259,14 +259,14 @@ namespace Core.PELRATOR
                     {
                         // When several files list the same symbol, the first file returned by
                         // GetFiles wins; that order is not guaranteed.
-                        if (!tmpDict.ContainsKey(item.Key))
-                            tmpDict.Add(item.Key, item.Value);
+                        if (!newData.ContainsKey(item.Key))
+                            newData.Add(item.Key, item.Value);
                     }
                 }
 
                 lock (_lockObj)
                 {
-                    _cachedData = tmpDict;
+                    _cachedData = newData;
                 }
             }
             catch (Exception ex)
@@ -277,7 +277,7 @@ namespace Core.PELRATOR
 
         private static Dictionary<string, string> ProcessFile(string filePath)
         {
-            Dictionary<string, string> tmpDict = new Dictionary<string, string>();
+            Dictionary<string, string> prices = new Dictionary<string, string>();
             int lineNum = 0;
             string line = null;
 
@@ -286,7 +286,7 @@ namespace Core.PELRATOR
                 // A file removed between GetFiles and this check yields an empty result instead of
                 // an error.
                 if (!File.Exists(filePath))
-                    return tmpDict;
+                    return prices;
 
                 // FileShare.ReadWrite lets the file be read while the platform still has it open
                 // for writing.
@@ -316,10 +316,10 @@ namespace Core.PELRATOR
                                     string eqPrice = parts[3];
 
                                     // 確認字典中是否有此商品，如果沒有則新增
-                                    if (tmpDict.ContainsKey(orgID) == false)
+                                    if (!prices.ContainsKey(orgID))
                                     {
                                         // 新增到字典中
-                                        tmpDict.Add(orgID, eqPrice);
+                                        prices.Add(orgID, eqPrice);
                                     }
                                 }
                             }
@@ -337,11 +337,11 @@ namespace Core.PELRATOR
             {
                 TriggerError("檔案讀取失敗: " + ex.Message, 0, filePath);
             }
-            return tmpDict;
+            return prices;
         }
 
         // 自動判斷路徑的輔助方法
-        private static string GetAppDataPath(MCKind brok)
+        private static string GetAppDataPath(MCKind kind)
         {
             // 基礎路徑: %PROGRAMDATA%
             string basePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
@@ -352,7 +352,7 @@ namespace Core.PELRATOR
             // 依據定義的 Enum 決定後續路徑
             string specificPath = "";
 
-            switch (brok)
+            switch (kind)
             {
                 case MCKind.FenviviaBrok:
                     // The 64-bit folder is chosen by the process bitness (IntPtr.Size), not the
