@@ -35,7 +35,7 @@ namespace CydaTo
         /// </summary>
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
             // The interface ID of the outgoing event interface, given as the 16 bytes that
             // Guid(byte[]) requires. A different byte makes FindConnectionPoint look for a
             // different interface.
@@ -59,8 +59,8 @@ namespace CydaTo
             // The ComTypes declaration of FindConnectionPoint turns a failing HRESULT into an
             // exception. If the container has no such connection point, the add fails and both
             // fields stay null.
-            m_ConnectionPointContainer.FindConnectionPoint(ref eventGuid, out pCP);
-            m_ConnectionPoint = pCP;
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventGuid, out connectionPoint);
+            m_ConnectionPoint = connectionPoint;
             // The list is created only after the lookup succeeds. So m_ConnectionPoint and
             // m_aEventSinkHelpers go from null to set together.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
