@@ -34,12 +34,12 @@ namespace CydaTo
 		#endregion
 
 		#region Constructor
-		public _ISKOrderLibEvents_EventProvider(Object pObject)
+		public _ISKOrderLibEvents_EventProvider(Object container)
 		{
-			// The cast throws InvalidCastException if pObject does not implement
+			// The cast throws InvalidCastException if container does not implement
 			// IConnectionPointContainer, so a provider cannot be created for an object without
 			// connection points.
-			m_ConnectionPointContainer = (IConnectionPointContainer)pObject;
+			m_ConnectionPointContainer = (IConnectionPointContainer)container;
 		}
 		#endregion
 
@@ -83,13 +83,13 @@ namespace CydaTo
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint pConnectionPoint = null;
+			IConnectionPoint connectionPoint = null;
 			Guid guid = new Guid(new byte[] { 0x3d, 0x12, 0x81, 0x4e, 0xc, 0x98, 0x9e, 0x41, 0x88, 0x9c, 0x18, 0x4e, 0xd1, 0x7d, 0xc4, 0xd6 });
 
 			// The byte array is the identifier passed to FindConnectionPoint. It selects the one
 			// event connection point that every sink in this class is advised on.
-			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out pConnectionPoint);
-			m_ConnectionPoint = pConnectionPoint;
+			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 			// The list starts empty every time the connection point is looked up again. It holds
 			// only sinks advised on the current connection point.
 			m_aEventSinkHelpers = new ArrayList();
