@@ -56,7 +56,7 @@ namespace Core.Setting.Future.Forms
             /// it to UpdateMethod, whose setter uses the Ext notifier. Any other update mode shows
             /// the placeholder text.
             /// </summary>
-            [ChangeDependOnAttribute("UpdateMethod")]
+            [ChangeDependOn("UpdateMethod")]
             public string UpdateStr
             {
                 get
@@ -80,7 +80,7 @@ namespace Core.Setting.Future.Forms
                 set { _exitType = value; OnPropertyChangedExt("ExitType"); }
             }
 
-            [ChangeDependOnAttribute("ExitType")]
+            [ChangeDependOn("ExitType")]
             public string ExitTypeStr
             {
                 get
