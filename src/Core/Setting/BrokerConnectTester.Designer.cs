@@ -113,7 +113,7 @@ namespace Core.Setting
             this.Text = "連線測試";
             this.TopMost = true;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.BrokerConnectTester_FormClosing);
-            this.Shown += new System.EventHandler(this.BrokerConnectTester_Load);
+            this.Shown += new System.EventHandler(this.BrokerConnectTester_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.dgvSetAccount)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

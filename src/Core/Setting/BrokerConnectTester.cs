@@ -22,7 +22,7 @@ namespace Core.Setting
         }
 
         /// <summary>
-        /// If no instance is created, _broker stays null and Init in the Load handler throws; its
+        /// If no instance is created, _broker stays null and Init in the Shown handler throws; its
         /// catch reports a failed test.
         /// </summary>
         void LoadBroker()
@@ -123,8 +123,8 @@ namespace Core.Setting
             // If these threads are different, it returns true.
             if (this.lbConnectstate.InvokeRequired)
             {
-                SetTextCallback d = new SetTextCallback(SetlbConnectstateText);
-                this.BeginInvoke(d, new object[] { text });
+                SetTextCallback callback = new SetTextCallback(SetlbConnectstateText);
+                this.BeginInvoke(callback, new object[] { text });
             }
             else
             {
@@ -138,7 +138,7 @@ namespace Core.Setting
         /// 在 Shown 才連線：Mono 在建立視窗代碼途中就引發 Load，那時 InvokeRequired 仍為 false，
         /// 很快到的回報(例如密碼錯誤)會在券商的執行緒上直接改控制項而偶爾丟出 NullReferenceException。
         /// </summary>
-        private void BrokerConnectTester_Load(object sender, EventArgs e)
+        private void BrokerConnectTester_Shown(object sender, EventArgs e)
         {
             try
             {
