@@ -326,7 +326,7 @@ namespace Core.Setting
 
         private BrokerConnectInformation CreateBrokerConnectInformation(BrokerConnectViewModel model)
         {
-            var setting = new BrokerConnectInformation
+            return new BrokerConnectInformation
             {
                 Enable = model.IsEnable,
                 BrokerName = model.BrokerName,
@@ -339,8 +339,6 @@ namespace Core.Setting
                 Param2 = model.Other2,
                 TimeJobs = new BrokerConnectTimeJobs(model.TimeJobs)
             };
-
-            return setting;
         }
 
         private void OnViewModelChanged(object sender, PropertyChangedEventArgs e)
@@ -425,13 +423,11 @@ namespace Core.Setting
                     }
                     var reWriteParamEdit = brokerInfo.Type.GetCustomAttribute<ReWriteParamEditAttribute>();
 
-                    var prms = brokerInfo.Params;
-                    foreach (var param in prms)
+                    foreach (var param in brokerInfo.Params)
                     {
-                        var prmName = param.ToString();
-                        var prm = new ToolStripMenuItem(prmName);
+                        var presetItem = new ToolStripMenuItem(param.ToString());
 
-                        prm.Click += delegate
+                        presetItem.Click += delegate
                         {
                             // The row is taken from the cell when clicked, so the preset goes to
                             // the row that opened the menu.
@@ -441,7 +437,7 @@ namespace Core.Setting
 
                         };
 
-                        plugin.DropDownItems.Add(prm);
+                        plugin.DropDownItems.Add(presetItem);
                     }
                     _cellMenu.Items.Add(plugin);
                 }
@@ -509,10 +505,10 @@ namespace Core.Setting
             {
                 var cell = dgvConnections[e.ColumnIndex, e.RowIndex];
                 var form = new BrokerConnectTimeJobForm(cell.EditedFormattedValue as string);
-                form.OnOK += delegate (BrokerConnectTimeJobs tjs)
+                form.OnOK += delegate (BrokerConnectTimeJobs timeJobs)
                 {
                     // The cell is updated only when the time-job dialog reports OK.
-                    cell.Value = tjs.ToString();
+                    cell.Value = timeJobs.ToString();
                 };
                 form.ShowDialog();
                 form.Dispose();
@@ -546,8 +542,8 @@ namespace Core.Setting
 
             if (e.ColumnIndex == dgvColumn_Password.Index)
             {
-                string str = e.FormattedValue.ToString();
-                if (!string.IsNullOrEmpty(str))
+                string password = e.FormattedValue.ToString();
+                if (!string.IsNullOrEmpty(password))
                 {
                     e.Handled = true;
                     // Everything but the text is painted as usual. The text is replaced by one
@@ -561,7 +557,7 @@ namespace Core.Setting
                     var selected = (e.State & DataGridViewElementStates.Selected) ==
                         DataGridViewElementStates.Selected;
 
-                    var hiddenText = new string('●', str.Length);
+                    var hiddenText = new string('●', password.Length);
                     e.Graphics.DrawString(hiddenText, e.CellStyle.Font, selected ? Brushes.White : Brushes.Black, e.CellBounds, format);
                     format.Dispose();
                 }
@@ -831,8 +827,7 @@ namespace Core.Setting
 
             if (sortedList != null)
             {
-                var resultList = sortedList.ToList();
-                UpdateBindingList(resultList);
+                UpdateBindingList(sortedList.ToList());
             }
         }
 
