@@ -43,7 +43,7 @@ namespace Core.Setting
                     _recheckTimer.Dispose();
                 }
             }
-            catch { };
+            catch { }
             _recheckTimer = new Timer();
             // Every 5000 ms, rows whose broker is no longer enabled are dropped from the grid.
             _recheckTimer.Interval = 5000;
@@ -67,10 +67,10 @@ namespace Core.Setting
             }
             
             var enableBrokerKeyList = _setting.BrokerConnectInformations
-                                                .Where(o => o.Enable == true)
+                                                .Where(o => o.Enable)
                                                 .Select(o => o.BrokerKey).ToArray();
 
-            var differentBroker = brokerKeyListInScreen.Except(enableBrokerKeyList);
+            var disabledBrokerKeys = brokerKeyListInScreen.Except(enableBrokerKeyList);
 
             // Iterates a snapshot, because removing from _dgvList while enumerating it would
             // throw.
@@ -81,7 +81,7 @@ namespace Core.Setting
             }
             foreach(var state in rows)
             {
-                if(differentBroker.Contains(state.BrokerKey))
+                if(disabledBrokerKeys.Contains(state.BrokerKey))
                 {
                     lock (_refreshLock)
                     {
@@ -100,7 +100,7 @@ namespace Core.Setting
         {
             lock (_refreshLock)
             {
-                if (_dgvList.Where(o => o.BrokerKey == state.BrokerKey).Any() == false)
+                if (!_dgvList.Any(o => o.BrokerKey == state.BrokerKey))
                 {
                     StateModel model = new StateModel(this, state);
                     AddToScreen(model);
@@ -229,11 +229,11 @@ namespace Core.Setting
             {
                 foreach (DataGridViewRow row in dgvConnectState.Rows)
                 {
-                    StateModel data = row.DataBoundItem as StateModel;
-                    if (data != null)
+                    StateModel model = row.DataBoundItem as StateModel;
+                    if (model != null)
                     {
                         DataGridViewDisableButtonCell button = row.Cells[csDisconnect.Index] as DataGridViewDisableButtonCell;
-                        button.Enabled = data.EnableDisconnectBtn;
+                        button.Enabled = model.EnableDisconnectBtn;
                         // Marking the current cell dirty and then clean prompts the grid to redraw
                         // the changed button state.
                         dgvConnectState.NotifyCurrentCellDirty(true);
