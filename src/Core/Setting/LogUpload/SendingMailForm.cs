@@ -15,7 +15,7 @@ namespace Core.Setting.LogUpload
         private RichTextBox rtxtSendResult;
         private Panel panel1;
         enuMailState state;
-        MailSender ms;
+        MailSender _mailSender;
         private bool _autoEnd;
 
         public SendingMailForm()
@@ -27,7 +27,7 @@ namespace Core.Setting.LogUpload
         {
             InitializeComponent();
 
-            ms = mailSender;
+            _mailSender = mailSender;
             this.Text = title;
             _autoEnd = autoEnd;
         }
@@ -57,16 +57,16 @@ namespace Core.Setting.LogUpload
             }
             else if (mailState == enuMailState.Success)
             {
-                // Reads ms.mailID and ms.ServicerName, so ms must be non-null here. Only the
+                // Reads _mailSender.mailID and .ServicerName, so it must be non-null here. Only the
                 // MailSender constructor sets it.
-                rtxtSendResult.Text = string.Format("傳送成功，請用郵件單號{0}\n向{1}查詢處理結果 ", ms.mailID,ms.ServicerName);
+                rtxtSendResult.Text = string.Format("傳送成功，請用郵件單號{0}\n向{1}查詢處理結果 ", _mailSender.mailID, _mailSender.ServicerName);
                 btnCancel.Text = "關閉";
                 btnCancel.SetBounds(this.Width / 2 - btnCancel.Size.Width / 2, btnCancel.Location.Y, btnCancel.Size.Width, btnCancel.Size.Height);
                 btnReWrite.Visible = false;
             }
             else if (mailState == enuMailState.Cancel)
             {
-                rtxtSendResult.Text = string.Format("[{0}] 取消傳送", ms.mailID);
+                rtxtSendResult.Text = string.Format("[{0}] 取消傳送", _mailSender.mailID);
                 btnCancel.Text = "關閉";
                 btnReWrite.Text = "重新填寫";
                 btnCancel.SetBounds(162, 102, btnCancel.Size.Width, btnCancel.Size.Height);
@@ -74,7 +74,7 @@ namespace Core.Setting.LogUpload
             }
             else if (mailState == enuMailState.Error)
             {
-                rtxtSendResult.Text = string.Format("[{0}]傳送失敗\n{1} ", ms.mailID, strError);
+                rtxtSendResult.Text = string.Format("[{0}]傳送失敗\n{1} ", _mailSender.mailID, strError);
                 btnCancel.Text = "關閉";
                 btnReWrite.Text = "重新傳送";
                 btnCancel.SetBounds(162, 102, btnCancel.Size.Width, btnCancel.Size.Height);
@@ -97,24 +97,22 @@ namespace Core.Setting.LogUpload
         {
             if (state == enuMailState.Cancel)
             {
-                MethodInvoker mi = new MethodInvoker(() => ms.CallUploadDlg());
-                this.Invoke(mi);
+                this.Invoke(new MethodInvoker(() => _mailSender.CallUploadDlg()));
             }
             else if (state == enuMailState.Error)
             {
-                MethodInvoker mi = new MethodInvoker(() => ms.sendMail());
-                this.Invoke(mi);
+                this.Invoke(new MethodInvoker(() => _mailSender.sendMail()));
             }
             Close();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // While sending, the button only asks ms to cancel. The form stays open so a later
+            // While sending, the button only asks the sender to cancel. The form stays open so a later
             // setState can show the outcome.
             if (state == enuMailState.Sending)
             {
-                ms.sendCancel();
+                _mailSender.sendCancel();
             }
             else
             {

@@ -23,17 +23,13 @@ namespace Core.Setting.LogUpload
         /// which the send button sets through its DialogResult. The edit button or closing the
         /// window returns false.
         /// </summary>
-        public bool ShowMailContent(MailSender ms, string title)
+        public bool ShowMailContent(MailSender mailSender, string title)
         {
-            txtMailID.Text = ms.mailID;
-            rtxtMailContent.Text = ms.mailContent.ToString();
+            txtMailID.Text = mailSender.mailID;
+            rtxtMailContent.Text = mailSender.mailContent.ToString();
             this.Text = title;
             ShowDialog();
-            if (DialogResult == DialogResult.OK)
-            {
-                return true;
-            }
-            return false;
+            return DialogResult == DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing)
