@@ -55,8 +55,6 @@ namespace Core.Setting.LogUpload
             System.IO.Stream requestStream = null;
             FileStream fs = null;
             LogUploadSetting setting = new LogUploadSetting();
-            string strName = setting.FtpUser;
-            string strPWD = setting.FtpPassword;
 
             // Only the file name part of LogName goes into the remote path; the local folder is
             // dropped.
@@ -64,7 +62,7 @@ namespace Core.Setting.LogUpload
             try
             {                
                 FtpWebRequest ftp = (FtpWebRequest)WebRequest.Create(url);
-                ftp.Credentials = new NetworkCredential(strName, strPWD);
+                ftp.Credentials = new NetworkCredential(setting.FtpUser, setting.FtpPassword);
                 ftp.Method = WebRequestMethods.Ftp.UploadFile;
 
                 // FileMode.Open throws if the file is gone, before anything is sent. The catch
@@ -85,10 +83,10 @@ namespace Core.Setting.LogUpload
                     uploadLength += bytesRead;
 
                     //進度條
-                    double dPercentage = ((double)uploadLength / fileLength) * 100;
+                    double percentage = ((double)uploadLength / fileLength) * 100;
                     this.InvokeExt(() =>
                     {
-                        barProgress.Value = (int)dPercentage;
+                        barProgress.Value = (int)percentage;
                     });
                 }
 
@@ -116,7 +114,7 @@ namespace Core.Setting.LogUpload
             catch (Exception ex)
             {
                 if (showForm)
-                    this.InvokeExt(() => MessageBox.Show(ex.GetSimplifiedStackTrace().ToString()));
+                    this.InvokeExt(() => MessageBox.Show(ex.GetSimplifiedStackTrace()));
                 this.InvokeExt(() => this.Close());
             }
             finally
