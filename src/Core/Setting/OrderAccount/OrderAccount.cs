@@ -25,22 +25,22 @@ namespace Core.Setting.OrderAccount
         public override string ToString()
         {
             string txt = "";
-            foreach (KeyValuePair<string, OrderAccountInfo> spt in this)
+            foreach (KeyValuePair<string, OrderAccountInfo> pair in this)
             {
-                txt += spt.Value.ToString() + "|";
+                txt += pair.Value.ToString() + "|";
             }
             return txt;
         }
         public void FromString(string txt)
         {
-            string[] msgs = txt.Split('|');
-            foreach (string msg in msgs)
+            string[] entries = txt.Split('|');
+            foreach (string entry in entries)
             {
-                if (msg != "")
+                if (entry != "")
                 {
-                    OrderAccountInfo oai = new OrderAccountInfo(msg);
+                    OrderAccountInfo info = new OrderAccountInfo(entry);
                     // Two entries with the same account key make Add throw.
-                    Add(oai.Key, oai);
+                    Add(info.Key, info);
                 }
             }
         }
@@ -58,22 +58,21 @@ namespace Core.Setting.OrderAccount
         public void FromString(string txt)
         {
             Clear();
-            string[] msgs = txt.Split(']');
-            foreach (string msg in msgs)
+            string[] entries = txt.Split(']');
+            foreach (string entry in entries)
             {
-                string[] prms = msg.Split('[');
-                if (prms.Length == 2)
+                string[] parts = entry.Split('[');
+                if (parts.Length == 2)
                 {
-                    OrderAccountGroup oag = new OrderAccountGroup(prms[1]);
-                    Add(prms[0], oag);
+                    Add(parts[0], new OrderAccountGroup(parts[1]));
                 }
             }
         }
         public string ToSerialize()
         {
             string txt = "";
-            foreach (KeyValuePair<string, OrderAccountGroup> spt in this)
-                txt += $"{spt.Key}[{spt.Value.ToString()}]";
+            foreach (KeyValuePair<string, OrderAccountGroup> pair in this)
+                txt += $"{pair.Key}[{pair.Value.ToString()}]";
 
             return txt;
         }
@@ -92,26 +91,26 @@ namespace Core.Setting.OrderAccount
         {
             foreach (AccRec rec in broker.AccRecs)
             {
-                OrderAccountInfo new_info;
+                OrderAccountInfo info;
                 // The lookup is inside the lock too: a Dictionary read during another broker's Add
                 // can miss entries or fail.
                 lock (_accListLock)
                 {
-                    if (!AllList.TryGetValue(rec.AccKey, out new_info))
+                    if (!AllList.TryGetValue(rec.AccKey, out info))
                     {
-                        new_info = new OrderAccountInfo();
-                        AllList.Add(rec.AccKey, new_info);
+                        info = new OrderAccountInfo();
+                        AllList.Add(rec.AccKey, info);
                     }
                 }
-                new_info.BranchNo = rec.BranchNo;
-                new_info.AccNo = rec.AccNo;
-                new_info.SubNo = rec.SubNo;
-                new_info.Broker = broker;
+                info.BranchNo = rec.BranchNo;
+                info.AccNo = rec.AccNo;
+                info.SubNo = rec.SubNo;
+                info.Broker = broker;
                 // 註: Setting 裡面的種子物件, 因為 OrderManager 也會有這個物件
                 // 聯絡資訊要讓兩邊保持同步
                 foreach (KeyValuePair<string, OrderAccountGroup> groupInfo in this)
                     foreach (KeyValuePair<string, OrderAccountInfo> singleAccountInfo in groupInfo.Value)
-                        if (singleAccountInfo.Key == new_info.Key)
+                        if (singleAccountInfo.Key == info.Key)
                             singleAccountInfo.Value.Broker = broker;
             }
         }

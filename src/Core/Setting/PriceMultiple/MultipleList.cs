@@ -83,8 +83,7 @@ namespace Core.Setting.PriceMultiple
                 string[] parts = entry.Split(':');
                 if (parts.Length == 2)
                 {
-                    PriceMultiple pm = new PriceMultiple(parts[1]);
-                    Add(parts[0], pm);
+                    Add(parts[0], new PriceMultiple(parts[1]));
                 }
             }
         }
@@ -112,22 +111,21 @@ namespace Core.Setting.PriceMultiple
 
             // The format is "name[group]name[group]". Splitting on ']' and then '[' means mode
             // names must not contain either bracket.
-            string[] msgs = txt.Split(']');
-            foreach (string msg in msgs)
+            string[] entries = txt.Split(']');
+            foreach (string entry in entries)
             {
-                string[] prms = msg.Split('[');
-                if (prms.Length == 2)
+                string[] parts = entry.Split('[');
+                if (parts.Length == 2)
                 {
-                    PriceMultipleGroup pmg = new PriceMultipleGroup(prms[1]);
-                    Add(prms[0], pmg);
+                    Add(parts[0], new PriceMultipleGroup(parts[1]));
                 }
             }
         }
         public string ToSerialize()
         {
             string txt = "";
-            foreach (KeyValuePair<string, PriceMultipleGroup> spt in this)
-                txt += $"{spt.Key}[{spt.Value.ToString()}]";
+            foreach (KeyValuePair<string, PriceMultipleGroup> pair in this)
+                txt += $"{pair.Key}[{pair.Value.ToString()}]";
 
             return txt;
         }

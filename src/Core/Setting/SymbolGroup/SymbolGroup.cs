@@ -13,11 +13,11 @@ namespace Core.Setting.SymbolGroup
         public void FromString(string txt)
         {
             Clear();
-            foreach (string msg in txt.Split(']'))
+            foreach (string entry in txt.Split(']'))
             {
-                string[] prms = msg.Split('[');
-                if (prms.Length == 2)
-                    Add(prms[0], new SymbolGroup(prms[1]));
+                string[] parts = entry.Split('[');
+                if (parts.Length == 2)
+                    Add(parts[0], new SymbolGroup(parts[1]));
             }
         }
 
