@@ -51,14 +51,14 @@ namespace Core.Setting.Future.SwitchInventory
                     // A non-numeric value leaves the enum unchanged. An int outside the enum is
                     // still stored, because the cast does no range check.
                     case "SwitchMode":
-                        int sm;
-                        if (int.TryParse(value[1], out sm))
-                            SwitchMode = (SiSwitchMode)sm;
+                        int mode;
+                        if (int.TryParse(value[1], out mode))
+                            SwitchMode = (SiSwitchMode)mode;
                         break;
                     case "Market":
-                        int mkt;
-                        if (int.TryParse(value[1], out mkt))
-                            Market = (SiMarket)mkt;
+                        int market;
+                        if (int.TryParse(value[1], out market))
+                            Market = (SiMarket)market;
                         break;
                     case "SwitchTime": SwitchTime = value[1]; break;
                 }

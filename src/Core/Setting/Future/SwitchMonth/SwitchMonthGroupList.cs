@@ -13,18 +13,18 @@ namespace Core.Setting.Future.SwitchMonth
 
         public SwitchMonth FindSymbolSwitchMonth(string mode, Int32 yyyyMM)
         {
-            SwitchMonthGroup smg = null;
-            if (TryGetValue(mode, out smg))
-                return smg.FindSymbolSwitchMonth(yyyyMM);
+            SwitchMonthGroup group = null;
+            if (TryGetValue(mode, out group))
+                return group.FindSymbolSwitchMonth(yyyyMM);
             else
                 return null;
         }
 
         public SwitchMonth FindNowSwitchMonth(string mode)
         {
-            SwitchMonthGroup smg = null;
-            if (TryGetValue(mode, out smg))
-                return smg.FindNowSwitchMonth();
+            SwitchMonthGroup group = null;
+            if (TryGetValue(mode, out group))
+                return group.FindNowSwitchMonth();
             else
                 return null;
         }
@@ -36,10 +36,10 @@ namespace Core.Setting.Future.SwitchMonth
         /// </summary>
         public string SwitchSymbol(string symbol, int oldYm, string mode)
         {
-            SwitchMonth sm = FindSymbolSwitchMonth(mode, oldYm);
-            if (sm != null)
+            SwitchMonth next = FindSymbolSwitchMonth(mode, oldYm);
+            if (next != null)
             {
-                string newYm = sm.NewMonth.Replace("/", "");
+                string newYm = next.NewMonth.Replace("/", "");
                 if (newYm.Length == 6)
                 {
                     return symbol + "." + newYm.Substring(2);
