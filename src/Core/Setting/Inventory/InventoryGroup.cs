@@ -94,13 +94,13 @@ namespace Core.Setting.Inventory
                 _inventoryList.Remove(key);
                 RemoveFutureInventory(foundState);
                 OnInventoryCollectionChanged?.Invoke(new InventoryState[0], new InventoryState[]{foundState});
-                  foundState.Account = accrec;
-                  foundState.Symbol = symbol;
-                  foundState.Kind = kind;
-                  key = foundState.Key;
-                  _inventoryList.Add(key, foundState);
-                  AddFutureInventory(foundState);
-                  OnInventoryCollectionChanged?.Invoke(new InventoryState[] {foundState}, new InventoryState[0]);
+                foundState.Account = accrec;
+                foundState.Symbol = symbol;
+                foundState.Kind = kind;
+                key = foundState.Key;
+                _inventoryList.Add(key, foundState);
+                AddFutureInventory(foundState);
+                OnInventoryCollectionChanged?.Invoke(new InventoryState[] {foundState}, new InventoryState[0]);
             }
 
             // If the state was not found, this returns -1 because its key is not in the list.
@@ -130,10 +130,10 @@ namespace Core.Setting.Inventory
             // ToArray takes a snapshot first, so removal does not modify the list while it is
             // being enumerated. Only entries with both quantities at zero are dropped.
             var removedItems = _inventoryList.Where(o => o.Value.Quantity == 0 && o.Value.BookingQuantity == 0).ToArray();
-            foreach (var it in removedItems)
+            foreach (var entry in removedItems)
             {
-                _inventoryList.Remove(it.Key);
-                RemoveFutureInventory(it.Value);
+                _inventoryList.Remove(entry.Key);
+                RemoveFutureInventory(entry.Value);
             }
             // The event fires even when nothing was removed, with two empty arrays.
             OnInventoryCollectionChanged?.Invoke(new InventoryState[0],
