@@ -143,8 +143,8 @@ namespace Core.Setting
         /// </summary>
         private static AccRec FetchAccRec(string accKey)
         {
-            string[] part = accKey.Split('-');
-            return part.Length == 3 ? AccRec.FetchAccRec(AccMarket.NONE, part[0], part[1], part[2], null) : null;
+            string[] parts = accKey.Split('-');
+            return parts.Length == 3 ? AccRec.FetchAccRec(AccMarket.NONE, parts[0], parts[1], parts[2], null) : null;
         }
 
         public void SaveAccList()

@@ -167,9 +167,9 @@ namespace Core.Setting.Alarm
         {
             // Any value containing ',' is split apart here, so a group name with a comma does not
             // survive a round trip.
-            foreach (string pair in txt.Split(new char[] { ',' }))
+            foreach (string pair in txt.Split(','))
             {
-                string[] parts = pair.Split(new char[] { '=' });
+                string[] parts = pair.Split('=');
                 // A value containing '=' yields more than two parts and the whole pair is dropped.
                 if (parts.Length != 2)
                 {
