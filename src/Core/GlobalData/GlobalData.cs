@@ -6,7 +6,7 @@ namespace Core.GlobalData
 {
     public class GlobalData
     {
-        private static GlobalData _entity;
+        private static GlobalData _instance;
         private static object _globalDataLocker = new object();
 
         public string ApplicationRegPath { get; set; } = string.Empty;
@@ -30,18 +30,18 @@ namespace Core.GlobalData
         /// </summary>
         public static GlobalData GetInstance()
         {
-            if (_entity == null)
+            if (_instance == null)
             {
                 lock (_globalDataLocker)
                 {
-                    if (_entity == null)
+                    if (_instance == null)
                     {
-                        _entity = new GlobalData();
+                        _instance = new GlobalData();
                     }
                 }
             }
 
-            return _entity;
+            return _instance;
         }
 
         /// <summary>
