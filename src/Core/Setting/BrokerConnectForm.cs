@@ -299,26 +299,26 @@ namespace Core.Setting
             _IsSettingChanged = false;
         }
 
-        private BrokerConnectViewModel CreateBrokerConnectViewModel(BrokerConnectInformation setting = null)
+        private BrokerConnectViewModel CreateBrokerConnectViewModel(BrokerConnectInformation connInfo = null)
         {
             var model = new BrokerConnectViewModel();
-            if (setting != null)
+            if (connInfo != null)
             {
-                model.IsEnable = setting.Enable;
-                model.BrokerClassName = setting.Broker;
+                model.IsEnable = connInfo.Enable;
+                model.BrokerClassName = connInfo.Broker;
                 // When a listed broker's class name equals the stored Broker value, that
                 // dictionary key is shown. Otherwise the saved BrokerName is shown as is.
-                model.BrokerName = _brokerList.Any(x => x.Value.Type.Name == setting.Broker)
-                    ? _brokerList.First(o => o.Value.Type.Name == setting.Broker).Key
-                    : setting.BrokerName;
-                model.Account = setting.ID;
-                model.Password = setting.Password;
-                model.Host = setting.Host;
-                model.Other = setting.Param1;
-                model.Other2 = setting.Param2;
+                model.BrokerName = _brokerList.Any(x => x.Value.Type.Name == connInfo.Broker)
+                    ? _brokerList.First(o => o.Value.Type.Name == connInfo.Broker).Key
+                    : connInfo.BrokerName;
+                model.Account = connInfo.ID;
+                model.Password = connInfo.Password;
+                model.Host = connInfo.Host;
+                model.Other = connInfo.Param1;
+                model.Other2 = connInfo.Param2;
                 // The time jobs travel through the grid as text and are rebuilt into
                 // BrokerConnectTimeJobs when written back.
-                model.TimeJobs = setting.TimeJobs.ToString();
+                model.TimeJobs = connInfo.TimeJobs.ToString();
             }
             model.PropertyChanged += OnViewModelChanged;
             return model;
