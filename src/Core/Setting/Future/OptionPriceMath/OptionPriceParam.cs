@@ -29,8 +29,8 @@ namespace Core.Setting.Future.OptionPriceMath
         /// </summary>
         public void FromString(string txt)
         {
-            string[] array = txt.Split(',');
-            foreach (string each in array)
+            string[] pieces = txt.Split(',');
+            foreach (string each in pieces)
             {
                 string[] value = each.Split('=');
                 if (value.Length != 2)

@@ -31,8 +31,8 @@ namespace Core.Setting.Future.OptionPriceMath
         public void FromString(string txt)
         {
             Clear();
-            string[] each_list = txt.Split(']');
-            foreach (string each in each_list)
+            string[] pieces = txt.Split(']');
+            foreach (string each in pieces)
             {
                 string[] value = each.Split('[');
                 if (value.Length == 2)

@@ -73,10 +73,10 @@ namespace Core.Setting.Future.StrikePrice
         public void FromString(string txt)
         {
             Clear();
-            string[] each_list = txt.Split(',');
+            string[] pieces = txt.Split(',');
 
             double value = 0;
-            foreach (string each in each_list)
+            foreach (string each in pieces)
             {
                 // Formatting and parsing both use the invariant culture, so a decimal comma never
                 // splits a value. Unparsable pieces are dropped.

@@ -36,8 +36,8 @@ namespace Core.Setting.Future.SwitchInventory
         /// </summary>
         public void FromString(string txt)
         {
-            string[] array = txt.Split(',');
-            foreach (string each in array)
+            string[] pieces = txt.Split(',');
+            foreach (string each in pieces)
             {
                 string[] value = each.Split('=');
                 if (value.Length != 2)

@@ -26,9 +26,9 @@ namespace Core.Setting.Future.SwitchInventory
         {
             Clear();
 
-            string[] each_list = txt.Split('|');
+            string[] pieces = txt.Split('|');
 
-            foreach (string each in each_list)
+            foreach (string each in pieces)
             {
                 if (each == "")
                     continue;

@@ -104,26 +104,26 @@ namespace Core.Setting.Future.SwitchMonth
         {
             // Without '-', the whole text is entries and SwitchTime defaults to "13:26". With more
             // than one '-', nothing is added. Entries are appended without clearing first.
-            string[] time_list = txt.Split('-');
+            string[] parts = txt.Split('-');
             string list;
 
-            if (time_list.Length == 1)
+            if (parts.Length == 1)
             {
                 SwitchTime = "13:26";
-                list = time_list[0];
-            } else if (time_list.Length == 2)
+                list = parts[0];
+            } else if (parts.Length == 2)
             {
-                SwitchTime = time_list[0];
-                list = time_list[1];
+                SwitchTime = parts[0];
+                list = parts[1];
             }
             else
             {
                 return;
             }
             
-            string[] each_list = list.Split('|');
+            string[] pieces = list.Split('|');
 
-            foreach (string each in each_list)
+            foreach (string each in pieces)
             {
                 if (each == "")
                     continue;
