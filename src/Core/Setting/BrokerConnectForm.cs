@@ -635,7 +635,6 @@ namespace Core.Setting
             row.Cells[dgvColumn_HostParam.Index].ReadOnly = !editable;
             row.Cells[dgvColumn_OtherParam.Index].ReadOnly = !editable;
             row.Cells[dgvColumn_OtherParam2.Index].ReadOnly = !editable;
-            return;
         }
 
         private void BrokerConnectForm_FormClosing(object sender, FormClosingEventArgs e)
