@@ -299,26 +299,26 @@ namespace Core.Setting
             _IsSettingChanged = false;
         }
 
-        private BrokerConnectViewModel CreateBrokerConnectViewModel(BrokerConnectInformation setting = null)
+        private BrokerConnectViewModel CreateBrokerConnectViewModel(BrokerConnectInformation connInfo = null)
         {
             var model = new BrokerConnectViewModel();
-            if (setting != null)
+            if (connInfo != null)
             {
-                model.IsEnable = setting.Enable;
-                model.BrokerClassName = setting.Broker;
+                model.IsEnable = connInfo.Enable;
+                model.BrokerClassName = connInfo.Broker;
                 // When a listed broker's class name equals the stored Broker value, that
                 // dictionary key is shown. Otherwise the saved BrokerName is shown as is.
-                model.BrokerName = _brokerList.Any(x => x.Value.Type.Name == setting.Broker)
-                    ? _brokerList.First(o => o.Value.Type.Name == setting.Broker).Key
-                    : setting.BrokerName;
-                model.Account = setting.ID;
-                model.Password = setting.Password;
-                model.Host = setting.Host;
-                model.Other = setting.Param1;
-                model.Other2 = setting.Param2;
+                model.BrokerName = _brokerList.Any(x => x.Value.Type.Name == connInfo.Broker)
+                    ? _brokerList.First(o => o.Value.Type.Name == connInfo.Broker).Key
+                    : connInfo.BrokerName;
+                model.Account = connInfo.ID;
+                model.Password = connInfo.Password;
+                model.Host = connInfo.Host;
+                model.Other = connInfo.Param1;
+                model.Other2 = connInfo.Param2;
                 // The time jobs travel through the grid as text and are rebuilt into
                 // BrokerConnectTimeJobs when written back.
-                model.TimeJobs = setting.TimeJobs.ToString();
+                model.TimeJobs = connInfo.TimeJobs.ToString();
             }
             model.PropertyChanged += OnViewModelChanged;
             return model;
@@ -326,7 +326,7 @@ namespace Core.Setting
 
         private BrokerConnectInformation CreateBrokerConnectInformation(BrokerConnectViewModel model)
         {
-            var setting = new BrokerConnectInformation
+            return new BrokerConnectInformation
             {
                 Enable = model.IsEnable,
                 BrokerName = model.BrokerName,
@@ -339,8 +339,6 @@ namespace Core.Setting
                 Param2 = model.Other2,
                 TimeJobs = new BrokerConnectTimeJobs(model.TimeJobs)
             };
-
-            return setting;
         }
 
         private void OnViewModelChanged(object sender, PropertyChangedEventArgs e)
@@ -425,13 +423,11 @@ namespace Core.Setting
                     }
                     var reWriteParamEdit = brokerInfo.Type.GetCustomAttribute<ReWriteParamEditAttribute>();
 
-                    var prms = brokerInfo.Params;
-                    foreach (var param in prms)
+                    foreach (var param in brokerInfo.Params)
                     {
-                        var prmName = param.ToString();
-                        var prm = new ToolStripMenuItem(prmName);
+                        var presetItem = new ToolStripMenuItem(param.ToString());
 
-                        prm.Click += delegate
+                        presetItem.Click += delegate
                         {
                             // The row is taken from the cell when clicked, so the preset goes to
                             // the row that opened the menu.
@@ -441,7 +437,7 @@ namespace Core.Setting
 
                         };
 
-                        plugin.DropDownItems.Add(prm);
+                        plugin.DropDownItems.Add(presetItem);
                     }
                     _cellMenu.Items.Add(plugin);
                 }
@@ -509,10 +505,10 @@ namespace Core.Setting
             {
                 var cell = dgvConnections[e.ColumnIndex, e.RowIndex];
                 var form = new BrokerConnectTimeJobForm(cell.EditedFormattedValue as string);
-                form.OnOK += delegate (BrokerConnectTimeJobs tjs)
+                form.OnOK += delegate (BrokerConnectTimeJobs timeJobs)
                 {
                     // The cell is updated only when the time-job dialog reports OK.
-                    cell.Value = tjs.ToString();
+                    cell.Value = timeJobs.ToString();
                 };
                 form.ShowDialog();
                 form.Dispose();
@@ -546,8 +542,8 @@ namespace Core.Setting
 
             if (e.ColumnIndex == dgvColumn_Password.Index)
             {
-                string str = e.FormattedValue.ToString();
-                if (!string.IsNullOrEmpty(str))
+                string password = e.FormattedValue.ToString();
+                if (!string.IsNullOrEmpty(password))
                 {
                     e.Handled = true;
                     // Everything but the text is painted as usual. The text is replaced by one
@@ -561,7 +557,7 @@ namespace Core.Setting
                     var selected = (e.State & DataGridViewElementStates.Selected) ==
                         DataGridViewElementStates.Selected;
 
-                    var hiddenText = new string('●', str.Length);
+                    var hiddenText = new string('●', password.Length);
                     e.Graphics.DrawString(hiddenText, e.CellStyle.Font, selected ? Brushes.White : Brushes.Black, e.CellBounds, format);
                     format.Dispose();
                 }
@@ -639,7 +635,6 @@ namespace Core.Setting
             row.Cells[dgvColumn_HostParam.Index].ReadOnly = !editable;
             row.Cells[dgvColumn_OtherParam.Index].ReadOnly = !editable;
             row.Cells[dgvColumn_OtherParam2.Index].ReadOnly = !editable;
-            return;
         }
 
         private void BrokerConnectForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -831,8 +826,7 @@ namespace Core.Setting
 
             if (sortedList != null)
             {
-                var resultList = sortedList.ToList();
-                UpdateBindingList(resultList);
+                UpdateBindingList(sortedList.ToList());
             }
         }
 
