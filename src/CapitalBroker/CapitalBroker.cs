@@ -1330,8 +1330,8 @@ namespace CapitalBroker
         {
             lock (CapitalBroker._SENDREQUEST_LOCK)
             {
-                CapitalOrder capital_ord = origin as CapitalOrder;
-                if (capital_ord == null)
+                CapitalOrder corder = origin as CapitalOrder;
+                if (corder == null)
                 {
                     if (this.OnOrderReply != null)
                         this.OnOrderReply(OrderReplyFlag.CancelFailed, origin, "CapitalOrder Not Support: [" + origin?.GetType().Name + "]", 0);
@@ -1339,19 +1339,19 @@ namespace CapitalBroker
                 }
 
                 // Markets other than these three return false with no reply event.
-                switch (capital_ord.Symbol.Market)
+                switch (corder.Symbol.Market)
                 {
                     case MarketType.FUTURE:
                         {
-                            return this.doFutureCancelOrder(capital_ord);
+                            return this.doFutureCancelOrder(corder);
                         }
                     case MarketType.FR_FUTURE:
                         {
-                            return this.doFrFutureCancelOrder(capital_ord);
+                            return this.doFrFutureCancelOrder(corder);
                         }
                     case MarketType.STOCK:
                         {
-                            return this.doStockCancelOrder(capital_ord);
+                            return this.doStockCancelOrder(corder);
                         }
                 }
                 return false;
@@ -1362,7 +1362,7 @@ namespace CapitalBroker
         {
             int nCode;
             string bstrMessage;
-            var eAmendKeyNo = order.AmendOrderKey;
+            var cancelKey = order.AmendOrderKey;
             CANCELSTRATEGYORDER cnclOrder = new CANCELSTRATEGYORDER()
             {
                 bstrLogInID = this._capitalConnectID,
@@ -1381,20 +1381,20 @@ namespace CapitalBroker
             }
             else
             {
-                nCode = this._orderLib.CancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, eAmendKeyNo, out bstrMessage);
+                nCode = this._orderLib.CancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, cancelKey, out bstrMessage);
             }
             InfoLog(String.Format("刪單 Result: OrderID={0}, CancelKey={1}, ResultCode={2}, ResultMsg={3}",
-                order.OrderID, eAmendKeyNo, nCode, bstrMessage));
+                order.OrderID, cancelKey, nCode, bstrMessage));
             if (nCode == 0)
             {
                 var oriKey = order.AmendOrderKey;
-                this._orderPool.OnOrderCancel(eAmendKeyNo, order);
-                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, eAmendKeyNo, oriKey));
+                this._orderPool.OnOrderCancel(cancelKey, order);
+                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, cancelKey, oriKey));
                 // A first-stage smart order gets no cancel reply from the reply feed, so cancel
                 // success is reported locally with a zero cancelled quantity and the order price.
                 if (order.STP_PreOrdering)
                 {
-                    var cancelReply = ReplyWork.BuildCancelOKReply(new string[] { oriKey, eAmendKeyNo }, 0, order.O_Price, bstrMessage, bstrMessage);
+                    var cancelReply = ReplyWork.BuildCancelOKReply(new string[] { oriKey, cancelKey }, 0, order.O_Price, bstrMessage, bstrMessage);
                     var oldCancelQty = order.CanceledQuantity;
                     this._orderPool.OnCancelOk(cancelReply, order);
                     if (this.OnOrderReply != null)
@@ -1416,15 +1416,15 @@ namespace CapitalBroker
         {
             int nCode;
             string bstrMessage;
-            var eAmendKeyNo = order.AmendOrderKey;
-            nCode = this._orderLib.OverSeaCancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, eAmendKeyNo, out bstrMessage);
+            var cancelKey = order.AmendOrderKey;
+            nCode = this._orderLib.OverSeaCancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, cancelKey, out bstrMessage);
             InfoLog(String.Format("刪單 Result: OrderID={0}, CancelKey={1}, ResultCode={2}, ResultMsg={3}",
-                order.OrderID, eAmendKeyNo, nCode, bstrMessage));
+                order.OrderID, cancelKey, nCode, bstrMessage));
             if (nCode == 0)
             {
                 var oriKey = order.AmendOrderKey;
-                this._orderPool.OnOrderCancel(eAmendKeyNo, order);
-                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, eAmendKeyNo, oriKey));
+                this._orderPool.OnOrderCancel(cancelKey, order);
+                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, cancelKey, oriKey));
                 return true;
             }
             else
@@ -1441,15 +1441,15 @@ namespace CapitalBroker
         {
             int nCode;
             string bstrMessage;
-            var eAmendKeyNo = order.AmendOrderKey;
+            var cancelKey = order.AmendOrderKey;
             nCode = this._orderLib.CancelOrderByStockNo(_capitalConnectID, false, order.Order_bstrFullAccount, order.AmendOrderKey, out bstrMessage);
             InfoLog(String.Format("刪單 Result: OrderID={0}, CancelKey={1}, ResultCode={2}, ResultMsg={3}",
-                order.OrderID, eAmendKeyNo, nCode, bstrMessage));
+                order.OrderID, cancelKey, nCode, bstrMessage));
             if (nCode == 0)
             {
                 var oriKey = order.AmendOrderKey;
-                this._orderPool.OnOrderCancel(eAmendKeyNo, order);
-                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, eAmendKeyNo, oriKey));
+                this._orderPool.OnOrderCancel(cancelKey, order);
+                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, cancelKey, oriKey));
                 return true;
             }
             else
