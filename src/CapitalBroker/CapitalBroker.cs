@@ -976,10 +976,10 @@ namespace CapitalBroker
                             // follows the full-width colon, and the order key follows the ASCII
                             // colon with dashes removed. Each key ends at the next space, so a
                             // message missing either colon or space makes IndexOf/Substring throw.
-                            var tmp = bstrMessage.Substring(bstrMessage.IndexOf('：') + 1);
-                            var smartKey = tmp.Substring(0, tmp.IndexOf(' '));
-                            tmp = bstrMessage.Substring(bstrMessage.IndexOf(':') + 1).Replace("-", "");
-                            var orderKey = tmp.Substring(0, tmp.IndexOf(' '));
+                            var afterColon = bstrMessage.Substring(bstrMessage.IndexOf('：') + 1);
+                            var smartKey = afterColon.Substring(0, afterColon.IndexOf(' '));
+                            afterColon = bstrMessage.Substring(bstrMessage.IndexOf(':') + 1).Replace("-", "");
+                            var orderKey = afterColon.Substring(0, afterColon.IndexOf(' '));
 
                             var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, orderKey, bstrMessage, reply.OriginalData);
                             order.AmendOrderKey = smartKey;
@@ -1005,8 +1005,8 @@ namespace CapitalBroker
                             // The first stage is reported as order-accepted straight away, using
                             // the original key as both sequence and order number, because no
                             // separate order reply exists yet.
-                            var anotherReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, orderKey, orderKey, "", reply.OriginalData);
-                            this._orderPool.OnOrderOk(anotherReply, order);
+                            var orderOkReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, orderKey, orderKey, "", reply.OriginalData);
+                            this._orderPool.OnOrderOk(orderOkReply, order);
                             if (this.OnOrderReply != null)
                                 this.OnOrderReply(OrderReplyFlag.OrderOK, order, "智慧單第一階段委託成功", 0);
                         }
@@ -1030,7 +1030,7 @@ namespace CapitalBroker
                 // Code 5 with '#' is how a trigger-order reply that is not a failure arrives, so
                 // it must be parsed before the generic failure path. Any case not matched here
                 // falls through and is reported as a send failure.
-                if (nCode == 5 && bstrMessage.Contains("#") == true)
+                if (nCode == 5 && bstrMessage.Contains("#"))
                 {
                     //避免停損單送單後沒刪單
                     if (order.O_PType == OrderPType.Trigger || order.O_PType == OrderPType.TriggerMarket)
