@@ -1216,11 +1216,10 @@ namespace CapitalBroker
             InfoLog("接收刪單回報: " + data.OriginData);
 
             string searchKey = data.KeyNo;
-            string oVOrderKey = data.OrderNo;
-            string keyNo = data.SeqNo;
-            decimal eAmendQty;
-            eAmendQty = 0;
-            decimal.TryParse(data.AfterQty, out eAmendQty);
+            string orderNo = data.OrderNo;
+            string seqNo = data.SeqNo;
+            decimal afterQty;
+            decimal.TryParse(data.AfterQty, out afterQty);
             double cancelPrice = 0;
             double.TryParse(data.Price, out cancelPrice);
             ReplyWork cancelReply = null;
@@ -1230,14 +1229,14 @@ namespace CapitalBroker
                 case @"N":// "N 委託單刪除成功回報。"
                     // AfterQty is the remaining quantity after the cancel. A non-numeric value
                     // leaves it at 0.
-                    cancelReply = ReplyWork.BuildCancelOKReply(new string[] { searchKey, keyNo }, (int)eAmendQty, cancelPrice, "刪單成功", data);
+                    cancelReply = ReplyWork.BuildCancelOKReply(new string[] { searchKey, seqNo }, (int)afterQty, cancelPrice, "刪單成功", data);
                     this._orderPool.SendWork(cancelReply);
                     break;
                 case @"Y":// "Y 收到盤中委託單刪單成功回報。"
                 case @"T":// "委託&成交&失敗　回補行情推播成功！！"
                     break;
                 default:// "委託&成交&失敗　回補行情推播失敗！！"
-                    cancelReply = ReplyWork.BuildCancelFailedReply(new string[] { searchKey, oVOrderKey }, data.OrderError, data);
+                    cancelReply = ReplyWork.BuildCancelFailedReply(new string[] { searchKey, orderNo }, data.OrderError, data);
                     this._orderPool.SendWork(cancelReply);
                     break;
             }
@@ -1262,8 +1261,8 @@ namespace CapitalBroker
                 WarnLog("有問題的成交回報");
                 return;
             }
-            ReplyWork trdreply = ReplyWork.BuildDealReply(searchKey, qty, (double)price, trade_date, "", data);
-            this._orderPool.SendWork(trdreply);
+            ReplyWork dealReply = ReplyWork.BuildDealReply(searchKey, qty, (double)price, trade_date, "", data);
+            this._orderPool.SendWork(dealReply);
         }
         #endregion
         #region 建單
