@@ -556,8 +556,8 @@ namespace CapitalBroker
                         this.InfoLog("執行常規斷線");
                         // Only a fully connected session closes the reply channel. The close
                         // result is logged and does not affect the state.
-                        int retSTID = this._replyLib.SKReplyLib_SolaceCloseByID(this._capitalConnectID);
-                        this.InfoLog($"執行斷線={retSTID}");
+                        int closeResult = this._replyLib.SKReplyLib_SolaceCloseByID(this._capitalConnectID);
+                        this.InfoLog($"執行斷線={closeResult}");
 
                     }
                 }
@@ -1512,7 +1512,7 @@ namespace CapitalBroker
         /// </summary>
         private bool SendTwStockOrder(CapitalOrder corder)
         {
-            string infoID = this._capitalConnectID;
+            string loginID = this._capitalConnectID;
             STOCKORDER stkord = new STOCKORDER()
                             {
                                 bstrFullAccount = corder.Order_bstrFullAccount,
@@ -1529,7 +1529,7 @@ namespace CapitalBroker
             "sPeriod", stkord.sPeriod, "sFlag", stkord.sFlag, "sBuySell", stkord.sBuySell,
             "bstrPrice", stkord.bstrPrice, "nQty", stkord.nQty));
 
-            int nCode = this._orderLib.SendStockOrder(infoID, true, ref stkord, out string bstrMessage);
+            int nCode = this._orderLib.SendStockOrder(loginID, true, ref stkord, out string bstrMessage);
             string resultMsg = this._centerLib.SKCenterLib_GetReturnCodeMessage(nCode);
             this.InfoLog(string.Format("送單 Result: {0}, ResultCode={1}, Msg={2}, ResultMsg={3}", "STOCKORDER", nCode, resultMsg, bstrMessage));
             if (nCode == 0)
@@ -1559,7 +1559,7 @@ namespace CapitalBroker
         /// </summary>
         private bool SendTwFutureOrder(CapitalOrder corder)
         {
-            string infoID = this._capitalConnectID;
+            string loginID = this._capitalConnectID;
             FUTUREORDER order = new FUTUREORDER()
                             {
                                 bstrFullAccount = corder.Order_bstrFullAccount,
@@ -1592,22 +1592,22 @@ namespace CapitalBroker
                     if (corder.O_PType == OrderPType.Trigger ||
                         corder.O_PType == OrderPType.TriggerMarket)
                     {
-                        nCode = this._orderLib.SendFutureSTPOrderV1(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendFutureSTPOrderV1(loginID, true, ref order, out bstrMessage);
                     }
                     else
                     {
-                        nCode = this._orderLib.SendFutureOrder(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendFutureOrder(loginID, true, ref order, out bstrMessage);
                     }
                     break;
                 case CommodityCategory.OPTION:
                     if (corder.O_PType == OrderPType.Trigger ||
                         corder.O_PType == OrderPType.TriggerMarket)
                     {
-                        nCode = this._orderLib.SendOptionStopLossOrder(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendOptionStopLossOrder(loginID, true, ref order, out bstrMessage);
                     }
                     else
                     {
-                        nCode = this._orderLib.SendOptionOrder(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendOptionOrder(loginID, true, ref order, out bstrMessage);
                     }
                     break;
                 default:
@@ -1643,7 +1643,7 @@ namespace CapitalBroker
         /// </summary>
         private bool SendOverseaOrder(CapitalOrder corder)
         {
-            string infoID = this._capitalConnectID;
+            string loginID = this._capitalConnectID;
             string strPrice; 
             string strPriceN;
             string strDenominator;
@@ -1713,7 +1713,7 @@ namespace CapitalBroker
                 sTradeType = corder.Order_sTradeType
             };
 
-            int nCode = this._orderLib.SendOverseaFutureOrder(infoID, true, ref order, out string bstrMessage);
+            int nCode = this._orderLib.SendOverseaFutureOrder(loginID, true, ref order, out string bstrMessage);
             string resultMsg = this._centerLib.SKCenterLib_GetReturnCodeMessage(nCode);
             this.InfoLog("送單 Result: OVERSEAFUTUREORDER,"
                             + string.Format(" ResultCode={0},", nCode)
