@@ -2442,18 +2442,16 @@ namespace CapitalBroker
         #endregion
         private bool IsRegValueExist(string parentPath, string name)
         {
-            bool state = false;
-            var software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentPath, true);
-            var valueNames = software.GetValueNames();
+            var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentPath, true);
+            var valueNames = key.GetValueNames();
             foreach (var valueName in valueNames)
             {
                 if (valueName == name)
                 {
-                    state = true;
-                    return state;
+                    return true;
                 }
             }
-            return state;
+            return false;
         }
 
         private bool LoadCertById(string lpszUserID, out string message)
