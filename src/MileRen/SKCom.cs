@@ -209,7 +209,7 @@ namespace MileRen
         CydaTo.SKOrderLibClass _orderLib = new CydaTo.SKOrderLibClass();
         CydaTo.SKReplyLibClass _replyLib = new CydaTo.SKReplyLibClass();
         CydaTo.TeldeZoClass _quoteLib = new CydaTo.TeldeZoClass();
-        Queue<QueryInventoryWork> _QUERYINVENTORY_WORKS = new Queue<QueryInventoryWork>();
+        Queue<QueryInventoryWork> _queryInventoryWorks = new Queue<QueryInventoryWork>();
         /// <summary>
         /// Pause after each dispatched query, in seconds; with the default of 10, three queued
         /// queries take about 30 seconds to drain.
@@ -320,19 +320,19 @@ namespace MileRen
                     {
                         lock (_QUERY_LOCK)
                         {
-                            if (_QUERYINVENTORY_WORKS.Count > 0)
+                            if (_queryInventoryWorks.Count > 0)
                             {
-                                var dequeueWork = _QUERYINVENTORY_WORKS.Dequeue();
-                                switch (dequeueWork.MarketType)
+                                var work = _queryInventoryWorks.Dequeue();
+                                switch (work.MarketType)
                                 {
                                     case EMarketType.Twf:
-                                        QueryTwfInventory(dequeueWork);
+                                        QueryTwfInventory(work);
                                         break;
                                     case EMarketType.Frf:
-                                        QueryFrfInventory(dequeueWork);
+                                        QueryFrfInventory(work);
                                         break;
                                     case EMarketType.Tws:
-                                        QueryTwsInventory(dequeueWork);
+                                        QueryTwsInventory(work);
                                         break;
                                     default:
                                         // An unknown market type is dropped with no callback and
@@ -360,7 +360,7 @@ namespace MileRen
         {
             lock (_QUERY_LOCK)
             {
-                _QUERYINVENTORY_WORKS.Enqueue(new QueryInventoryWork()
+                _queryInventoryWorks.Enqueue(new QueryInventoryWork()
                 {
                     MarketType = type,
                     TargetAccount = targetAccount,
