@@ -17,7 +17,7 @@ namespace CapitalBroker
 
         public string GetSymbolString_FenviviaToCapital(string symbolRoot, string yymm1, string yymm2 = "")
         {
-            bool isSP = string.IsNullOrEmpty(yymm2) == false;
+            bool isSP = !string.IsNullOrEmpty(yymm2);
 
             string ret = string.Empty;
 
@@ -53,7 +53,7 @@ namespace CapitalBroker
 
         public string[] SplitCapitalSymbol(string capitalSymbol)
         {
-            string[] splitedAry = new string[] { "", "", "" }; //第0段為商品代號，1為第一個月份，2為第二個月份
+            string[] parts = new string[] { "", "", "" }; //第0段為商品代號，1為第一個月份，2為第二個月份
 
             string rootID = string.Empty;
             string yymm1 = string.Empty;
@@ -65,20 +65,20 @@ namespace CapitalBroker
             {
                 if (capitalSymbol[i] == '/') //月份分隔符號
                 {
-                    splitedAry[2] = capitalSymbol.Split('/')[1];
+                    parts[2] = capitalSymbol.Split('/')[1];
                     capitalSymbol = capitalSymbol.Split('/')[0];
 
                     int yymmTemp = -1;
-                    if (int.TryParse(splitedAry[2], out yymmTemp))
+                    if (int.TryParse(parts[2], out yymmTemp))
                     {
-                        if (splitedAry[2].Length == 2 || splitedAry[2].Length == 4)
+                        if (parts[2].Length == 2 || parts[2].Length == 4)
                         {
-                            yymm2 = splitedAry[2];
+                            yymm2 = parts[2];
                             continue;
                         }
                     }
 
-                    throw new ArgumentException("無法解析商品第二隻腳錯誤:" + splitedAry[2], "");
+                    throw new ArgumentException("無法解析商品第二隻腳錯誤:" + parts[2], "");
                 }
             }
 
@@ -107,11 +107,11 @@ namespace CapitalBroker
                 rootID = capitalSymbol.Substring(0, capitalSymbol.Length - 2);
                 yymm1 = mm;
             }
-            splitedAry[0] = rootID;
-            splitedAry[1] = yymm1;
-            splitedAry[2] = yymm2;
+            parts[0] = rootID;
+            parts[1] = yymm1;
+            parts[2] = yymm2;
 
-            return splitedAry;
+            return parts;
         }
 
         public string CapitalMMToFenviviaYYMM(string mm)
