@@ -87,7 +87,7 @@ namespace CapitalBroker
             {
                 string yymm = capitalSymbol.Substring(capitalSymbol.Length - 4, 4);
                 int yymmTemp = -1;
-                if (int.TryParse(yymm, out yymmTemp) == false) //且解析出來的月份一定要是數字才是我想要的。
+                if (!int.TryParse(yymm, out yymmTemp)) //且解析出來的月份一定要是數字才是我想要的。
                 {
                     throw new Exception();
                 }
@@ -100,7 +100,7 @@ namespace CapitalBroker
                 // are not numeric.
                 string mm = capitalSymbol.Substring(capitalSymbol.Length - 2, 2); //如果支援的是mm格式的話
                 int yymmTemp = -1;
-                if (int.TryParse(mm, out yymmTemp) == false) //月份有錯誤，無法轉換
+                if (!int.TryParse(mm, out yymmTemp)) //月份有錯誤，無法轉換
                 {
                     throw new ArgumentException("無法解析商品，找不到正確月份格式" + capitalSymbol, "");
                 }
