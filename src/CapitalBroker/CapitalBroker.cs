@@ -856,7 +856,7 @@ namespace CapitalBroker
 
                                 // This waits for the OnComplete event after the account list.
                                 // There is no timeout other than the watcher aborting the thread.
-                                while (this._onCompleteReceived == false)
+                                while (!this._onCompleteReceived)
                                 {
                                     Thread.Sleep(100);
                                 }
@@ -1249,7 +1249,7 @@ namespace CapitalBroker
             // Fills are matched by SeqNo, the platform key at index 47, rather than by KeyNo as
             // orders and cancels are.
             string searchKey = data.SeqNo;// "交易平台代碼
-            string trade_date = data.TradeDate;// "成交日"
+            string tradeDate = data.TradeDate;// "成交日"
 
             decimal price;
             int qty;
@@ -1261,7 +1261,7 @@ namespace CapitalBroker
                 WarnLog("有問題的成交回報");
                 return;
             }
-            ReplyWork dealReply = ReplyWork.BuildDealReply(searchKey, qty, (double)price, trade_date, "", data);
+            ReplyWork dealReply = ReplyWork.BuildDealReply(searchKey, qty, (double)price, tradeDate, "", data);
             this._orderPool.SendWork(dealReply);
         }
         #endregion
