@@ -378,15 +378,15 @@ namespace MileRen
             /// 3.組合式
             int type = 1;
 
-            int value = _orderLib.GetOpenInterestGW(work.ConnectID, work.TargetAccount, type);
+            int code = _orderLib.GetOpenInterestGW(work.ConnectID, work.TargetAccount, type);
             //回傳結果通常為非負的代碼，0 表示成功，正數代表錯誤。 錯誤代碼參考</br> 對應數值請參考： 【** 回應碼對應訊息查詢 SKCenterLib_GetReturnCodeMessage **】
             try
             {
                 // A callback exception is swallowed so the worker loop keeps running.
-                if (value == 0)
+                if (code == 0)
                     work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): Future OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Future Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Future Fail, [{1}] {2}", work.TargetAccount, code, _centerLib.SKCenterLib_GetReturnCodeMessage(code)));
 
                 return;
             }
@@ -396,13 +396,13 @@ namespace MileRen
 
         private void QueryFrfInventory(QueryInventoryWork work)
         {
-            int value = _orderLib.GetOFOpenInterestWithDetails(work.ConnectID, work.TargetAccount);
+            int code = _orderLib.GetOFOpenInterestWithDetails(work.ConnectID, work.TargetAccount);
             try
             {
-                if (value == 0)
+                if (code == 0)
                     work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): OverSeaFuture OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): OverSeaFuture Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): OverSeaFuture Fail, [{1}] {2}", work.TargetAccount, code, _centerLib.SKCenterLib_GetReturnCodeMessage(code)));
 
                 return;
             }
@@ -416,13 +416,13 @@ namespace MileRen
             //取得批次帳務資訊
             //取得報表初始化成功後，將會觸發 OnRealBalanceReport 事件，在該事件中得到批次帳務資訊。
 
-            int value = _orderLib.GetRealBalanceReport(work.ConnectID, work.TargetAccount);
+            int code = _orderLib.GetRealBalanceReport(work.ConnectID, work.TargetAccount);
             try
             {
-                if (value == 0)
+                if (code == 0)
                     work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): Stock OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Stock Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Stock Fail, [{1}] {2}", work.TargetAccount, code, _centerLib.SKCenterLib_GetReturnCodeMessage(code)));
 
                 return;
             }

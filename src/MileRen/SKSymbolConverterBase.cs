@@ -152,11 +152,11 @@ namespace MileRen
                             ConnectStatus = EState.Connecting;
                             _failedCount = 0;
                             connectionStart = DateTime.Now;
-                            int value = ReqConnect();
-                            if (value != 0)
+                            int code = ReqConnect();
+                            if (code != 0)
                             {
                                 ConnectStatus = EState.Disconnected;
-                                OnMsg?.Invoke($"[{_converterName}]連線請求發送失敗，錯誤碼={value}，1分鐘後重試");
+                                OnMsg?.Invoke($"[{_converterName}]連線請求發送失敗，錯誤碼={code}，1分鐘後重試");
                                 Thread.Sleep(60 * 1000);
                             }
                             break;
