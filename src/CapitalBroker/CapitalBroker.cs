@@ -556,8 +556,8 @@ namespace CapitalBroker
                         this.InfoLog("執行常規斷線");
                         // Only a fully connected session closes the reply channel. The close
                         // result is logged and does not affect the state.
-                        int retSTID = this._replyLib.SKReplyLib_SolaceCloseByID(this._capitalConnectID);
-                        this.InfoLog($"執行斷線={retSTID}");
+                        int closeResult = this._replyLib.SKReplyLib_SolaceCloseByID(this._capitalConnectID);
+                        this.InfoLog($"執行斷線={closeResult}");
 
                     }
                 }
@@ -856,7 +856,7 @@ namespace CapitalBroker
 
                                 // This waits for the OnComplete event after the account list.
                                 // There is no timeout other than the watcher aborting the thread.
-                                while (this._onCompleteReceived == false)
+                                while (!this._onCompleteReceived)
                                 {
                                     Thread.Sleep(100);
                                 }
@@ -976,10 +976,10 @@ namespace CapitalBroker
                             // follows the full-width colon, and the order key follows the ASCII
                             // colon with dashes removed. Each key ends at the next space, so a
                             // message missing either colon or space makes IndexOf/Substring throw.
-                            var tmp = bstrMessage.Substring(bstrMessage.IndexOf('：') + 1);
-                            var smartKey = tmp.Substring(0, tmp.IndexOf(' '));
-                            tmp = bstrMessage.Substring(bstrMessage.IndexOf(':') + 1).Replace("-", "");
-                            var orderKey = tmp.Substring(0, tmp.IndexOf(' '));
+                            var afterColon = bstrMessage.Substring(bstrMessage.IndexOf('：') + 1);
+                            var smartKey = afterColon.Substring(0, afterColon.IndexOf(' '));
+                            afterColon = bstrMessage.Substring(bstrMessage.IndexOf(':') + 1).Replace("-", "");
+                            var orderKey = afterColon.Substring(0, afterColon.IndexOf(' '));
 
                             var newReply = ReplyWork.BuildSendOKReply(reply.SearchKeys, orderKey, bstrMessage, reply.OriginalData);
                             order.AmendOrderKey = smartKey;
@@ -1005,8 +1005,8 @@ namespace CapitalBroker
                             // The first stage is reported as order-accepted straight away, using
                             // the original key as both sequence and order number, because no
                             // separate order reply exists yet.
-                            var anotherReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, orderKey, orderKey, "", reply.OriginalData);
-                            this._orderPool.OnOrderOk(anotherReply, order);
+                            var orderOkReply = ReplyWork.BuildOrderOKReply(reply.SearchKeys, orderKey, orderKey, "", reply.OriginalData);
+                            this._orderPool.OnOrderOk(orderOkReply, order);
                             if (this.OnOrderReply != null)
                                 this.OnOrderReply(OrderReplyFlag.OrderOK, order, "智慧單第一階段委託成功", 0);
                         }
@@ -1030,7 +1030,7 @@ namespace CapitalBroker
                 // Code 5 with '#' is how a trigger-order reply that is not a failure arrives, so
                 // it must be parsed before the generic failure path. Any case not matched here
                 // falls through and is reported as a send failure.
-                if (nCode == 5 && bstrMessage.Contains("#") == true)
+                if (nCode == 5 && bstrMessage.Contains("#"))
                 {
                     //避免停損單送單後沒刪單
                     if (order.O_PType == OrderPType.Trigger || order.O_PType == OrderPType.TriggerMarket)
@@ -1216,11 +1216,10 @@ namespace CapitalBroker
             InfoLog("接收刪單回報: " + data.OriginData);
 
             string searchKey = data.KeyNo;
-            string oVOrderKey = data.OrderNo;
-            string keyNo = data.SeqNo;
-            decimal eAmendQty;
-            eAmendQty = 0;
-            decimal.TryParse(data.AfterQty, out eAmendQty);
+            string orderNo = data.OrderNo;
+            string seqNo = data.SeqNo;
+            decimal afterQty;
+            decimal.TryParse(data.AfterQty, out afterQty);
             double cancelPrice = 0;
             double.TryParse(data.Price, out cancelPrice);
             ReplyWork cancelReply = null;
@@ -1230,14 +1229,14 @@ namespace CapitalBroker
                 case @"N":// "N 委託單刪除成功回報。"
                     // AfterQty is the remaining quantity after the cancel. A non-numeric value
                     // leaves it at 0.
-                    cancelReply = ReplyWork.BuildCancelOKReply(new string[] { searchKey, keyNo }, (int)eAmendQty, cancelPrice, "刪單成功", data);
+                    cancelReply = ReplyWork.BuildCancelOKReply(new string[] { searchKey, seqNo }, (int)afterQty, cancelPrice, "刪單成功", data);
                     this._orderPool.SendWork(cancelReply);
                     break;
                 case @"Y":// "Y 收到盤中委託單刪單成功回報。"
                 case @"T":// "委託&成交&失敗　回補行情推播成功！！"
                     break;
                 default:// "委託&成交&失敗　回補行情推播失敗！！"
-                    cancelReply = ReplyWork.BuildCancelFailedReply(new string[] { searchKey, oVOrderKey }, data.OrderError, data);
+                    cancelReply = ReplyWork.BuildCancelFailedReply(new string[] { searchKey, orderNo }, data.OrderError, data);
                     this._orderPool.SendWork(cancelReply);
                     break;
             }
@@ -1250,7 +1249,7 @@ namespace CapitalBroker
             // Fills are matched by SeqNo, the platform key at index 47, rather than by KeyNo as
             // orders and cancels are.
             string searchKey = data.SeqNo;// "交易平台代碼
-            string trade_date = data.TradeDate;// "成交日"
+            string tradeDate = data.TradeDate;// "成交日"
 
             decimal price;
             int qty;
@@ -1262,8 +1261,8 @@ namespace CapitalBroker
                 WarnLog("有問題的成交回報");
                 return;
             }
-            ReplyWork trdreply = ReplyWork.BuildDealReply(searchKey, qty, (double)price, trade_date, "", data);
-            this._orderPool.SendWork(trdreply);
+            ReplyWork dealReply = ReplyWork.BuildDealReply(searchKey, qty, (double)price, tradeDate, "", data);
+            this._orderPool.SendWork(dealReply);
         }
         #endregion
         #region 建單
@@ -1330,8 +1329,8 @@ namespace CapitalBroker
         {
             lock (CapitalBroker._SENDREQUEST_LOCK)
             {
-                CapitalOrder capital_ord = origin as CapitalOrder;
-                if (capital_ord == null)
+                CapitalOrder corder = origin as CapitalOrder;
+                if (corder == null)
                 {
                     if (this.OnOrderReply != null)
                         this.OnOrderReply(OrderReplyFlag.CancelFailed, origin, "CapitalOrder Not Support: [" + origin?.GetType().Name + "]", 0);
@@ -1339,19 +1338,19 @@ namespace CapitalBroker
                 }
 
                 // Markets other than these three return false with no reply event.
-                switch (capital_ord.Symbol.Market)
+                switch (corder.Symbol.Market)
                 {
                     case MarketType.FUTURE:
                         {
-                            return this.doFutureCancelOrder(capital_ord);
+                            return this.doFutureCancelOrder(corder);
                         }
                     case MarketType.FR_FUTURE:
                         {
-                            return this.doFrFutureCancelOrder(capital_ord);
+                            return this.doFrFutureCancelOrder(corder);
                         }
                     case MarketType.STOCK:
                         {
-                            return this.doStockCancelOrder(capital_ord);
+                            return this.doStockCancelOrder(corder);
                         }
                 }
                 return false;
@@ -1362,7 +1361,7 @@ namespace CapitalBroker
         {
             int nCode;
             string bstrMessage;
-            var eAmendKeyNo = order.AmendOrderKey;
+            var cancelKey = order.AmendOrderKey;
             CANCELSTRATEGYORDER cnclOrder = new CANCELSTRATEGYORDER()
             {
                 bstrLogInID = this._capitalConnectID,
@@ -1381,20 +1380,20 @@ namespace CapitalBroker
             }
             else
             {
-                nCode = this._orderLib.CancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, eAmendKeyNo, out bstrMessage);
+                nCode = this._orderLib.CancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, cancelKey, out bstrMessage);
             }
             InfoLog(String.Format("刪單 Result: OrderID={0}, CancelKey={1}, ResultCode={2}, ResultMsg={3}",
-                order.OrderID, eAmendKeyNo, nCode, bstrMessage));
+                order.OrderID, cancelKey, nCode, bstrMessage));
             if (nCode == 0)
             {
                 var oriKey = order.AmendOrderKey;
-                this._orderPool.OnOrderCancel(eAmendKeyNo, order);
-                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, eAmendKeyNo, oriKey));
+                this._orderPool.OnOrderCancel(cancelKey, order);
+                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, cancelKey, oriKey));
                 // A first-stage smart order gets no cancel reply from the reply feed, so cancel
                 // success is reported locally with a zero cancelled quantity and the order price.
                 if (order.STP_PreOrdering)
                 {
-                    var cancelReply = ReplyWork.BuildCancelOKReply(new string[] { oriKey, eAmendKeyNo }, 0, order.O_Price, bstrMessage, bstrMessage);
+                    var cancelReply = ReplyWork.BuildCancelOKReply(new string[] { oriKey, cancelKey }, 0, order.O_Price, bstrMessage, bstrMessage);
                     var oldCancelQty = order.CanceledQuantity;
                     this._orderPool.OnCancelOk(cancelReply, order);
                     if (this.OnOrderReply != null)
@@ -1416,15 +1415,15 @@ namespace CapitalBroker
         {
             int nCode;
             string bstrMessage;
-            var eAmendKeyNo = order.AmendOrderKey;
-            nCode = this._orderLib.OverSeaCancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, eAmendKeyNo, out bstrMessage);
+            var cancelKey = order.AmendOrderKey;
+            nCode = this._orderLib.OverSeaCancelOrderBySeqNo(_capitalConnectID, false, order.Order_bstrFullAccount, cancelKey, out bstrMessage);
             InfoLog(String.Format("刪單 Result: OrderID={0}, CancelKey={1}, ResultCode={2}, ResultMsg={3}",
-                order.OrderID, eAmendKeyNo, nCode, bstrMessage));
+                order.OrderID, cancelKey, nCode, bstrMessage));
             if (nCode == 0)
             {
                 var oriKey = order.AmendOrderKey;
-                this._orderPool.OnOrderCancel(eAmendKeyNo, order);
-                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, eAmendKeyNo, oriKey));
+                this._orderPool.OnOrderCancel(cancelKey, order);
+                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, cancelKey, oriKey));
                 return true;
             }
             else
@@ -1441,15 +1440,15 @@ namespace CapitalBroker
         {
             int nCode;
             string bstrMessage;
-            var eAmendKeyNo = order.AmendOrderKey;
+            var cancelKey = order.AmendOrderKey;
             nCode = this._orderLib.CancelOrderByStockNo(_capitalConnectID, false, order.Order_bstrFullAccount, order.AmendOrderKey, out bstrMessage);
             InfoLog(String.Format("刪單 Result: OrderID={0}, CancelKey={1}, ResultCode={2}, ResultMsg={3}",
-                order.OrderID, eAmendKeyNo, nCode, bstrMessage));
+                order.OrderID, cancelKey, nCode, bstrMessage));
             if (nCode == 0)
             {
                 var oriKey = order.AmendOrderKey;
-                this._orderPool.OnOrderCancel(eAmendKeyNo, order);
-                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, eAmendKeyNo, oriKey));
+                this._orderPool.OnOrderCancel(cancelKey, order);
+                this.InfoLog(string.Format("刪單委託送出完成: OrderID={0}, CancelKey={1}, AckKey={2}", order.OrderID, cancelKey, oriKey));
                 return true;
             }
             else
@@ -1513,7 +1512,7 @@ namespace CapitalBroker
         /// </summary>
         private bool SendTwStockOrder(CapitalOrder corder)
         {
-            string infoID = this._capitalConnectID;
+            string loginID = this._capitalConnectID;
             STOCKORDER stkord = new STOCKORDER()
                             {
                                 bstrFullAccount = corder.Order_bstrFullAccount,
@@ -1530,7 +1529,7 @@ namespace CapitalBroker
             "sPeriod", stkord.sPeriod, "sFlag", stkord.sFlag, "sBuySell", stkord.sBuySell,
             "bstrPrice", stkord.bstrPrice, "nQty", stkord.nQty));
 
-            int nCode = this._orderLib.SendStockOrder(infoID, true, ref stkord, out string bstrMessage);
+            int nCode = this._orderLib.SendStockOrder(loginID, true, ref stkord, out string bstrMessage);
             string resultMsg = this._centerLib.SKCenterLib_GetReturnCodeMessage(nCode);
             this.InfoLog(string.Format("送單 Result: {0}, ResultCode={1}, Msg={2}, ResultMsg={3}", "STOCKORDER", nCode, resultMsg, bstrMessage));
             if (nCode == 0)
@@ -1560,7 +1559,7 @@ namespace CapitalBroker
         /// </summary>
         private bool SendTwFutureOrder(CapitalOrder corder)
         {
-            string infoID = this._capitalConnectID;
+            string loginID = this._capitalConnectID;
             FUTUREORDER order = new FUTUREORDER()
                             {
                                 bstrFullAccount = corder.Order_bstrFullAccount,
@@ -1593,22 +1592,22 @@ namespace CapitalBroker
                     if (corder.O_PType == OrderPType.Trigger ||
                         corder.O_PType == OrderPType.TriggerMarket)
                     {
-                        nCode = this._orderLib.SendFutureSTPOrderV1(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendFutureSTPOrderV1(loginID, true, ref order, out bstrMessage);
                     }
                     else
                     {
-                        nCode = this._orderLib.SendFutureOrder(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendFutureOrder(loginID, true, ref order, out bstrMessage);
                     }
                     break;
                 case CommodityCategory.OPTION:
                     if (corder.O_PType == OrderPType.Trigger ||
                         corder.O_PType == OrderPType.TriggerMarket)
                     {
-                        nCode = this._orderLib.SendOptionStopLossOrder(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendOptionStopLossOrder(loginID, true, ref order, out bstrMessage);
                     }
                     else
                     {
-                        nCode = this._orderLib.SendOptionOrder(infoID, true, ref order, out bstrMessage);
+                        nCode = this._orderLib.SendOptionOrder(loginID, true, ref order, out bstrMessage);
                     }
                     break;
                 default:
@@ -1644,7 +1643,7 @@ namespace CapitalBroker
         /// </summary>
         private bool SendOverseaOrder(CapitalOrder corder)
         {
-            string infoID = this._capitalConnectID;
+            string loginID = this._capitalConnectID;
             string strPrice; 
             string strPriceN;
             string strDenominator;
@@ -1714,7 +1713,7 @@ namespace CapitalBroker
                 sTradeType = corder.Order_sTradeType
             };
 
-            int nCode = this._orderLib.SendOverseaFutureOrder(infoID, true, ref order, out string bstrMessage);
+            int nCode = this._orderLib.SendOverseaFutureOrder(loginID, true, ref order, out string bstrMessage);
             string resultMsg = this._centerLib.SKCenterLib_GetReturnCodeMessage(nCode);
             this.InfoLog("送單 Result: OVERSEAFUTUREORDER,"
                             + string.Format(" ResultCode={0},", nCode)
@@ -2443,18 +2442,16 @@ namespace CapitalBroker
         #endregion
         private bool IsRegValueExist(string parentPath, string name)
         {
-            bool state = false;
-            var software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentPath, true);
-            var valueNames = software.GetValueNames();
+            var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentPath, true);
+            var valueNames = key.GetValueNames();
             foreach (var valueName in valueNames)
             {
                 if (valueName == name)
                 {
-                    state = true;
-                    return state;
+                    return true;
                 }
             }
-            return state;
+            return false;
         }
 
         private bool LoadCertById(string lpszUserID, out string message)

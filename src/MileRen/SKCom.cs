@@ -209,7 +209,7 @@ namespace MileRen
         CydaTo.SKOrderLibClass _orderLib = new CydaTo.SKOrderLibClass();
         CydaTo.SKReplyLibClass _replyLib = new CydaTo.SKReplyLibClass();
         CydaTo.TeldeZoClass _quoteLib = new CydaTo.TeldeZoClass();
-        Queue<QueryInventoryWork> _QUERYINVENTORY_WORKS = new Queue<QueryInventoryWork>();
+        Queue<QueryInventoryWork> _queryInventoryWorks = new Queue<QueryInventoryWork>();
         /// <summary>
         /// Pause after each dispatched query, in seconds; with the default of 10, three queued
         /// queries take about 30 seconds to drain.
@@ -320,19 +320,19 @@ namespace MileRen
                     {
                         lock (_QUERY_LOCK)
                         {
-                            if (_QUERYINVENTORY_WORKS.Count > 0)
+                            if (_queryInventoryWorks.Count > 0)
                             {
-                                var dequeueWork = _QUERYINVENTORY_WORKS.Dequeue();
-                                switch (dequeueWork.MarketType)
+                                var work = _queryInventoryWorks.Dequeue();
+                                switch (work.MarketType)
                                 {
                                     case EMarketType.Twf:
-                                        QueryTwfInventory(dequeueWork);
+                                        QueryTwfInventory(work);
                                         break;
                                     case EMarketType.Frf:
-                                        QueryFrfInventory(dequeueWork);
+                                        QueryFrfInventory(work);
                                         break;
                                     case EMarketType.Tws:
-                                        QueryTwsInventory(dequeueWork);
+                                        QueryTwsInventory(work);
                                         break;
                                     default:
                                         // An unknown market type is dropped with no callback and
@@ -360,7 +360,7 @@ namespace MileRen
         {
             lock (_QUERY_LOCK)
             {
-                _QUERYINVENTORY_WORKS.Enqueue(new QueryInventoryWork()
+                _queryInventoryWorks.Enqueue(new QueryInventoryWork()
                 {
                     MarketType = type,
                     TargetAccount = targetAccount,
@@ -378,15 +378,15 @@ namespace MileRen
             /// 3.組合式
             int type = 1;
 
-            int value = _orderLib.GetOpenInterestGW(work.ConnectID, work.TargetAccount, type);
+            int code = _orderLib.GetOpenInterestGW(work.ConnectID, work.TargetAccount, type);
             //回傳結果通常為非負的代碼，0 表示成功，正數代表錯誤。 錯誤代碼參考</br> 對應數值請參考： 【** 回應碼對應訊息查詢 SKCenterLib_GetReturnCodeMessage **】
             try
             {
                 // A callback exception is swallowed so the worker loop keeps running.
-                if (value == 0)
+                if (code == 0)
                     work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): Future OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Future Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Future Fail, [{1}] {2}", work.TargetAccount, code, _centerLib.SKCenterLib_GetReturnCodeMessage(code)));
 
                 return;
             }
@@ -396,13 +396,13 @@ namespace MileRen
 
         private void QueryFrfInventory(QueryInventoryWork work)
         {
-            int value = _orderLib.GetOFOpenInterestWithDetails(work.ConnectID, work.TargetAccount);
+            int code = _orderLib.GetOFOpenInterestWithDetails(work.ConnectID, work.TargetAccount);
             try
             {
-                if (value == 0)
+                if (code == 0)
                     work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): OverSeaFuture OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): OverSeaFuture Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): OverSeaFuture Fail, [{1}] {2}", work.TargetAccount, code, _centerLib.SKCenterLib_GetReturnCodeMessage(code)));
 
                 return;
             }
@@ -416,13 +416,13 @@ namespace MileRen
             //取得批次帳務資訊
             //取得報表初始化成功後，將會觸發 OnRealBalanceReport 事件，在該事件中得到批次帳務資訊。
 
-            int value = _orderLib.GetRealBalanceReport(work.ConnectID, work.TargetAccount);
+            int code = _orderLib.GetRealBalanceReport(work.ConnectID, work.TargetAccount);
             try
             {
-                if (value == 0)
+                if (code == 0)
                     work.CallBackFunction?.Invoke("QueryInventory(" + work.TargetAccount + "): Stock OK");
                 else
-                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Stock Fail, [{1}] {2}", work.TargetAccount, value, _centerLib.SKCenterLib_GetReturnCodeMessage(value)));
+                    work.CallBackFunction?.Invoke(string.Format("QueryInventory({0}): Stock Fail, [{1}] {2}", work.TargetAccount, code, _centerLib.SKCenterLib_GetReturnCodeMessage(code)));
 
                 return;
             }
