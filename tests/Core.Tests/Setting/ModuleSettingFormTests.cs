@@ -316,6 +316,21 @@ namespace Core.Tests.Setting
                 new FutureSetting().SwitchInventoryGroup.ToSerialize());
         }
 
+        [Fact]
+        public void RestoreAfterAModuleIsPickedInTheNewRowBringsBackTheStoredRules()
+        {
+            FutureSetting setting = Stored(TX, MTX);
+            setting.SwitchInventoryGroup.FromString(Rule + Rule.Replace("TXF", "MXF"));
+            setting.SaveRegistry();
+            SwitchMonthForm form = Open(setting);
+            Field<TabControl>(form, "tabControl1").SelectedIndex = 1;
+            DataGridView dgv = Field<DataGridView>(form, "dgvSwitchInventory");
+            Pick(form, dgv, dgv.NewRowIndex, "dgvColumn_siMonthMode", "TX");
+            Click(form, "btnSiCancel");
+
+            Assert.Equal(new object[] { "TXF.3101", "MXF.3101" }, dgv.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
+        }
+
         /// <summary> 按下按鈕欄，在跳出的選單中點選 item </summary>
         static void Pick(SwitchMonthForm form, DataGridView dgv, int row, string column, string item)
         {

@@ -778,8 +778,9 @@ namespace Core.Setting.Future.Forms
         {
             LoadAccountList();
 
-            // 填好清單才繫結回表格：Mono 的表格在空清單加入第一列時會當成使用者新增列而出錯
-            _dgvSwitchInventorySource.DataSource = typeof(SwitchInventoryViewModel);
+            // 填好清單才繫結回表格：Mono 的表格在空清單加入第一列時會當成使用者新增列而出錯；
+            // 解除繫結前先收起新增列（SetGridList）：目前列是由新增列加入的列時，Mono 會把目前儲存格移到不存在的列而丟出例外
+            OrderSettingForm.SetGridList<SwitchInventoryViewModel>(dgvSwitchInventory, _dgvSwitchInventorySource, null);
 
             // 釋放資源
             if (_switchInventoryModels.Count > 0)
